@@ -1,0 +1,74 @@
+using Microsoft.UI;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Controls.Primitives;
+using Microsoft.UI.Xaml.Data;
+using Microsoft.UI.Xaml.Input;
+using Microsoft.UI.Xaml.Media;
+using Microsoft.UI.Xaml.Navigation;
+using Windows.Foundation;
+using Windows.Foundation.Collections;
+
+namespace MivoLia.UserControls;
+
+public sealed partial class NavigationButton : UserControl
+{
+    /// <summary>
+    /// A navigation button whose label, command and highlighted state are set through dependency
+    /// properties.
+    /// </summary>
+    public NavigationButton()
+    {
+        InitializeComponent();
+    }
+
+    public bool Navigated
+    {
+        get => (bool)GetValue(NavigatedProperty);
+        // The foreground is set only in this setter, so a value applied by binding or style
+        // through SetValue never recolors the button.
+        set
+        {
+            SetValue(NavigatedProperty, value);
+            // True gives the blue accent (52, 130, 255) and false gives the grey (153, 153, 153),
+            // both fully opaque.
+            if (value)
+                ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 52, 130, 255));
+            else
+                ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 153, 153, 153));
+        }
+    }
+
+    /// <summary>
+    /// The default is null, not false, so reading the getter before any assignment would fail when
+    /// it unboxes to bool.
+    /// </summary>
+    public static readonly DependencyProperty NavigatedProperty =
+            DependencyProperty.Register("Navigated", typeof(bool), typeof(NavigationButton), new PropertyMetadata(null));
+
+    public string DisplayContent
+    {
+        get => (string)GetValue(DisplayContentProperty);
+        set => SetValue(DisplayContentProperty, value);
+    }
+
+    /// <summary>
+    /// The button content is bound to this property, so a null value leaves the button with no
+    /// label.
+    /// </summary>
+    public static readonly DependencyProperty DisplayContentProperty =
+        DependencyProperty.Register("DisplayContent", typeof(string), typeof(NavigationButton), new PropertyMetadata(null));
+
+    public System.Windows.Input.ICommand NavigationCommand
+    {
+        get => (System.Windows.Input.ICommand)GetValue(NavigationCommandProperty);
+        set => SetValue(NavigationCommandProperty, value);
+    }
+
+    /// <summary>
+    /// The inner button binds its Command to this, so a null value leaves the button without an
+    /// action.
+    /// </summary>
+    public static readonly DependencyProperty NavigationCommandProperty =
+        DependencyProperty.Register("NavigationCommand", typeof(System.Windows.Input.ICommand), typeof(NavigationButton), new PropertyMetadata(null));
+}
