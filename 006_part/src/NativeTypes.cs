@@ -1,6 +1,7 @@
 // Opaque declarations of the native types Module1 reaches only through pointers (and the few enums it takes by value),
 // in the form 008_MidaNor/src/est.cs uses. Size is the one the code shows (element stride, new/delete byte count);
-// where it shows none, one 8-byte word stands for the type, and 1 byte for the empty tags passed by value.
+// where it shows none, one 8-byte word stands for the type, and 1 byte for the empty tags passed by value
+// (_RTL_CRITICAL_SECTION has its Win32 x64 size).
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using google.protobuf;
