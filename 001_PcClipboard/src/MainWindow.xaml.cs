@@ -325,8 +325,8 @@ public partial class MainWindow : Window
     {
         // Bottom-right corner of the primary work area with a 6/5 DIP gap; Math.Max covers the
         // case where ActualWidth/Height are still 0 before first layout.
-        this.Left = System.Windows.SystemParameters.WorkArea.Width - Math.Max(this.ActualWidth, this.Width) - 6;
-        this.Top = System.Windows.SystemParameters.WorkArea.Height - Math.Max(this.ActualHeight, this.Height) - 5;
+        this.Left = System.Windows.SystemParameters.WorkArea.Right - Math.Max(this.ActualWidth, this.Width) - 6;
+        this.Top = System.Windows.SystemParameters.WorkArea.Bottom - Math.Max(this.ActualHeight, this.Height) - 5;
         LogDebug($"SetDefaultLocation-top:{this.Top},left:{this.Left}");
     }
 
@@ -425,7 +425,7 @@ public partial class MainWindow : Window
     {
         this.Dispatcher.Invoke(new Action(() =>
         {
-            itemCtrl.ItemsSource = viewModel.Models;
+            itemCtrl.SetCurrentValue(ItemsControl.ItemsSourceProperty, viewModel.Models);
         }));
     }
 

@@ -49,10 +49,10 @@ public class ClipDataModel
         // Unknown sources fall back to the generic device label.
         var result = dataSource switch
         {
-            ClipboardSyncDataSource.TV => Resources.TV,
-            ClipboardSyncDataSource.PHONE => Resources.Phone,
-            ClipboardSyncDataSource.PAD => Resources.Pad,
-            ClipboardSyncDataSource.PC => Resources.PC,
+            ClipboardSyncDataSource.Tv => Resources.TV,
+            ClipboardSyncDataSource.MobilPhone => Resources.Phone,
+            ClipboardSyncDataSource.Pad => Resources.Pad,
+            ClipboardSyncDataSource.Computer => Resources.PC,
             _ => Resources.Device
         };
         return result;

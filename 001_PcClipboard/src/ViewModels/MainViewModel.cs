@@ -120,11 +120,11 @@ namespace PcClipboard.ViewModels
                 {
                     var newCollection = new ObservableCollection<ClipDataModel>();
 
-                    // Null and empty input both clear the list; DataCount keeps its previous value
-                    // in this case.
+                    // Null and empty input both clear the list and the count.
                     if (datas == null || datas.Count == 0)
                     {
                         Log("No data received");
+                        DataCount = 0;
                         Models = newCollection;
                         IsLoading = false;
                         return;
@@ -361,7 +361,7 @@ namespace PcClipboard.ViewModels
                             }
                             else if (TryGetWebUri(dataModel.Title, out Uri? webUri) && webUri != null)
                             {
-                                Process.Start(webUri.AbsoluteUri);
+                                Process.Start(new ProcessStartInfo(webUri.AbsoluteUri) { UseShellExecute = true });
                             }
                             else
                             {
