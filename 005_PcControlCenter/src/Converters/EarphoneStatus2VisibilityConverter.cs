@@ -23,12 +23,12 @@ namespace PcControlCenter.Converters
             {
                 switch (deviceEnum)
                 {
-                    case EnumDefinition.EarphoneStatus.Connected:
+                    case EnumDefinition.EarphoneStatus.kConnected:
                         visibility = Visibility.Visible;
                         break;
-                    case EnumDefinition.EarphoneStatus.Disconnected:
+                    case EnumDefinition.EarphoneStatus.kUnConnect:
                     case EnumDefinition.EarphoneStatus.Unknow:
-                    case EnumDefinition.EarphoneStatus.ConnerError:
+                    case EnumDefinition.EarphoneStatus.kConnectFailure:
                         visibility = Visibility.Collapsed;
                         break;
                 }

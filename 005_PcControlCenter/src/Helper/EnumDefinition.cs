@@ -147,6 +147,7 @@ namespace PcControlCenter.Helper
             DeviceSearching,
             DeviceList,
             WifiClosed,
+            BluetoothClosed,
         }
 
         public enum LanviRaSettintPageStatus
@@ -202,6 +203,13 @@ namespace PcControlCenter.Helper
             Rejected,
             DeviceBussy,
             Other,
+            Abnormal,
+            Declined,
+            Disscovery,
+            TimeOut,
+            XmDeviceNotInstall,
+            Unsafe,
+            Compel,
         }
 
         public enum PopupSource
@@ -372,6 +380,7 @@ namespace PcControlCenter.Helper
             None = 0,
             Transparent = 1,
             Anti = 2,
+            kUnSupportedCnB = 4,
         }
 
         public enum EarphoneStatus
@@ -381,6 +390,7 @@ namespace PcControlCenter.Helper
             kConnected,
             kSwitchSuccess,
             kConnectFailure,
+            Unknow,
         }
 
         public enum ToastButtonStyle
@@ -418,6 +428,7 @@ namespace PcControlCenter.Helper
             FirstCloseType,    //判断首次关闭提示
             FullContentType,  //title appname content
             DriveDetectionType, // 空驱检测
+            ConfirmType,
         }
 
         public enum DeviceVisible

@@ -1,5 +1,3 @@
-using NewUI.Helpers.OneTrackHelper;
-using PcManagerSharedLib.OneTrack.Base;
 
 namespace PcControlCenter.Helper
 {

@@ -1,5 +1,5 @@
+using System;
 using Microsoft.UI.Xaml.Media.Imaging;
-using PcControlCenter.Helper.FuncConfig;
 using PcControlCenter.Model.FunctionModels;
 
 namespace PcControlCenter.Helper {

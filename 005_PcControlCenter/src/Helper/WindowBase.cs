@@ -3,7 +3,6 @@ using Microsoft.UI.Windowing;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
-using PcControlCenter.ViewModel;
 using PcManagerSharedLib;
 using System;
 using Windows.System;

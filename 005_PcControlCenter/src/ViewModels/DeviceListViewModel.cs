@@ -4,7 +4,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
 using SolleRa.CommonSpace;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Services.Business.MainBusiness.Interfaces;
 using PcControlCenter.Services.UI.MainView.Instances;

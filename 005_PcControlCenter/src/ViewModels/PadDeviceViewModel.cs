@@ -295,7 +295,7 @@ namespace PcControlCenter.ViewModels
                         // below shows this item as Opening and disables the other synergy bars.
                         DeviceVm.CurDeviceSynergyStage.SetSubWorkState(DeviceSynergyState.PadCastClone, DeviceSubWorkState.Openning);
                         LogHelper.Debug(GetType().Name, "HandleDropToPadRequest, id: " + DeviceVm.IdHash);
-                        PadCoopWrapper.GetInstance().HandleDropToPadRequest(DeviceVm.IdHash, PadCoopStatusWrapper.ePadCoopStatus_Mirror);
+                        PadCoopWrapper.GetInstance().HandleDropToPadRequest(DeviceVm.IdHash, PadCoopStatusWrapper.kClone);
                     }
                     else
                     {
@@ -312,7 +312,7 @@ namespace PcControlCenter.ViewModels
                     {
                         DeviceVm.CurDeviceSynergyStage.SetSubWorkState(DeviceSynergyState.PadCastExtend, DeviceSubWorkState.Openning);
                         LogHelper.Debug(GetType().Name, "HandleDropToPadRequest, id: " + DeviceVm.IdHash);
-                        PadCoopWrapper.GetInstance().HandleDropToPadRequest(DeviceVm.IdHash, PadCoopStatusWrapper.ePadCoopStatus_Extended);
+                        PadCoopWrapper.GetInstance().HandleDropToPadRequest(DeviceVm.IdHash, PadCoopStatusWrapper.kExtend);
                     }
                     else
                     {

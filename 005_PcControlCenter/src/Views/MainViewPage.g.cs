@@ -73,7 +73,7 @@ namespace PcControlCenter.Views
         {
             base.OnNavigatedFrom(e);
             ViewModel.EnableDevicesChanged(false);
-            var deviceExposeList = _viewModel.DeviceModels.Where(d => d.CurDeviceType != Helper.EnumDefinition.DeviceType.None)
+            var deviceExposeList = _viewModel.DeviceModels.Where(d => d.CurDeviceType != Model.DeviceModels.DeviceType.More)
                 .ToList();
             Helper.Singleton<Helper.onetrack.OneTrackControlCenter>.Instance.OnDeviceCenterExpose(deviceExposeList);
             Helper.Singleton<Helper.onetrack.OneTrackControlCenter>.Instance.OnDeviceCenterLeave(deviceExposeList);

@@ -6,7 +6,7 @@ using Microsoft.UI.Xaml.Media.Imaging;
 using Microsoft.Win32;
 using PcManagerSharedLib;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.DeviceModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.Services.WinForms.Interfaces;

@@ -8,7 +8,7 @@ using PInvoke;
 using static PInvoke.User32;
 using PcManagerSharedLib;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.DeviceModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.Services.WinForms.Interfaces;

@@ -50,16 +50,16 @@ public sealed class DeviceControl : Button
         string state;
         switch (CurDeviceSynergyStage)
         {
-            case DeviceSynergyState.Normal:
+            case DeviceSynergyState.None:
                 state = "Normal";
                 break;
-            case DeviceSynergyState.Camera:
+            case DeviceSynergyState.PhoneCamera:
                 state = "CameraSynergy";
                 break;
-            case DeviceSynergyState.Screen:
+            case DeviceSynergyState.PhoneScreen:
                 state = "ScreenSynergySynergy";
                 break;
-            case DeviceSynergyState.Call:
+            case DeviceSynergyState.PhoneCall:
                 state = "PhoneCallSynergy";
                 break;
             case DeviceSynergyState.SubScreenClone:

@@ -4,7 +4,7 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Model.DeviceModels;
 using PcManagerSharedLib;
 

@@ -3,7 +3,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media.Imaging;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper.onetrack;
 using System;
 using System.Linq;

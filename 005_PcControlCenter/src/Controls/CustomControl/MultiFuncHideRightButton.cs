@@ -5,7 +5,6 @@ using Microsoft.UI.Xaml.Media.Imaging;
 using Microsoft.UI.Xaml.Navigation;
 using PcControlCenter.Helper;
 using PcControlCenter.Helper.onetrack;
-using PcControlCenter.Helper.Win32;
 using System;
 using System.Linq;
 using System.Windows.Input;

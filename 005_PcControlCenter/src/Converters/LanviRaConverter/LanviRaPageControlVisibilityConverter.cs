@@ -1,6 +1,6 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Data;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using System;
 
 namespace PcControlCenter.Converters.LanviRaConverter

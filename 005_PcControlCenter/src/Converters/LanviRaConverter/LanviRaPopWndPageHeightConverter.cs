@@ -1,6 +1,6 @@
 using System;
 using Microsoft.UI.Xaml.Data;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 
 namespace PcControlCenter.Converters.LanviRaConverter
 {

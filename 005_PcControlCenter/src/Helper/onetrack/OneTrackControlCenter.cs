@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Microsoft.Extensions.DependencyInjection;
 using SolleRa;
 using SolleRa.event_track_wrapper;
@@ -83,7 +84,7 @@ namespace PcControlCenter.Helper.onetrack {
                     _eventProperty.AddProperty("tip", "1262.20.4.1.29799");
                     _eventProperty.AddProperty("model_type", "电脑");
                     var device = devices[i];
-                    if (device.CurDeviceType != DeviceType.Frontier) {
+                    if (device.CurDeviceType != DeviceType.More) {
                         Singleton<OneTrackConvertHelper>.Instance.SetDeviceProperties(_eventProperty, device);
                         _eventProperty.AddProperty("position", i);
                         OneTrackWrapper.GetInstance().TrackEvent("expose", _eventProperty);

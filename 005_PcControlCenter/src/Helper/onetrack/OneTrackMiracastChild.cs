@@ -1,6 +1,6 @@
 using SolleRa;
 using System;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.onetrack
 {
@@ -27,9 +27,9 @@ namespace PcControlCenter.Helper.onetrack
 
         public String CastType { get; set; } = "屏幕镜像";
 
-        public MiracastModeWrapper CurrentMode { get; set; } = MiracastModeWrapper.kModeDisable;
+        public MiracastModeWrapper CurrentMode { get; set; } = MiracastModeWrapper.kNone;
 
-        public MiracastModeWrapper PreviousMode { get; set; } = MiracastModeWrapper.kModeDisable;
+        public MiracastModeWrapper PreviousMode { get; set; } = MiracastModeWrapper.kNone;
 
         public String FileName { get; set; } = String.Empty;
 
@@ -71,22 +71,22 @@ namespace PcControlCenter.Helper.onetrack
             var castType = "其他";
             switch (CurrentMode)
             {
-                case MiracastModeWrapper.kModeMirror:
+                case MiracastModeWrapper.kClone:
                     {
                         castType = "屏幕镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeExtend:
+                case MiracastModeWrapper.kExtend:
                     {
                         castType = "屏幕扩展";
                         break;
                     }
-                case MiracastModeWrapper.kModeWindowMirror:
+                case MiracastModeWrapper.kWindow:
                     {
                         castType = "窗口镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeDisable:
+                case MiracastModeWrapper.kNone:
                 default:
                     {
                         break;
@@ -104,7 +104,7 @@ namespace PcControlCenter.Helper.onetrack
             trackEvent.AddProperty("source", Source);
             // The file fields are always sent, as empty strings outside window mirroring, so every
             // event carries the same keys.
-            if (this.CurrentMode == MiracastModeWrapper.kModeWindowMirror)
+            if (this.CurrentMode == MiracastModeWrapper.kWindow)
             {
                 trackEvent.AddProperty("file_exe_name", FileExeName);
                 trackEvent.AddProperty("file_name", FileName);
@@ -174,22 +174,22 @@ namespace PcControlCenter.Helper.onetrack
             var castType = "其他";
             switch (PreviousMode)
             {
-                case MiracastModeWrapper.kModeMirror:
+                case MiracastModeWrapper.kClone:
                     {
                         castType = "屏幕镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeExtend:
+                case MiracastModeWrapper.kExtend:
                     {
                         castType = "屏幕扩展";
                         break;
                     }
-                case MiracastModeWrapper.kModeWindowMirror:
+                case MiracastModeWrapper.kWindow:
                     {
                         castType = "窗口镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeDisable:
+                case MiracastModeWrapper.kNone:
                 default:
                     {
                         break;
@@ -199,22 +199,22 @@ namespace PcControlCenter.Helper.onetrack
             var afterChangeMode = "其他";
             switch (CurrentMode)
             {
-                case MiracastModeWrapper.kModeMirror:
+                case MiracastModeWrapper.kClone:
                     {
                         afterChangeMode = "屏幕镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeExtend:
+                case MiracastModeWrapper.kExtend:
                     {
                         afterChangeMode = "屏幕扩展";
                         break;
                     }
-                case MiracastModeWrapper.kModeWindowMirror:
+                case MiracastModeWrapper.kWindow:
                     {
                         afterChangeMode = "窗口镜像";
                         break;
                     }
-                case MiracastModeWrapper.kModeDisable:
+                case MiracastModeWrapper.kNone:
                 default:
                     {
                         break;
@@ -227,7 +227,7 @@ namespace PcControlCenter.Helper.onetrack
             trackEvent.AddProperty("duration", (DateTime.Now - StartTime).TotalSeconds);
             trackEvent.AddProperty("before_change_mode", castType);
             trackEvent.AddProperty("after_change_mode", afterChangeMode);
-            if (this.CurrentMode == MiracastModeWrapper.kModeWindowMirror)
+            if (this.CurrentMode == MiracastModeWrapper.kWindow)
             {
                 trackEvent.AddProperty("file_exe_name", FileExeName);
                 trackEvent.AddProperty("file_name", FileName);

@@ -1,7 +1,7 @@
 using SolleRa;
 using System;
 using Windows.Media.Devices;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.onetrack
 {
@@ -166,7 +166,7 @@ namespace PcControlCenter.Helper.onetrack
             properties.AddProperty("sidebar_position_setting", siderPosition);
 
             // Proportion is reported only in mirror mode. Extend and none leave the key out.
-            if (this.CoopStatus == PadCoopStatusWrapper.kPadMirror)
+            if (this.CoopStatus == PadCoopStatusWrapper.kClone)
             {
                 var qualityHelper = PadCoopWrapper.GetInstance().HandleGetPadResolution();
                 String resolution = "与平板长宽比例保持一致";
@@ -190,14 +190,14 @@ namespace PcControlCenter.Helper.onetrack
             String screenModel = "";
             switch (CoopStatus)
             {
-                case PadCoopStatusWrapper.kPadMirror:
+                case PadCoopStatusWrapper.kClone:
                     screenModel = "屏幕镜像";
                     break;
-                case PadCoopStatusWrapper.kPadExtend:
+                case PadCoopStatusWrapper.kExtend:
                     screenModel = "屏幕扩展";
                     break;
                 // kPadNone, like any unlisted status, sends an empty connect_function.
-                case PadCoopStatusWrapper.kPadNone:
+                case PadCoopStatusWrapper.kNone:
                     break;
             }
             properties.AddProperty("connect_function", screenModel);
@@ -229,16 +229,16 @@ namespace PcControlCenter.Helper.onetrack
             var tablePostion = PadShareWrapper.GetInstance().HandleGetPadShareMonitorPosition();
             switch (tablePostion)
             {
-                case PadPositionWrapper.kPadLeft:
+                case PadPositionWrapper.kLeft:
                     position = "平板在电脑左侧";
                     break;
-                case PadPositionWrapper.kPadUp:
+                case PadPositionWrapper.kUp:
                     position = "平板在电脑上方";
                     break;
-                case PadPositionWrapper.kPadRight:
+                case PadPositionWrapper.kRight:
                     position = "平板在电脑右侧";
                     break;
-                case PadPositionWrapper.kPadDown:
+                case PadPositionWrapper.kDown:
                     position = "平板在电脑下方";
                     break;
             }

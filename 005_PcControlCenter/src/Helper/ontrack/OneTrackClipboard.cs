@@ -1,4 +1,4 @@
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 using SolleRa;
 
 namespace PcControlCenter.Helper.ontrack

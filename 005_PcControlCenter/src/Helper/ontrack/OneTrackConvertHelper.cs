@@ -4,7 +4,7 @@ using PcControlCenter.Model.DeviceModels;
 using PcManagerSharedLib;
 using System;
 using System.Linq;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.ontrack
 {
@@ -34,7 +34,7 @@ namespace PcControlCenter.Helper.ontrack
                 // "AA:BB:CC:DD:EE:FF". An odd trailing character is dropped.
                 identifier = string.Join(":", Enumerable.Range(0, earphone.Mac.Length / 2).Select(i => earphone.Mac.Substring(i * 2, 2)));
                 // Earphones report their connection state instead of the synergy stage label.
-                syncState = earphone.ConnectState == ConnectStateWrapper.kConnStateConnected ? "耳机已连接" : "耳机未连接";
+                syncState = earphone.ConnectState == ConnectStateWrapper.kConnected ? "耳机已连接" : "耳机未连接";
             }
             properties.AddProperty("peer_device_id", identifier);
             properties.AddProperty("peer_device_status", syncState);
@@ -94,13 +94,13 @@ namespace PcControlCenter.Helper.ontrack
             string syncState;
             switch (state)
             {
-                case DeviceSynergyState.Connecting:
+                case DeviceSynergyState.PhoneCamera:
                     syncState = "摄像头协同";
                     break;
-                case DeviceSynergyState.Screening:
+                case DeviceSynergyState.PhoneScreen:
                     syncState = "屏幕协同";
                     break;
-                case DeviceSynergyState.Calling:
+                case DeviceSynergyState.PhoneCall:
                     syncState = "电话协同";
                     break;
                 case DeviceSynergyState.KeyBoardMouse:

@@ -1,11 +1,10 @@
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.WinUI.UI.Controls;
 using SolleRa;
 using PcControlCenter.Model.DeviceModels;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.ontrack
 {
@@ -52,7 +51,7 @@ namespace PcControlCenter.Helper.ontrack
                     props.AddProperty("model_type", "电脑");
                     DeviceModel device = devices[i];
                     // “添加新设备”的特殊设备明细，不需要处理
-                    if (device.CurDeviceType == DeviceType.None)
+                    if (device.CurDeviceType == DeviceType.More)
                         continue;
                     OneTrackConvertHelper.Instance!.SetDeviceProperties(props, device);
                     // Position is the index in the full list, so skipped placeholder entries still

@@ -5,7 +5,7 @@ using System;
 using System.Diagnostics.Eventing.Reader;
 using System.Security.Authentication.ExtendedProtection;
 using System.Threading.Tasks;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.ontrack
 {

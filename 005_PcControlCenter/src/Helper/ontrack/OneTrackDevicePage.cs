@@ -3,7 +3,7 @@ using SolleRa;
 using PcControlCenter.Model.DeviceModels;
 using System.Security.Authentication.ExtendedProtection;
 using System.Threading.Tasks;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 
 namespace PcControlCenter.Helper.ontrack
 {

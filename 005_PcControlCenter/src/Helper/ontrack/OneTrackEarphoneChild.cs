@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SolleRa;
 using SolleRa.event_track_wrapper;
-using PcControlCenter.Helper.OneTrackEvent;
 
 namespace PcControlCenter.Helper.ontrack;
 

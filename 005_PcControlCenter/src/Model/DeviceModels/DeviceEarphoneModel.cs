@@ -1,6 +1,6 @@
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using System;
 using System.IO;
 using System.Text.Json;

@@ -1,3 +1,4 @@
+using System;
 namespace PcControlCenter.Model.DeviceModels;
 
 /// <summary>
@@ -20,4 +21,8 @@ public enum DeviceSynergyState : UInt64
     NetCollab = 1 << 10,
     CameraSynthesis = 1 << 11,
     TVCastWindow = 1 << 12,
+    // Read by the device control, the state description and the tracking label; nothing sets them.
+    SubScreenClone = 1 << 13,
+    MirrorFromPhone = 1 << 14,
+    KeyBoardMouse = 1 << 15,
 }

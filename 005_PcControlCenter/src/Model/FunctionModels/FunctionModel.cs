@@ -1,5 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper;
 using Microsoft.UI.Xaml.Media.Imaging;
 using System.Windows.Input;

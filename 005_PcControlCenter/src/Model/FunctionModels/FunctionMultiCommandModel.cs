@@ -1,4 +1,4 @@
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using Microsoft.UI.Xaml.Media.Imaging;
 using System.Windows.Input;
 

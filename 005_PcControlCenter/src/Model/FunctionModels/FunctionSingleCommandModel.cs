@@ -1,5 +1,5 @@
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using System.Windows.Input;
 
 namespace PcControlCenter.Model.FunctionModels

@@ -1,12 +1,10 @@
-using CommunityToolkit.WinUI.UI.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using SolleRa;
 using Microsoft.UI.Xaml;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using PcControlCenter.Invokers;
 
 namespace PcControlCenter.Models.DeviceModels
 {

@@ -47,11 +47,11 @@ namespace PcControlCenter.Models.ToastModels
             if (sender is DeviceEarphoneModel device && e.PropertyName == nameof(device.ConnectState))
             {
                 
-                if (device.ConnectState == ConnectStateWrapper.Disconnected)
+                if (device.ConnectState == ConnectStateWrapper.kDisconnected)
                 {
                     Dispose();
                 }
-                else if(device is { ConnectState: ConnectStateWrapper.Connecting } or { ConnectState: ConnectStateWrapper.Connected })
+                else if(device is { ConnectState: ConnectStateWrapper.kSwitchingTo } or { ConnectState: ConnectStateWrapper.kConnected })
                 {
                     _timeoutTick?.Stop();
                 }

@@ -1,6 +1,7 @@
+using System;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Media.Imaging;
 

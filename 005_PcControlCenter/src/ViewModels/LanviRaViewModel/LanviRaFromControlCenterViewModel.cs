@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using CommunityToolkit.Mvvm.ComponentModel;
 using PcControlCenter.Models.DeviceModels;
 using System.Collections.ObjectModel;

@@ -4,7 +4,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Navigation;
 using PcControlCenter.Controls.LanviRaControl;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.DeviceModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.ViewModels.LanviRaViewModel;

@@ -119,8 +119,8 @@ namespace PcControlCenter.Views.LanviRaPage
             var device = _dropSendListPageVM.CurDevice;
             if (device.Busy)
             {
-                if (device.ReceiveState == DeviceReceivingStateWrapper.DeviceReceivingStateWrapper_Receiving ||
-                    device.SendState == DeviceSendingStateWrapper.DeviceSendingStateWrapper_sending)
+                if (device.ReceiveState == DeviceReceivingStateWrapper.kReceiving ||
+                    device.SendState == DeviceSendingStateWrapper.kSending)
                 {
                     return;
                 }

@@ -6,7 +6,7 @@ using Microsoft.UI.Xaml.Navigation;
 using PcControlCenter.Controls.CustomControl;
 using PcControlCenter.Helper;
 using PcControlCenter.Helper.ontrack;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Models.DeviceModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;

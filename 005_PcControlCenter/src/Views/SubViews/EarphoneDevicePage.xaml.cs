@@ -142,7 +142,7 @@ namespace PcControlCenter.Views.SubViews
             {
                 // A disconnect leaves the page at once, without waiting for the device to be
                 // removed from the list.
-                if (_device.ConnectState == ConnectStateWrapper.Disconnected)
+                if (_device.ConnectState == ConnectStateWrapper.kDisconnected)
                 {
                     _mainControlService.GoBack();
                 }

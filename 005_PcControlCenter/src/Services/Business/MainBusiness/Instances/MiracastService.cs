@@ -1,7 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper.onetrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Services.Business.MainBusiness.Interfaces;

@@ -1,7 +1,7 @@
 using Microsoft.UI.Xaml;
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.ToastModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcManagerSharedLib;

@@ -105,14 +105,14 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     if (show)
                     {
                         // update state to phone or pc
-                        device.CurDeviceSynergyStage.SetState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.Projecting : DeviceSynergyState.Mirroring);
+                        device.CurDeviceSynergyStage.SetState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.PhoneCast : DeviceSynergyState.PadScreenClone);
 
                         // handle all app closed
                         OnAllAppClosed = () =>
                         {
                             UIDispathHelper.TryEnqueue(() =>
                             {
-                                device.CurDeviceSynergyStage.ClearState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.Projecting : DeviceSynergyState.Mirroring);
+                                device.CurDeviceSynergyStage.ClearState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.PhoneCast : DeviceSynergyState.PadScreenClone);
                                 onScreenApps.Clear();
                             });
                         };

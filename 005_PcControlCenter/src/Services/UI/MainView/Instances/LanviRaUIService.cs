@@ -23,7 +23,7 @@ using PcControlCenter.ViewModels.LanviRaViewModel;
 using PcControlCenter.window;
 using PcControlCenter.window.LanviRaWindow;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper.ontrack;
 using PcManagerSharedLib;
 using PInvoke;

@@ -16,7 +16,7 @@ using Microsoft.UI.Xaml.Input;
 using Microsoft.Win32;
 using PcControlCenter.EventMessage;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper.onetrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Model.FunctionModels;

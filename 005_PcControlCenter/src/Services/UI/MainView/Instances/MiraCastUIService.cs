@@ -21,7 +21,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading.Tasks;
 using static PcControlCenter.Helper.EnumDefinition;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 using Windows.Foundation;
 using PcControlCenter.Models.ToastModels;
 using PcControlCenter.Views.SubViews;

@@ -8,7 +8,7 @@ using PcControlCenter.EventMessage;
 using System;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.UI.Xaml;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 
 namespace PcControlCenter.Services.UI.MainView.Instances
 {

@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Helper.ontrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Models.ToastModels;
@@ -19,7 +19,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using static SolleRa.event_track_wrapper;
+using SolleRa.event_track_wrapper;
 using static SolleRa.TelephoneCooperationWrapper;
 using System.Diagnostics;
 

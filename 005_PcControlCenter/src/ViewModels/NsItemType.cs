@@ -1,0 +1,11 @@
+namespace PcControlCenter.ViewModels
+{
+    /// <summary>
+    /// Layout of a noise-reduction item: title only, or title and subtitle.
+    /// </summary>
+    public enum NsItemType
+    {
+        SingleLine,
+        DoubleLine
+    }
+}
