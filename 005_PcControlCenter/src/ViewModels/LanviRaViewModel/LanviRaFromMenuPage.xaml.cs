@@ -78,7 +78,7 @@ public partial class LanviRaFromMenuPageViewModel : ObservableObject
             {
                 foreach (var d in _dropDevices)
                 {
-                    if (d.Type == DropDeviceType.kPc)
+                    if (d.Type == DropDeviceType.kPC)
                     {
                         _transporttablePcQuantity++;
                     }

@@ -331,17 +331,17 @@ namespace PcControlCenter.Views.SubViews
                 case EnumDefinition.DeviceListClusterType.ForHotSpot:
                     // A tap toggles the link. It starts only from None and stops only from
                     // Openned, so taps while opening, or in any other state, do nothing here.
-                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.NetCollab) == DeviceSubWorkState.None)
+                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.NetCollab) == DeviceSubWorkState.Normal)
                     {
                         LogHelper.Info(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, NetCollabBusinessCLRWrapper HandleConnect from list, id: {item.IdHash}");
                         NetCollabBusinessCLRWrapper.GetInstance().HandleConnect(item.IdHash, PhoneAutoConnWrapper.MANUAL);
                         if (_navArg != null)
                         {
-                            NetCollabCallOneTrack.Source sourceType = _navArg.Mode == EnumDefinition.SynergeyActionMode.Trigger ? NetCollabCallOneTrack.Source.KClient : NetCollabCallOneTrack.Source.KControlCenter;
+                            NetCollabCallOneTrack.Source sourceType = _navArg.Mode == EnumDefinition.SynergeyActionMode.Trigger ? NetCollabCallOneTrack.Source.kClient : NetCollabCallOneTrack.Source.kControlCenter;
                             // Counts devices flagged for hotspot. Exactly one gives the
                             // single-enabled value, while any other count, including zero or
                             // three, gives the two-enabled value.
-                            var isMultiPhone = _deviceService.GetAllDevices().Where(d => (d.CurDeviceFeature & DeviceFeatureType.Hotspot) == DeviceFeatureType.Hotspot).ToList().Count == 1 ? NetCollabCallOneTrack.DeviceEnableType.kSingleEnabled : NetCollabCallOneTrack.DeviceEnableType.kTwoEnabled;
+                            var isMultiPhone = _deviceService.GetAllDevices().Where(d => (d.CurDeviceFeature & DeviceFeatureType.Hotspot) == DeviceFeatureType.Hotspot).ToList().Count == 1 ? NetCollabCallOneTrack.DeviceEnableType.kSingle : NetCollabCallOneTrack.DeviceEnableType.kMulti;
                             NetCollabCallOneTrack.NetCollabCallOneTrackForFunctionStart(item.CurDeviceType, sourceType, isMultiPhone);
                             // IndexOf gives the item's position in the visible list, or -1 if it
                             // is no longer in it.
@@ -363,7 +363,7 @@ namespace PcControlCenter.Views.SubViews
 
                     break;
                 case EnumDefinition.DeviceListClusterType.ForSmartshareDesktop:
-                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.PhoneScreen) == DeviceSubWorkState.None)
+                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.PhoneScreen) == DeviceSubWorkState.Normal)
                     {
                         tipStr = "1262.3.3.1.29714";
                         LogHelper.Info(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, OpenScreenShare from list, id: {item.IdHash}");
@@ -383,7 +383,7 @@ namespace PcControlCenter.Views.SubViews
                     // Set before the branch, so every tap on this list records a click, even one
                     // that neither starts nor stops sharing. Other lists record only on start.
                     tipStr = "1262.7.1.1.29726";
-                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.PadShare) == DeviceSubWorkState.None)
+                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.PadShare) == DeviceSubWorkState.Normal)
                     {
                         LogHelper.Info(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, HandleStartShare from list, id: {item.IdHash}");
                         OneTrackPadShareChild.Instance.OnStartShare(PadShareSource.kControlCenter);
@@ -405,7 +405,7 @@ namespace PcControlCenter.Views.SubViews
                     tipStr = "1262.4.2.1.29719";
                     break;
                 case EnumDefinition.DeviceListClusterType.ForCameraSynthetic:
-                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.CameraSynthesis) == DeviceSubWorkState.None)
+                    if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.CameraSynthesis) == DeviceSubWorkState.Normal)
                     {
                         tipStr = "1262.1.0.1.36042";
                         LogHelper.Info(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, HandleSelectCombinedCamera true, id: {item.IdHash}");

@@ -176,7 +176,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
             var viewmodel = new HandoffViewModel();
             viewmodel.DeviceName = device_name;
             viewmodel.AppName = app_name;
-            viewmodel.DialogType = need_install_yyb ? global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.NeedsYYB : global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.Normal;
+            viewmodel.DialogType = need_install_yyb ? global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.InstallYYB : global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.Normal;
 
             viewmodel.CancleCommand = new RelayCommand(() =>
             {
