@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.UI.Xaml.Media.Animation;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.DeviceModels;
 using System;
 using System.Collections.ObjectModel;
@@ -78,7 +78,7 @@ public partial class LanviRaFromMenuPageViewModel : ObservableObject
             {
                 foreach (var d in _dropDevices)
                 {
-                    if (d.Type == DropDeviceType.kPc)
+                    if (d.Type == DropDeviceType.kPC)
                     {
                         _transporttablePcQuantity++;
                     }

@@ -105,14 +105,14 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     if (show)
                     {
                         // update state to phone or pc
-                        device.CurDeviceSynergyStage.SetState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.Projecting : DeviceSynergyState.Mirroring);
+                        device.CurDeviceSynergyStage.SetState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.PhoneCast : DeviceSynergyState.PadScreenClone);
 
                         // handle all app closed
                         OnAllAppClosed = () =>
                         {
                             UIDispathHelper.TryEnqueue(() =>
                             {
-                                device.CurDeviceSynergyStage.ClearState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.Projecting : DeviceSynergyState.Mirroring);
+                                device.CurDeviceSynergyStage.ClearState(device.CurDeviceType == DeviceType.Phone ? DeviceSynergyState.PhoneCast : DeviceSynergyState.PadScreenClone);
                                 onScreenApps.Clear();
                             });
                         };
@@ -176,7 +176,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
             var viewmodel = new HandoffViewModel();
             viewmodel.DeviceName = device_name;
             viewmodel.AppName = app_name;
-            viewmodel.DialogType = need_install_yyb ? global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.NeedsYYB : global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.Normal;
+            viewmodel.DialogType = need_install_yyb ? global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.InstallYYB : global::PcControlCenter.Helper.EnumDefinition.HandoffDialogType.Normal;
 
             viewmodel.CancleCommand = new RelayCommand(() =>
             {
