@@ -93,10 +93,10 @@ namespace SubtitleTranscription
 
             SubtitleBusinessMessage businessMessage = new SubtitleBusinessMessage
             {
-                CurBusinessType = SubtitleBusinessMessage.BusinessType.SubtitleOpen
+                CurBusinessType = SubtitleBusinessMessage.BusinessType.StartSubtitle
             };
             // Announces the subtitle window to the message subscribers. ExitAndRelease sends the
-            // matching SubtitleClose.
+            // matching CloseSubtitle.
             WeakReferenceMessenger.Default.Send(businessMessage, SubtitleBusinessMessage.MessageToke);
         }
 
@@ -310,9 +310,9 @@ namespace SubtitleTranscription
             LogHelper.Info(tag, nameof(TranslationToggle_Checked), nameof(TranslationToggle_Checked));
             var curDpi = PInvoke.User32.GetDpiForWindow(curHWnd);
             var scaleAdjustment = curDpi / 96.0f;
-            var minWidth = AppGlobalConsts.MinWidth * scaleAdjustment;
-            var minHeight = AppGlobalConsts.MinHeight * scaleAdjustment;
-            var twoMinHeight = AppGlobalConsts.TwoLanguageMinHeight * scaleAdjustment;
+            var minWidth = (int)(AppGlobalConsts.MinWidth * scaleAdjustment);
+            var minHeight = (int)(AppGlobalConsts.MinHeight * scaleAdjustment);
+            var twoMinHeight = (int)(AppGlobalConsts.TwoLanguageMinHeight * scaleAdjustment);
             //最小化状态尺寸
             if (m_AppWindow.Size.Width == minWidth && m_AppWindow.Size.Height == minHeight)
             {
@@ -325,9 +325,9 @@ namespace SubtitleTranscription
             LogHelper.Info(tag, $"UnTranslationToggle_Checked", nameof(TranslationToggle_Unchecked));
             var curDpi = PInvoke.User32.GetDpiForWindow(curHWnd);
             var scaleAdjustment = curDpi / 96.0f;
-            var minWidth = AppGlobalConsts.MinWidth * scaleAdjustment;
-            var minHeight = AppGlobalConsts.MinHeight * scaleAdjustment;
-            var twoMinHeight = AppGlobalConsts.TwoLanguageMinHeight * scaleAdjustment;
+            var minWidth = (int)(AppGlobalConsts.MinWidth * scaleAdjustment);
+            var minHeight = (int)(AppGlobalConsts.MinHeight * scaleAdjustment);
+            var twoMinHeight = (int)(AppGlobalConsts.TwoLanguageMinHeight * scaleAdjustment);
             //最小化状态尺寸2语言
             if (m_AppWindow.Size.Width == minWidth && m_AppWindow.Size.Height == twoMinHeight)
             {
@@ -394,7 +394,7 @@ namespace SubtitleTranscription
             firstExit = false;
             ViewModel.UnRegisterHandler();
             // Unregisters from the view model and the DLL callbacks and stops capture before
-            // SubtitleClose is sent, so no more subtitle events arrive while the window is
+            // CloseSubtitle is sent, so no more subtitle events arrive while the window is
             // closing.
             DllHelper.UnRegBusinessEventCallback(DllHelper.OnBusinessEventInvokeDelegate);
             InterfaceManager.GetInstance().BusinessFunction.CaptureStop();
@@ -402,7 +402,7 @@ namespace SubtitleTranscription
             WindowSizeControlHelper.UnRegisterWindowMinMax();
             SubtitleBusinessMessage businessMessage = new SubtitleBusinessMessage
             {
-                CurBusinessType = SubtitleBusinessMessage.BusinessType.SubtitleClose
+                CurBusinessType = SubtitleBusinessMessage.BusinessType.CloseSubtitle
             };
             WeakReferenceMessenger.Default.Send(businessMessage, SubtitleBusinessMessage.MessageToke);
 

@@ -171,4 +171,12 @@ namespace SubtitleTranscription.Utils
             }
         }
     }
+
+    /// <summary>
+    /// Window long indexes passed to PinvokeHelper.SetWindowLong.
+    /// </summary>
+    public enum LongValueType
+    {
+        GWL_HWNDPARENT = -8,
+    }
 }

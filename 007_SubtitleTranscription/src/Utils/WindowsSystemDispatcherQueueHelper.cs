@@ -430,10 +430,10 @@ public class WindowSizeControlHelper
                 // value of 400 becomes 600 pixels.
                 mmi.ptMinTrackSize.x = (int)(AppGlobalConsts.MinWidth * scalingFactor);   // Set the minimum width of the window
                 // MaxWidth and MaxHeight are overwritten by UpdateWindowDetails with monitor
-                // bounds that are already physical pixels, and are scaled again here.
-                mmi.ptMaxTrackSize.x = (int)(AppGlobalConsts.MaxWidth * scalingFactor);   // Set the maximum width of the window
+                // bounds that are already physical pixels, so they are not scaled again.
+                mmi.ptMaxTrackSize.x = AppGlobalConsts.MaxWidth;   // Set the maximum width of the window
                 mmi.ptMinTrackSize.y = (int)(AppGlobalConsts.MinHeight * scalingFactor);   // Set the minimum height of the window
-                mmi.ptMaxTrackSize.y = (int)(AppGlobalConsts.MaxHeight * scalingFactor);   // Set the maximum height of the window
+                mmi.ptMaxTrackSize.y = AppGlobalConsts.MaxHeight;   // Set the maximum height of the window
                 Marshal.StructureToPtr(mmi, lParam, true);
                 // WM_GETMINMAXINFO is not forwarded to the original procedure, so the limits set
                 // here are the ones the system uses.

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging;
 using SubtitleTranscription.DialogManager;
-using SubtitleTranscription.Models;
 using SubtitleTranscription.Utils;
 using System;
 using System.Runtime.InteropServices;
@@ -43,6 +42,22 @@ namespace SubtitleTranscription.WorkManager
             {
                 InterfaceManager.GetInstance().BusinessFunction.StartSubtitleWork();
             };
+            // kAuthTokenGet sends this on the UI thread: the window opens and is remembered until it
+            // has closed. Logged in again with the window open (kAccountLogout stopped the work),
+            // capture starts again.
+            WeakReferenceMessenger.Default.Register<MainWindow.SubtitleTranscriptionEvent>(this, (recipient, message) =>
+            {
+                if (mainWindow == null)
+                {
+                    mainWindow = new MainWindow();
+                    mainWindow.WindowCloseCompleted = () => mainWindow = null;
+                }
+                else
+                {
+                    mainWindow.ViewModel.StartSubtitleWork();
+                }
+                mainWindow.Activate();
+            });
         }
         public void StartSubtitleWork()
         {
