@@ -1,7 +1,7 @@
 // STAND-IN for the helper types that the WinUI XAML compiler (Windows only) writes next to a project's
 // XamlTypeInfoProvider: XamlSystemBaseType, XamlUserType, XamlMember and the public XamlMetaDataProvider.
-// Off Windows, WinUIXamlStub.targets copies this file into obj/ with XamlStubTypeInfoNamespace replaced by
-// the project's WinUIXamlTypeInfoNamespace, so that the project's decompiled XamlTypeInfo file compiles.
+// Off Windows, WinUIXamlStub.targets copies this file into obj/ with the placeholder namespace below
+// replaced by the project's WinUIXamlTypeInfoNamespace, so that the project's decompiled XamlTypeInfo file compiles.
 // The types answer type and member look-ups from the tables of that XamlTypeInfoProvider.
 #pragma warning disable
 namespace XamlStubTypeInfoNamespace
