@@ -15,9 +15,10 @@ namespace ZalteVel.Helper
     public class LocalSettingsHelper
     {
         /// <summary>
-        /// Per-user key under HKEY_CURRENT_USER, so each Windows user keeps separate settings.
+        /// Per-user key under HKEY_CURRENT_USER, so each Windows user keeps separate settings; the main
+        /// program's search settings page writes the search settings here.
         /// </summary>
-        private static string s_registerPath = @"Software\MI\JalmeVel";
+        private static string s_registerPath = @"Software\MI\BratelixAISearch";
         public static int WebDebugMark { get => ReadValueWithDefault("WebDebugMark", DebugSwitchState.Off); set => WriteValue("WebDebugMark", value); }
 
         public static int UnitTestMark { get => ReadValueWithDefault("UnitTestMark", DebugSwitchState.Off); set => WriteValue("UnitTestMark", value); }

@@ -96,6 +96,11 @@ namespace ZalteVel.Helper
         /// </summary>
         public static readonly int kCopyDataSearchFileOpenWindowMsgID = 2;
         public static readonly int kCopyDataSearchFileSearchMsgID = 3;
+        // Sent by the main program's search settings page once it has stored the new setting.
+        public static readonly int kCopyDataAiSearchSwitchMsgID = 4;
+        public static readonly int kCopyDataAiIndexPathMsgID = 5;
+        public static readonly int kCopyDataTimeOfCreateIndexMsgID = 6;
+        public static readonly int kCopyDataSearchFileFolderMsgID = 7;
 
         public static MainHelper GetInstance()
         {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Threading;
 using ZalteVel.Helper;
 using ZalteVel.JSNativeInterop.Defines;
@@ -165,7 +166,7 @@ class FileOperationMsgHandler : WebMsgHandler
     private int OnGetAudioVideoDuration(long id, string filePath)
     {
         LogHelper.Info(GetType().Name, $"-->{System.Reflection.MethodBase.GetCurrentMethod()?.Name}, filePath:{filePath}");
-        var suffix = filePath.Substring(filePath.LastIndexOf('.') + 1);
+        var suffix = filePath.Substring(filePath.LastIndexOf('.') + 1).ToLowerInvariant();
         var isVideoFile = AudioVideoSuffix.videoSuffix.Contains(suffix);
         var isAudioFile = AudioVideoSuffix.audioSuffix.Contains(suffix);
         if (!(isVideoFile || isAudioFile))

@@ -189,16 +189,17 @@ class SearchMsgHandler : WebMsgHandler
             else
             {
                 var wholedata = path.ToString();
-                var searchStr = "condition";
+                // The command line's search appends its condition as " {\"condition\":{...}}".
+                var searchStr = " {\"condition\"";
                 var index = wholedata.IndexOf(searchStr);
                 if (-1 == index)
                 {
                     strKeyWord = wholedata;
                 }
-                else if (index >= 3)
+                else
                 {
-                    strKeyWord = wholedata.Substring(0, index - 3);
-                    strExtraData = wholedata.Substring(index - 2);
+                    strKeyWord = wholedata.Substring(0, index);
+                    strExtraData = wholedata.Substring(index + 1);
                     LogHelper.Info(LogConsts.AppTag, "GetKeyWordAndExtraData() ,strKeyWord=" + strKeyWord + ",strExtraData=" + strExtraData);
                 }
             }

@@ -8,7 +8,6 @@ using ZalteVel.Services.Business.Interface;
 using ZalteVel.Services.UI.Interface;
 using MidaNor;
 using System.Runtime.InteropServices;
-using WindowAttributeWrapper.ParameterTypes;
 using System.Windows.Threading;
 using System.IO;
 using System.Text.Json;
@@ -93,6 +92,13 @@ namespace ZalteVel.Services.Business.Instance
             //字符串长度为0一般不会传过来，判断下
             if (param.key_word.Length <= 0)
             {
+                return;
+            }
+
+            // 1.本机搜索时，设置的搜索目录须存在
+            if (string.IsNullOrWhiteSpace(param.device_id) && !JudgeCurSearchFolderExist())
+            {
+                IocHelper.Services?.GetService<ISearchUIService>()?.ReturnSearchErrorResponse(param.query_id, SearchError.SearchError_Folder_NO_EXSIT);
                 return;
             }
 

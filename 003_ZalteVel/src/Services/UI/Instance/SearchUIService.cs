@@ -161,8 +161,7 @@ namespace ZalteVel.Services.UI.Instance
         /// </summary>
         public void OnMatchPointsResult(MatchPointsSearchRes res)
         {
-            // The log line reads match_points.Count before the null check below.
-            LogHelper.Info(this.GetType().Name, $"-->{System.Reflection.MethodBase.GetCurrentMethod().Name},file_index:{res.file_id},mp_size:{res.match_points.Count}");
+            LogHelper.Info(this.GetType().Name, $"-->{System.Reflection.MethodBase.GetCurrentMethod().Name},file_index:{res.file_id},mp_size:{res.match_points?.Count}");
             JsonArray mp_results = new JsonArray();
             if (res.match_points != null)
             {
@@ -190,7 +189,7 @@ namespace ZalteVel.Services.UI.Instance
                         startTime = mp.start_point;
                         continue;
                     }
-                    else if (currentStartTime - realEndTime < 6000) // 两段匹配点距离小于六秒则将后一段匹配点的开始结束时间保存给变量，用于和下一次匹配点的时间做比较
+                    else if (currentStartTime < realEndTime + 6000) // 两段匹配点距离小于六秒则将后一段匹配点的开始结束时间保存给变量，用于和下一次匹配点的时间做比较
                     {
                         lastEndTime = currentStartTime;
                         realEndTime = currentEndTime;

@@ -146,6 +146,8 @@ namespace ZalteVel.Services.UI.Instance
 
         private async void OnWebResourceRequested(object sender, CoreWebView2WebResourceRequestedEventArgs args)
         {
+            // Completed on every way out, early returns and exceptions included, so no request hangs.
+            CoreWebView2Deferral pending_deferral = null;
             try
             {
                 var js_resource_url_ = args.Request.Uri;
@@ -158,7 +160,7 @@ namespace ZalteVel.Services.UI.Instance
                 }
                 else if (js_resource_url_.Contains(GetVideoPreview))
                 {
-                    var deferral = args.GetDeferral();
+                    pending_deferral = args.GetDeferral();
                     var timePos = js_resource_url_.LastIndexOf("?time=");
                     var pathPos = js_resource_url_.LastIndexOf("preview/");
                     ulong timestamp = Convert.ToUInt64(js_resource_url_.Substring(timePos + 6));
@@ -167,13 +169,12 @@ namespace ZalteVel.Services.UI.Instance
                     var stream = await GetVideoPreviewAndSendResourceResponse(args, videoPath, timestamp);
                     var card_type = "Content-Type: image/jpeg";
                     args.Response = core_webview2_?.Environment.CreateWebResourceResponse(stream, 200, "OK", card_type);
-                    deferral.Complete();//释放
                 }
                 else if (js_resource_url_.Contains(GetFileProxy))
                 {
-                    var deferral = args.GetDeferral();
+                    pending_deferral = args.GetDeferral();
                     var path = System.Web.HttpUtility.UrlDecode(js_resource_url_.Substring(js_resource_url_.LastIndexOf("path/") + 5));
-                    var suffix = path.Substring(path.LastIndexOf('.') + 1);
+                    var suffix = path.Substring(path.LastIndexOf('.') + 1).ToLowerInvariant();
                     bool isVideo = AudioVideoSuffix.videoSuffix.Contains(suffix);
                     bool isAudio = AudioVideoSuffix.audioSuffix.Contains(suffix);
                     //去掉播放音频功能中不包含在AudioVideoSuffix中的视频文件
@@ -198,13 +199,12 @@ namespace ZalteVel.Services.UI.Instance
                         }
                         var fileInfo = new FileInfo(file_path);
                         long fileTotalSize = fileInfo.Length;
-                        long size = fileInfo.Length;
                         //获取Range起始位置
                         long rangeStart = Convert.ToInt64(rangeHeaderVaule.Substring(rangeHeaderVaule.IndexOf('=') + 1, rangeHeaderVaule.IndexOf('-') - rangeHeaderVaule.IndexOf('=') - 1));
-                        //取文件长度和10M的较小值构造返回流
-                        //考虑到Memorystream性能问题，取10M作为一次读取上线，如果文件小于10M则直接读取整个文件
+                        //取文件剩余长度和10M的较小值构造返回流
+                        //考虑到Memorystream性能问题，取10M作为一次读取上线，如果剩余部分小于10M则直接读取到文件末尾
                         int max_allowed_size = 10 * 1024 * 1024;
-                        byte[] buffer = new byte[Math.Min(max_allowed_size, fileInfo.Length)];
+                        byte[] buffer = new byte[Math.Min(max_allowed_size, fileInfo.Length - rangeStart)];
                         var memoryStream = new MemoryStream(buffer);
                         if (rangeStart == 0)
                         {
@@ -215,7 +215,6 @@ namespace ZalteVel.Services.UI.Instance
                         }
                         else
                         {
-                            size = (long)max_allowed_size;
                             using (FileStream fileStream = File.OpenRead(fileInfo.FullName))
                             {
                                 fileStream.Seek(rangeStart, SeekOrigin.Begin);
@@ -227,8 +226,8 @@ namespace ZalteVel.Services.UI.Instance
                         webview_response?.Headers.AppendHeader("accept-ranges", "bytes");
                         webview_response?.Headers.AppendHeader("access-control-allow-origin", "*");
                         webview_response?.Headers.AppendHeader("content-disposition", $"attachment; filename=\"{file_name}\"");
-                        webview_response?.Headers.AppendHeader("content-length", size.ToString());
-                        webview_response?.Headers.AppendHeader("content-range", $"bytes {rangeStart}-{fileTotalSize - 1}/{fileTotalSize}");
+                        webview_response?.Headers.AppendHeader("content-length", buffer.Length.ToString());
+                        webview_response?.Headers.AppendHeader("content-range", $"bytes {rangeStart}-{rangeStart + buffer.Length - 1}/{fileTotalSize}");
                         if (isVideo)
                         {
                             webview_response?.Headers.AppendHeader("content-type", "video/mp4");
@@ -247,7 +246,6 @@ namespace ZalteVel.Services.UI.Instance
                         args.Response = core_webview2_?.Environment.CreateWebResourceResponse(
                                         stream, 200, "OK", card_type);
                     }
-                    deferral.Complete();//释放
 
                 }
                 else if (js_resource_url_.Contains(GetAudioDuration))
@@ -261,7 +259,7 @@ namespace ZalteVel.Services.UI.Instance
                     try
                     {
                         var path = System.Web.HttpUtility.UrlDecode(js_resource_url_.Substring(js_resource_url_.LastIndexOf("thumbnail/") + 10));
-                        var suffix = path.Substring(path.LastIndexOf('.') + 1);
+                        var suffix = path.Substring(path.LastIndexOf('.') + 1).ToLowerInvariant();
                         //判断视频文件
                         var isVideo = AudioVideoSuffix.videoSuffix.Contains(suffix);
                         //获取缩略图
@@ -305,6 +303,10 @@ namespace ZalteVel.Services.UI.Instance
             {
                 LogHelper.Error(LogConsts.AppTag, $"{MethodBase.GetCurrentMethod().Name}, exeption: " + e.Message);
             }
+            finally
+            {
+                pending_deferral?.Complete();
+            }
         }
 
         void OnNavigationStarting(object sender, CoreWebView2NavigationStartingEventArgs e)
@@ -322,6 +324,7 @@ namespace ZalteVel.Services.UI.Instance
                 LogHelper.Error(LogConsts.AppTag, "icon is null" + png); return;
             }
             icon.ToBitmap().Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
 
             var card_type = "Content-Type: image/jpeg";
 
@@ -350,6 +353,7 @@ namespace ZalteVel.Services.UI.Instance
                     memoryStream = new MemoryStream();
                     Bitmap bitmapObj = new Bitmap(width, height, stride, PixelFormat.Format24bppRgb, bitmap);
                     bitmapObj.Save(memoryStream, ImageFormat.Bmp);
+                    memoryStream.Position = 0;
                     SearchBusinessCLRWrapper.GetInstance().FreeFetchVideoPreview(bitmap, previewLen);
                 }
             });
