@@ -17,7 +17,8 @@ public partial class MainWindow : Window
         InitializeComponent();
         // A second instance and the main program find this window by its title.
         Title = MainHelper.GetMainWindowTitle();
-        MainFrame.Navigate(new WebContainerPage());
+        // The debug switch UnitTestMark shows the native test page instead of the web page.
+        MainFrame.Navigate(LocalSettingsHelper.UnitTestMark == DebugSwitchState.On ? new UnitTestPage() : new WebContainerPage());
         SourceInitialized += (_, _) => HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WndProc);
     }
 

@@ -36,11 +36,20 @@ namespace Tests.ZalteVel
             Assert.Equal(new[] { "old report.pdf", "Report-2024.docx" }, page["file_list"].AsArray().Select(f => Path.GetFileName((string)f["file_path"])));
             Assert.False((bool)page["search_end"]);
 
-            // "search": the best match and the matches grouped by type
+            // "search": the best match and the matches grouped by type; the unit-test page hears of it too
+            var heard = new ManualResetEventSlim();
+            Service<ISearchUIService>().OnSearchResultEvent += res => { if (res.query_id == 2) heard.Set(); };
             SearchBusinessCLRWrapper.GetInstance().Search(new SearchParam { query_id = 2, key_word = "report", search_target = 1 });
             var first = Posts.Reply(2);
+            Assert.True(heard.Wait(10000));
             Assert.EndsWith("report.txt", (string)first["best_match"][0]["file_path"]);
             Assert.Equal(3, first["file_list"].AsArray().Sum(t => t["files"].AsArray().Count));
+        }
+
+        [Fact]
+        public void ToastServiceIsRegisteredAndStarted()
+        {
+            Assert.NotNull(Service<INotifyToastUIService>().GetNotifyToastViewModel());
         }
 
         [Fact]

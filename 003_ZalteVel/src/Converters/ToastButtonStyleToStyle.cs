@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Globalization;
-using ZalteVel.Helper.EnumDefinition;
+using static ZalteVel.Helper.EnumDefinition;
 using ZalteVel.Helper;
 using System.Windows.Data;
 

@@ -19,6 +19,7 @@ namespace ZalteVel.Helper
             CommonNotifyType = 0,
             LongContentType  = 1,
             FirstCloseType   = 2,
+            GeneralType      = 3,
         }
     }
 }

@@ -50,6 +50,7 @@ namespace ZalteVel.Helper
             serviceCollection.AddSingleton<ISearchUIService, SearchUIService>();
             serviceCollection.AddSingleton<IUpdateService, UpdateService>();
             serviceCollection.AddSingleton<IDistSearchService, DistSearchService>();
+            serviceCollection.AddSingleton<INotifyToastUIService, NotifyToastUIService>();
 
             return serviceCollection.BuildServiceProvider();
         }

@@ -1,5 +1,5 @@
 using System.Windows;
-using ZalteVel.Helper.EnumDefinition;
+using static ZalteVel.Helper.EnumDefinition;
 using System.Windows.Input;
 
 namespace ZalteVel.Models.ToastModels

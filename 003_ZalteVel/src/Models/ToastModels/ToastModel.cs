@@ -5,7 +5,7 @@ using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using ZalteVel.Helper;
-using ZalteVel.Helper.EnumDefinition;
+using static ZalteVel.Helper.EnumDefinition;
 using Timer = System.Timers.Timer;
 
 namespace ZalteVel.Models.ToastModels;

@@ -15,6 +15,8 @@ public partial class DialogWindow : Window
 
     public void SetLoadStatus() => SetStatus("发现新版本，正在下载…");
 
+    public void SetDownloadFailed() => SetStatus("更新下载失败，请稍后重试。");
+
     public void SetInstallStatus() => SetStatus("正在安装…");
 
     public void SetInstallResult() => SetStatus("更新已安装。");

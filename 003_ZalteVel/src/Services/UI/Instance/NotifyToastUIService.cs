@@ -12,7 +12,7 @@ namespace ZalteVel.Services.UI.Instance
     /// Owns the single toast window and view model; all view changes are marshalled onto the WPF
     /// dispatcher.
     /// </summary>
-    public class NotifyToastUIService : INotifyToastUIService
+    public class NotifyToastUIService : INotifyToastUIService, IBaseUIService
     {
         private NotifyToastWindow _toastWindow;
         private NotifyToastViewModel _viewModel;

@@ -112,6 +112,7 @@ namespace ZalteVel.Services.UI.Instance
 
             string jsonMsg = JsonHelper.GenerateJsResponseJsonText(res.query_id, data_content);
             IocHelper.Services?.GetService<IWebViewService>()?.PostWebMessageAsJson(jsonMsg);
+            OnSearchResultEvent?.Invoke(res);
         }
 
         public void OnServiceStatus(SearchServiceStatus status)

@@ -23,10 +23,17 @@ namespace ZalteVel.Services.UI.Instance
 
         public void HandleServiceStatus(SearchServiceStatus status)
         {
-            // Every service status report opens a new modal dialog, replacing the reference to any
-            // earlier one.
+            // Only a failed start of the search model asks for an update, and an open dialog is reused.
+            if (status != SearchServiceStatus.kModelInitFailed)
+            {
+                return;
+            }
             Application.Current.Dispatcher.BeginInvoke(() =>
             {
+                if (_update_dialog?.IsVisible == true)
+                {
+                    return;
+                }
                 _update_dialog = new DialogWindow();
                 _update_dialog.Topmost = true;
                 // ShowDialog blocks inside this dispatcher call until the dialog closes.
@@ -56,6 +63,12 @@ namespace ZalteVel.Services.UI.Instance
 
         public void OnManualRequestPackege(int id, bool result)
         {
+            // A package that failed to download is not installed.
+            if (!result)
+            {
+                _update_dialog?.SetDownloadFailed();
+                return;
+            }
             _update_dialog?.SetInstallStatus();
             UpdateBusinessCLRWrapper.GetInstance().InstallPackege(id);
         }

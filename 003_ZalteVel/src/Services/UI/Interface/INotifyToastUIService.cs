@@ -1,4 +1,4 @@
-using ZalteVel.Helper.EnumDefinition;
+using static ZalteVel.Helper.EnumDefinition;
 using ZalteVel.Models.ToastModels;
 using ZalteVel.ViewModels.NotifyToasts;
 
