@@ -19,9 +19,9 @@ namespace Windows.Win32
             return (HWND)FindWindowNative(lpClassName, lpWindowName);
         }
 
-        public static LRESULT SendMessage(HWND hWnd, uint Msg, WPARAM wParam, LPARAM lParam)
+        public static nint SendMessage(HWND hWnd, uint Msg, WPARAM wParam, LPARAM lParam)
         {
-            return (LRESULT)SendMessageNative(hWnd, Msg, wParam, lParam);
+            return SendMessageNative(hWnd, Msg, wParam, lParam);
         }
     }
 }
@@ -52,11 +52,4 @@ namespace Windows.Win32.Foundation
         public static explicit operator LPARAM(nint value) => new LPARAM(value);
     }
 
-    public readonly struct LRESULT
-    {
-        public readonly nint Value;
-        public LRESULT(nint value) => Value = value;
-        public static implicit operator nint(LRESULT value) => value.Value;
-        public static explicit operator LRESULT(nint value) => new LRESULT(value);
-    }
 }
