@@ -1,4 +1,4 @@
-using PcControlCenter.Helper.DXGIHelper;
+using GlobalStructures = PcControlCenter.Helper.DXGIHelper.GlobalStructures;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,3 +1,4 @@
+using System;
 using PcControlCenter.Helper.DXGIHelper.GlobalStructures;
 
 namespace PcControlCenter.Helper.DXGIHelper.WIC;
