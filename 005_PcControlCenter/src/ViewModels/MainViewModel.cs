@@ -6,17 +6,17 @@ namespace PcControlCenter.ViewModels
     using System.Collections.ObjectModel;
     using System.Linq;
     using Microsoft.Extensions.DependencyInjection;
-    using PcControlCenter.Model.DeviceModels;
-    using PcControlCenter.Helper;
-    using PcControlCenter.Helper.onetrack;
-    using PcControlCenter.Services.Business.MainBusiness.Interfaces;
-    using PcControlCenter.Model.FunctionModels;
-    using PcControlCenter.EventMessage;
+    using global::PcControlCenter.Model.DeviceModels;
+    using global::PcControlCenter.Helper;
+    using global::PcControlCenter.Helper.onetrack;
+    using global::PcControlCenter.Services.Business.MainBusiness.Interfaces;
+    using global::PcControlCenter.Model.FunctionModels;
+    using global::PcControlCenter.EventMessage;
     using CommunityToolkit.Mvvm.Messaging;
     using Microsoft.UI.Xaml.Media.Imaging;
-    using PcControlCenter.Models.DeviceModels;
-    using PcControlCenter.Services.UI.MainView;
-    using PcControlCenter.Models;
+    using global::PcControlCenter.Models.DeviceModels;
+    using global::PcControlCenter.Services.UI.MainView;
+    using global::PcControlCenter.Models;
     using SolleRa;
     using System.Diagnostics;
     using System.IO;
@@ -24,7 +24,7 @@ namespace PcControlCenter.ViewModels
     using CommunityToolkit.Mvvm.Input;
     using Microsoft.UI.Dispatching;
     using Microsoft.UI.Xaml;
-    using PcControlCenter.Services.UI.MainView.Interfaces;
+    using global::PcControlCenter.Services.UI.MainView.Interfaces;
     using PcManagerSharedLib;
 
     #endregion

@@ -114,7 +114,7 @@ namespace PcControlCenter.Views
             PcManagerSharedLib.LogHelper.Debug(this.GetType().Name, "-->OnAccountBtnClicked, Id: " + ViewModel.AccoutInfo.Id, "OnAccountBtnClicked", 125);
             if (string.IsNullOrEmpty(ViewModel.AccoutInfo.Id))
             {
-                PcControlCenter.Helper.Singleton<PcControlCenter.Helper.onetrack.OneTrackControlCenter>.Instance.LoginClicked = true;
+                global::PcControlCenter.Helper.Singleton<global::PcControlCenter.Helper.onetrack.OneTrackControlCenter>.Instance.LoginClicked = true;
                 SolleRa.MiAccountBusinessCLRWrapper.GetInstance().HandleLogin(SolleRa.LoginWayWrapper.LoginWayWeChat);
             }
             else

@@ -14,6 +14,6 @@ public sealed partial class CameraPopUpPage : Page
     {
         // Closing goes through the shared window manager, so this page holds no reference to the
         // window that hosts it.
-        PcControlCenter.Win.WindowManager.Instance.CloseCameraWindows();
+        global::PcControlCenter.Win.WindowManager.Instance.CloseCameraWindows();
     }
 }

@@ -10,8 +10,8 @@ namespace PcControlCenter.Views.SubViews
     using Microsoft.UI.Xaml.Markup;
     using Microsoft.UI.Xaml.Media;
     using Microsoft.UI.Xaml.Navigation;
-    using PcControlCenter.Model.DeviceModels;
-    using PcControlCenter.ViewModels;
+    using global::PcControlCenter.Model.DeviceModels;
+    using global::PcControlCenter.ViewModels;
     using System.Runtime.CompilerServices;
     using Windows.Foundation;
     using Windows.Foundation.Collections;

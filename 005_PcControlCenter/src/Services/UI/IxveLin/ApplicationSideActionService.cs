@@ -1018,9 +1018,9 @@ namespace PcControlCenter.Services.UI.IxveLin
                             Method = "register_eye_protection_change",
                             Params = System.Text.Json.JsonSerializer.Serialize(json)
                         };
-                        var commonMessage = new PcControlCenter.EventMessage.CommonBusinessMessage
+                        var commonMessage = new global::PcControlCenter.EventMessage.CommonBusinessMessage
                         {
-                            CurBusinessType = PcControlCenter.EventMessage.CommonBusinessMessage.BusinessType.EyeProtectionSwith,
+                            CurBusinessType = global::PcControlCenter.EventMessage.CommonBusinessMessage.BusinessType.EyeProtectionSwith,
                             Param = System.Text.Json.JsonSerializer.Serialize(message)
                         };
                         WeakReferenceMessenger.Default.Send(commonMessage, EventMessage.CommonBusinessMessage.MessageToke);

@@ -20,7 +20,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances;
 internal class DeviceInfoService : IDeviceInfoService
 {
     private IDeviceService _deviceService;
-    private PcControlCenter.Models.ToastModels.IToastModel audio_share_popup;
+    private global::PcControlCenter.Models.ToastModels.IToastModel audio_share_popup;
 
     public void Init()
     {

@@ -195,7 +195,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
         void ICameraCooperationWrapperUI.FirstUsedCallback()
         {
             LogHelper.Debug(GetType().Name, MethodBase.GetCurrentMethod().Name + ", FirstUsedCallback", "FirstUsedCallback", 188);
-            PcControlCenter.Win.WindowManager.Instance.ShowCameraWindows();
+            global::PcControlCenter.Win.WindowManager.Instance.ShowCameraWindows();
         }
 
         void ICameraCooperationWrapperUI.CloseCameraToast()
