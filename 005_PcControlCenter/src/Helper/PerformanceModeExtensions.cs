@@ -41,7 +41,7 @@ namespace PcControlCenter.Helper
         /// <summary>
         /// 通过描述文本获取对应的枚举值（备用方法）
         /// </summary>
-        public static EnumDefinition.PerformanceMode FromDescription(string description)
+        public static EnumDefinition.PerformanceMode FromDescription(this string description)
         {
             // Linear scan over all values; if two descriptions match, the first value in enum
             // order wins.
@@ -60,7 +60,7 @@ namespace PcControlCenter.Helper
         /// <summary>
         /// 安全转换整数值到枚举（避免无效值异常）
         /// </summary>
-        public static EnumDefinition.PerformanceMode FromValue(int value)
+        public static EnumDefinition.PerformanceMode FromValue(this int value)
         {
             // IsDefined checks only named values, so combined flag values also fall back to Smart.
             if (Enum.IsDefined(typeof(EnumDefinition.PerformanceMode), value))

@@ -537,7 +537,7 @@ public class ToastModel : ObservableObject, IToastModel, IDisposable
         });
     }
 
-    void IToastModel.SetToastProgress(string progressUnit, string progressContentPrefix)
+    public void SetToastProgress(string progressUnit, string progressContentPrefix)
     {
         // A null unit leaves progress unconfigured, including the prefix.
         if (progressUnit != null)
@@ -558,7 +558,7 @@ public class ToastModel : ObservableObject, IToastModel, IDisposable
     /// <summary>
     /// 设置复选框区域
     /// </summary>
-    void IToastModel.SetToastCheckBox(string checkboxContent)
+    public void SetToastCheckBox(string checkboxContent)
     {
         // Corner radius 1 gives a square check box, while 10 gives a round radio look.
         SetToastCheckBoxRadioButton(checkboxContent, 1);
@@ -606,7 +606,7 @@ public class ToastModel : ObservableObject, IToastModel, IDisposable
         }
     }
 
-    public void SetToastTimeout(int timeoutSeconds, Action timeoutAction, bool timeoutExit, bool autoReset = false)
+    public void SetToastTimeout(int timeoutSeconds, Action timeoutAction, bool timeoutExit = true, bool autoReset = false)
     {
         // The timer is started before the action and flag are assigned, so a very short timeout
         // could fire with the old values.

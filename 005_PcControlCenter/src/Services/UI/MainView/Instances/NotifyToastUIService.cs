@@ -268,7 +268,7 @@ public class NotifyToastUIService : INotifyToastUIService, IBaseUIService
             // The status and target name are set on the UI thread because the view is bound to
             // these properties.
             if (earphoneModel is not EarphoneModel model)
-                model = new EarphoneModel(deviceName);
+                return;
             model.SwitchTargetDeviceName = deviceName;
             model.EarphoneStatus = status;
         });
