@@ -34,7 +34,7 @@ namespace PcControlCenter.Helper {
         /// </summary>
         public WindowBase(int posx = 0, int posy = 0, int width = 400, int height = 600,
             bool isRoot = true, Action<object, WindowActivatedEventArgs> activedAction = null, bool autoClose = true,
-            bool autoResize = true, SystemBackdrop backdrop = null, bool enableBackdrop = true) {
+            bool autoResize = true, SystemBackdrop backdrop = null, bool enableBackdrop = true, bool rounded = true) {
             _baseWidth = width;
             _baseHeight = height;
             _basePosX = posx;
@@ -52,7 +52,7 @@ namespace PcControlCenter.Helper {
                 ActivatedHandler(s, e);
             };
             if (_appWindow != null) {
-                Win32Helper.EnableWindowRoundCorner(this);
+                if (rounded) Win32Helper.EnableWindowRoundCorner(this);
                 _appWindow.IsShownInSwitchers = false;
                 var presenter = _appWindow.Presenter as OverlappedPresenter;
                 presenter.IsMinimizable = false;
@@ -78,6 +78,23 @@ namespace PcControlCenter.Helper {
                 this.AppWindow.Changed += OnAppWindowChanged;
             }
         }
+
+        /// <summary>
+        /// A window of its own (not the root panel) that stays open when it loses focus and is placed
+        /// once here; a movable or fixed-size one is not snapped back to its place afterwards.
+        /// </summary>
+        public WindowBase(int nWidth = 400, int nHeight = 600, bool rounded = true, UIElement rightTitleBar = null,
+            bool isSizeable = false, bool isMoveable = false, Action setMiniSetting = null, bool isOffsizePosition = false,
+            bool isAlwaysOnTop = false, SystemBackdrop backdropType = null, bool fixSize = false)
+            : this(0, 0, nWidth, nHeight, false, null, false, !isMoveable && !fixSize, backdropType, true, rounded) {
+            if (_appWindow?.Presenter is OverlappedPresenter presenter) {
+                presenter.IsResizable = isSizeable && !fixSize;
+                presenter.IsAlwaysOnTop = isAlwaysOnTop;
+            }
+            SetWindowSize();
+        }
+
+        public nint CurrentWindowHwnd => WindowNative.GetWindowHandle(this);
 
         /// <summary>
         /// Moves the Escape handler to the new content so the old content stops closing this

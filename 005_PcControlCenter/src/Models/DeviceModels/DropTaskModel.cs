@@ -127,7 +127,7 @@ namespace PcControlCenter.Models.DeviceModels
         /// progress at 0, and the status area hidden. CurTaskStatus and CurrentTaskType keep their
         /// enum defaults.
         /// </summary>
-        public DropTaskModel(string deviceName,string fileIcon,int id,uint FileCount,uint device_id,string filePath=null)
+        public DropTaskModel(string deviceName,string fileIcon,int id,uint FileCount,uint device_id=0,string filePath=null)
         {
             _deviceName = deviceName;
             _fileIcon = fileIcon;
