@@ -85,6 +85,7 @@ namespace PcControlCenter.Helper
             MiTransfer,
             MiPod,
             Miracast,
+            DropFromMenu,
         };
 
         public enum CurPageType
@@ -408,6 +409,7 @@ namespace PcControlCenter.Helper
             None = 0,
             Ringing, // 0x: 响铃
             Answered, // 1x: 正在通话
+            Hangup,
         }
 
         public enum SynergeyActionMode

@@ -17,7 +17,10 @@ public interface IAiotService
         Loading,
         TransmitToLoading,
         Select,
-        Close
+        Close,
+        Trigger,
+        IpConnect,
+        Popup
     }
 
     /// <summary>

@@ -176,7 +176,7 @@ internal class ConnectionUIService : IConnectionUIService
                 LogHelper.Warn(GetType().Name, $"-->OnDeviceDisplayedFeatureUpdate return null device, id:{device_id}", "OnDeviceDisplayedFeatureUpdate");
                 return;
             }
-            var action = available ? DeviceUpdateAction.Add : DeviceUpdateAction.Remove;
+            var action = available ? DeviceUpdateAction.FeatureAdd : DeviceUpdateAction.FeatureRemove;
 
             // An unmapped feature type falls back to the device's current feature, so the add or
             // remove is applied to that feature.

@@ -864,7 +864,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     case LanviRaErrorWrapper.kUserRejected:
                         // Rejection by the user yields the reject toast on receive, and the
                         // sent-file notice on send.
-                        type = (receive ? NotifyContentType.REJECT_FILE_R : NotifyContentType.SENDED_FILE_R);
+                        type = (receive ? NotifyContentType.REJECT_FILE_S : NotifyContentType.SENDED_FILE_S);
                         break;
                     case LanviRaErrorWrapper.kOpenFile:
                         type = NotifyContentType.OPEN_FILE_ERROR;
