@@ -7,18 +7,12 @@ namespace PcControlCenter
     using Microsoft.Windows.AppLifecycle;
     using Microsoft.Windows.AppNotifications;
     using Microsoft.UI.Xaml;
-    using SubtitleTranscription.DrawManager;
-    using CommunityToolkit.WinUI.Notifications;
     using Windows.UI.Notifications;
     using global::PcControlCenter.Services.UI;
     using SolleRa.event_track_wrapper;
-    using global::PcControlCenter.Invokers;
     using System.Diagnostics;
-    using NativeApiWrapper.BusinessLogic;
     using SolleRa;
     using PcManagerSharedLib;
-    using NativeApiWrapper;
-    using PcManagerSharedLib.PerformanceMonitor;
 
     using System.Runtime.ConstrainedExecution;
     using Microsoft.Extensions.DependencyInjection;

@@ -1,7 +1,6 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using PcControlCenter.Model.DeviceModels;
-using PcControlCenter.Services.Business.MainBusiness.Instances.Synergeies.SageMode.DeviceModes;
 
 namespace PcControlCenter.Selectors
 {

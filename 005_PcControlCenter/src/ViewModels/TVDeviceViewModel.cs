@@ -60,7 +60,7 @@ public class TVDeviceViewModel : ObservableObject
         {
             nameof(TVModel),
             nameof(TVModel.CurDeviceConnectState),
-            nameof(TVModel.State),
+            nameof(TVModel.CurDeviceSynergyStage.State),
             nameof(TVModel.MonitorPos),
         };
     }

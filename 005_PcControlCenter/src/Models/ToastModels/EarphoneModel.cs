@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using PcControlCenter.Model.DeviceModels;
-using PcControlCenter.Services.UI.MainView.Interfaces;
 using System;
 using System.Windows.Input;
 using static PcControlCenter.Helper.EnumDefinition;

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.UI.Dispatching;
 using PcControlCenter.Helper;
-using PcControlCenter.Services.UI.MainView.Interfaces;
 using static PcControlCenter.Helper.EnumDefinition;
 
 namespace PcControlCenter.Models.ToastModels
