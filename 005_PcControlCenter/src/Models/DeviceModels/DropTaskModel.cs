@@ -139,5 +139,14 @@ namespace PcControlCenter.Models.DeviceModels
             _taskStateVisibility = false;
             _filepath= filePath;
         }
+
+        /// <summary>
+        /// A file picked from the Explorer menu, before any device or task is chosen.
+        /// </summary>
+        public DropTaskModel(string filePath, string imageUrl, uint fileSumCount, ulong fileSumSize)
+            : this("", imageUrl, 0, fileSumCount, 0, filePath)
+        {
+            _fileSize = fileSumSize;
+        }
     }
 }
