@@ -127,7 +127,7 @@ namespace PcControlCenter.Models.DeviceModels
         /// progress at 0, and the status area hidden. CurTaskStatus and CurrentTaskType keep their
         /// enum defaults.
         /// </summary>
-        public DropTaskModel(string deviceName,string fileIcon,int id,uint FileCount,uint device_id,string filePath=null)
+        public DropTaskModel(string deviceName,string fileIcon,int id,uint FileCount,uint device_id=0,string filePath=null)
         {
             _deviceName = deviceName;
             _fileIcon = fileIcon;
@@ -138,6 +138,15 @@ namespace PcControlCenter.Models.DeviceModels
             _taskTitle = string.Empty;
             _taskStateVisibility = false;
             _filepath= filePath;
+        }
+
+        /// <summary>
+        /// A file picked from the Explorer menu, before any device or task is chosen.
+        /// </summary>
+        public DropTaskModel(string filePath, string imageUrl, uint fileSumCount, ulong fileSumSize)
+            : this("", imageUrl, 0, fileSumCount, 0, filePath)
+        {
+            _fileSize = fileSumSize;
         }
     }
 }
