@@ -122,7 +122,7 @@ public partial class App : Application, IXamlMetadataProvider
 
         this.UnhandledException += PcManagerSharedLib.ExceptionHelper.OnUnhandledException;
         // 订阅应用激活事件
-        AppInstance.GetCurrent().Activated += OnAppActivated;
+        Microsoft.Windows.AppLifecycle.AppInstance.GetCurrent().Activated += OnAppActivated;
 
         PcManagerSharedLib.LogHelper.Info(PcManagerSharedLib.LogConsts.AppTag, "[Test StartApp Start]");
     }

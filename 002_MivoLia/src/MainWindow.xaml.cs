@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using MivoLia.Helper;
 using MivoLia.Pages;
 using MivoLia.ViewModels;
 using MivoLia.Services;
@@ -51,6 +52,11 @@ public sealed partial class MainWindow : Window
         // 0xF030 is SC_MAXIMIZE; returning nonzero without forwarding means a double click on the
         // caption or a system-menu maximize does nothing.
         if (msg == (uint)WindowMessage.WM_SYSCOMMAND && (uint)wParam == 0xF030) // SC_MAXIMIZE
+        {
+            return (nint)1;
+        }
+        // A second start's files or pinned app (WM_COPYDATA).
+        if (msg == 0x004A && MainHelper.HandleCopyData(wParam, lParam))
         {
             return (nint)1;
         }
@@ -210,7 +216,7 @@ public sealed partial class MainWindow : Window
         {
             // The browser child window is moved to the window position with size and Z-order left
             // unchanged.
-            long webviewHwnd = WindowHelper.FindChromeWidget();
+            long webviewHwnd = NativeApiWrapper.WindowHelper.FindChromeWidget();
             if (webviewHwnd != 0)
             {
                 SetWindowPos(new IntPtr(webviewHwnd), SpecialWindowHandles.HWND_BOTTOM, _appWindow.Position.X, _appWindow.Position.Y, _appWindow.Size.Width, _appWindow.Size.Height, SetWindowPosFlags.SWP_NOSIZE | SetWindowPosFlags.SWP_NOZORDER | SetWindowPosFlags.SWP_NOACTIVATE);
@@ -296,7 +302,7 @@ public sealed partial class MainWindow : Window
 
         Activate();
 
-        WindowHelper.ForceActivateWindow((int)WindowNative.GetWindowHandle(this));
+        NativeApiWrapper.WindowHelper.ForceActivateWindow((int)WindowNative.GetWindowHandle(this));
        
         LogHelper.Debug(LogConsts.AppTag, $"ShowActivated, ForceActivateWindow", nameof(ShowActivated));
 
@@ -304,7 +310,7 @@ public sealed partial class MainWindow : Window
         // forced-update checks wait for a later call.
         if (is_privacy_agree == false)
         {
-            _ = PrivacyService.GetInstance().ShowPrivacyWindowsAsync();
+            PrivacyService.GetInstance().ShowPrivacyWindowsAsync();
             LogHelper.Debug(LogConsts.AppTag, $"ShowActivated, ShowPrivacyWindowsAsync", nameof(ShowActivated));
         }
         else

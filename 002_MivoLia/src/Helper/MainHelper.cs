@@ -140,6 +140,87 @@ namespace MivoLia.Helper
             Marshal.FreeHGlobal(cds.lpData);
         }
 
+        // WPARAM ids of WM_COPYDATA a second start sends to the running program's main window
+        // (after the search window's 2 to 7).
+        public static readonly int kCopyDataLanviRaFilesMsgID = 8;
+        public static readonly int kCopyDataRunPinAppMsgID = 9;
+
+        /// <summary>
+        /// A second start from the file menu hands the files to the running program.
+        /// </summary>
+        public static void SendLanviRaFilesCopyData(string files)
+        {
+            SendCopyDataToMainWindow(files, kCopyDataLanviRaFilesMsgID);
+        }
+
+        /// <summary>
+        /// A second start with --pin_app_info hands the pinned app to the running program.
+        /// </summary>
+        public static void SendRunPinAppCopyData(string pinAppInfo)
+        {
+            SendCopyDataToMainWindow(pinAppInfo, kCopyDataRunPinAppMsgID);
+        }
+
+        private static void SendCopyDataToMainWindow(string content, int msgId)
+        {
+            nint hWnd = PInvoke.User32.FindWindow(null, ResourcesHelper.MainResources("AppProductName"));
+            if (hWnd == nint.Zero)
+            {
+                LogHelper.Error(LogConsts.AppTag, $"SendCopyDataToMainWindow, no main window, id: {msgId}");
+                return;
+            }
+            SendCopyDataToWindow(hWnd, content, msgId);
+        }
+
+        /// <summary>
+        /// The running program's side of the two messages above; false for any other id.
+        /// </summary>
+        public static bool HandleCopyData(nuint msgId, nint lParam)
+        {
+            if ((int)msgId != kCopyDataLanviRaFilesMsgID && (int)msgId != kCopyDataRunPinAppMsgID)
+            {
+                return false;
+            }
+            COPYDATASTRUCT cds = Marshal.PtrToStructure<COPYDATASTRUCT>(lParam);
+            string content = Marshal.PtrToStringUni(cds.lpData);
+            LogHelper.Info(LogConsts.AppTag, $"HandleCopyData, id: {msgId}, content: {content}");
+            if ((int)msgId == kCopyDataLanviRaFilesMsgID)
+            {
+                MiSmartShareWrapper.GetInstance().HandleLanviRaFiles(content);
+            }
+            else
+            {
+                MiSmartShareWrapper.GetInstance().HandleRunPinApp(content);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Ends this session's helper processes of the given name (e.g. the search window) on exit.
+        /// </summary>
+        public static void CloseBratelixAttachedProcess(string processName)
+        {
+            int sessionId = Process.GetCurrentProcess().SessionId;
+            foreach (var process in Process.GetProcessesByName(processName))
+            {
+                using (process)
+                {
+                    try
+                    {
+                        if (process.SessionId == sessionId)
+                        {
+                            process.Kill();
+                            LogHelper.Info(LogConsts.AppTag, $"CloseBratelixAttachedProcess, killed: {processName}");
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Error(LogConsts.AppTag, $"CloseBratelixAttachedProcess, {processName}: {ex.Message}");
+                    }
+                }
+            }
+        }
+
         /// <summary>
         /// Any failure here is swallowed, which leaves LogHelper uninitialized, so nothing else in
         /// the app is stopped by a logging problem.
@@ -167,7 +248,6 @@ namespace MivoLia.Helper
                     AutoFlush = true,
                     MaxArchiveFiles = 10,
                     ArchiveAboveSize = 2 * 1024 * 1024,  // 2MB
-                    ConcurrentWrites = true,
                 };
                 // 添加规则，将日志记录到文件目标
                 config.AddRule(NLog.LogLevel.Debug, NLog.LogLevel.Fatal, logfile);
@@ -185,7 +265,7 @@ namespace MivoLia.Helper
 
 
         /// <summary>
-        /// Leaves args untouched and returns true when no token starts with "--", so the caller's
+        /// Leaves args untouched and returns true when no token starts with "-", so the caller's
         /// defaults stay. Returns false and leaves args unchanged on an exception.
         /// </summary>
         private bool ParseCommandLineToArgs(string[] cmdLine, ref CommandArgs args)
@@ -195,7 +275,7 @@ namespace MivoLia.Helper
                 List<string> argsList = cmdLine.ToList();
                 int argIndex = argsList.FindIndex((string s) =>
                 {
-                    return s.StartsWith("--");
+                    return s.StartsWith("-");
                 });
                 if (argIndex < 0)
                     return true;

@@ -598,7 +598,7 @@ public class PopWindow
             Persistent = true
         };
         var webViewService = App.Current.Services.GetService<IWebViewService>();
-        bool result = webViewService.SendRequest(jsMessage);
+        webViewService.SendRequest(jsMessage);
     }
 
     /// <summary>
@@ -1095,7 +1095,7 @@ public class PopWindow
             _appStartFailedWindow.Content = page;
             _appStartFailedWindow.Activate();
             // 窗口置顶 防止其他窗口在上面
-            WindowHelper.ForceActivateWindow(WindowNative.GetWindowHandle(_appStartFailedWindow).ToInt32());
+            NativeApiWrapper.WindowHelper.ForceActivateWindow(WindowNative.GetWindowHandle(_appStartFailedWindow).ToInt32());
         };
         UIDispathHelper.TryEnqueue(window_close);
     }
@@ -1143,7 +1143,7 @@ public class PopWindow
             Persistent = true
         };
         var webViewService = App.Current.Services.GetService<IWebViewService>();
-        bool result = webViewService.SendRequest(jsMessage);
+        webViewService.SendRequest(jsMessage);
     }
 
     private void OpneRubbishGradientNotifyPopUp(string method, string param, long query_id)
@@ -1285,7 +1285,7 @@ public class PopWindow
             Persistent = true
         };
         var webViewService = App.Current.Services.GetService<IWebViewService>();
-        bool result = webViewService.SendRequest(jsMessage);
+        webViewService.SendRequest(jsMessage);
     }
 
     /// <summary>

@@ -378,7 +378,7 @@ namespace MivoLia.Services
         void OnRasterizationScaleChanged(CoreWebView2Controller sender, object args)
         {
             var hwnd = WindowNative.GetWindowHandle(App.Current.StartupWindow);
-            WindowHelper.EnsureChromeWidgetShow(hwnd.ToInt64());
+            NativeApiWrapper.WindowHelper.EnsureChromeWidgetShow(hwnd.ToInt64());
         }
 
         /// <summary>

@@ -83,11 +83,11 @@ public partial class OTAViewModel : ObservableObject
         // Reset after every click, so a false value affects only one click.
         _isToSettingPage = true;
 
-        event_track_wrapper.TrackEventPropertiesWrapper properties = new event_track_wrapper.TrackEventPropertiesWrapper();
+        SolleRa.event_track_wrapper.TrackEventPropertiesWrapper properties = new SolleRa.event_track_wrapper.TrackEventPropertiesWrapper();
         properties.AddProperty("tip", "1262.13.0.1.29777");
         properties.AddProperty("click_content", "立即更新");
         properties.AddProperty("app_name", "示例应用");
-        event_track_wrapper.OneTrackWrapper.GetInstance().TrackEvent("click", properties);
+        SolleRa.event_track_wrapper.OneTrackWrapper.GetInstance().TrackEvent("click", properties);
         // The dialog and the lower-right toast are closed only after the reply to the page and the
         // tracking event.
         GlobalHelper.OTAContentDialog.Hide();
@@ -111,11 +111,11 @@ public partial class OTAViewModel : ObservableObject
         PostResponseToWeb(0, _currentVersion);
         GlobalHelper.OTAContentDialog.Hide();
         LogHelper.Debug(LogConsts.AppTag, " OTA  OTACancelUpdateButton  CurrentVersion is " + _currentVersion);
-        event_track_wrapper.TrackEventPropertiesWrapper properties = new event_track_wrapper.TrackEventPropertiesWrapper();
+        SolleRa.event_track_wrapper.TrackEventPropertiesWrapper properties = new SolleRa.event_track_wrapper.TrackEventPropertiesWrapper();
         properties.AddProperty("tip", "1262.13.0.1.29777");
         properties.AddProperty("click_content", "暂不更新");
         properties.AddProperty("app_name", "示例应用");
-        event_track_wrapper.OneTrackWrapper.GetInstance().TrackEvent("click", properties);
+        SolleRa.event_track_wrapper.OneTrackWrapper.GetInstance().TrackEvent("click", properties);
         IocHelper.Services.GetService<INotifyToastUIService>().CloseToast(OTAService.GetInstance().UpdateWindowOnLowerRightCornerModel);
     }
     [RelayCommand]

@@ -239,7 +239,7 @@ namespace MivoLia.WebView
                 Message = "",
             };
 
-            string response = System.Text.Json.JsonSerializer.Serialize(respMsg, null);
+            string response = System.Text.Json.JsonSerializer.Serialize(respMsg, (System.Text.Json.JsonSerializerOptions)null);
             // The post is queued onto the UI dispatcher, so callers on any thread can use this
             // method.
             UIDispathHelper.TryEnqueue(() =>

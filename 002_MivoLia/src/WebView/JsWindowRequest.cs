@@ -136,7 +136,7 @@ namespace MivoLia.WebView
 				Message = "",
 			};
 
-			string response = JsonSerializer.Serialize(respMsg, null);
+			string response = JsonSerializer.Serialize(respMsg, (JsonSerializerOptions)null);
 			WebViewService.PostResponse(method, response, query_id);
 		}
 
@@ -159,7 +159,7 @@ namespace MivoLia.WebView
 				Message = "",
 			};
 
-			string response = JsonSerializer.Serialize(respMsg, null);
+			string response = JsonSerializer.Serialize(respMsg, (JsonSerializerOptions)null);
 			WebViewService.PostResponse("register_close_client_window", response, _registerCloseClientWindowQueryId);
 		}
 

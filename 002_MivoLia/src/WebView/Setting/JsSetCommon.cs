@@ -124,7 +124,7 @@ namespace MivoLia.WebView.Setting
 			string params1 = System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object> {
 				["app_id"] = appId,
 				["app_name"] = appName,
-			}, null);
+			}, (System.Text.Json.JsonSerializerOptions)null);
 
 			JsPcControlMessage pcRequestMsg = new(){
 				Id = _registerFunctionKeyQueryId,
@@ -152,7 +152,7 @@ namespace MivoLia.WebView.Setting
 			LogHelper.Info(LogConsts.AppTag, "重新设置应用启动按钮");
 			
 			string params1 = System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object> {
-			}, null);
+			}, (System.Text.Json.JsonSerializerOptions)null);
 
 			JsPcControlMessage pcRequestMsg = new() {
 				Id = -1, //不能使用上一次对话过程的ID，否则web资源回调数量超过预定数量导致死循环
@@ -180,7 +180,7 @@ namespace MivoLia.WebView.Setting
 			LogHelper.Info(LogConsts.AppTag, "恢复应用启动按钮设置");
 
             string params1 = System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object> {
-            }, null);
+            }, (System.Text.Json.JsonSerializerOptions)null);
 
             JsPcControlMessage pcRequestMsg = new() { 
 				Id = _registerFunctionKeyQueryId, 

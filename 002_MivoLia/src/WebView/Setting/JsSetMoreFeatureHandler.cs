@@ -2,7 +2,7 @@ using System;
 using System.Text.Json;
 using Windows.UI;
 using Microsoft.UI.Xaml;
-using CommunityToolkit.WinUI.UI.Controls;
+
 using SolleRa;
 using SolleRa.CommonSpace;
 using PcControlCenter.Helper;

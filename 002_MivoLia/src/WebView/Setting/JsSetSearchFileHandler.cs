@@ -234,7 +234,7 @@ namespace MivoLia.WebView.Setting
             {
                 string strFullPath = di.FullName;
                 LogHelper.Debug(LogConsts.AppTag, $"JudgePathValid() cur strFullPath={strFullPath},di.Attributes={di.Attributes}");
-                bool bIsHiddenFlag = (di.Attributes & FileAttributes.Hidden) == FileAttributes.Hidden;
+                bool bIsHiddenFlag = (di.Attributes & System.IO.FileAttributes.Hidden) == System.IO.FileAttributes.Hidden;
                 if (bIsHiddenFlag)
                 {
                     LogHelper.Debug(LogConsts.AppTag, "JudgePathValid() cur strFullPath=" + strFullPath + " is hidden,so return ");

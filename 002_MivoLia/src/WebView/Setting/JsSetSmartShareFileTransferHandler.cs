@@ -5,7 +5,7 @@ using System.Resources;
 using Windows.Foundation;
 using System.IO;
 using System.Text.Json.Nodes;
-using CommunityToolkit.WinUI.UI.Controls;
+
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Xaml.Controls;
 using WinRT.Interop;

@@ -4,7 +4,7 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Media;
 using PcManagerSharedLib;
 using Windows.UI;
-using CommunityToolkit.WinUI.UI.Controls;
+
 using SolleRa;
 
 namespace MivoLia.WebView.Setting
