@@ -248,6 +248,7 @@ namespace MivoLia.Helper
                     AutoFlush = true,
                     MaxArchiveFiles = 10,
                     ArchiveAboveSize = 2 * 1024 * 1024,  // 2MB
+                    ConcurrentWrites = true,
                 };
                 // 添加规则，将日志记录到文件目标
                 config.AddRule(NLog.LogLevel.Debug, NLog.LogLevel.Fatal, logfile);
