@@ -10,7 +10,9 @@ namespace PInvoke
     {
         public static class SpecialWindowHandles
         {
+            public static readonly IntPtr HWND_TOP = IntPtr.Zero;
             public static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
+            public static readonly IntPtr HWND_NOTOPMOST = new IntPtr(-2);
         }
 
         [Flags]
@@ -18,6 +20,7 @@ namespace PInvoke
         {
             SWP_NOSIZE = 0x0001,
             SWP_NOMOVE = 0x0002,
+            SWP_NOACTIVATE = 0x0010,
             SWP_FRAMECHANGED = 0x0020,
             SWP_SHOWWINDOW = 0x0040,
         }
@@ -74,6 +77,10 @@ namespace PInvoke
 
         [DllImport("user32.dll")]
         public static extern int GetDpiForWindow(IntPtr hwnd);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool SetWindowText(IntPtr hWnd, string lpString);
 
         [DllImport("user32.dll")]
         public static extern IntPtr MonitorFromPoint(POINT pt, MonitorOptions dwFlags);

@@ -25,6 +25,15 @@ namespace SolleRa
     public class TaskInfoWrapper
     {
         public List<TaskFileInfoWrapper> files_list = new();
-        public int file_count;
+        public uint file_count;
+        public ushort task_id;
+        public TaskTypeWrapper task_type;
+        public uint device_id;
+        public string device_name;
+        public string file_path;
+        public string thumbnail_path;
+        public ulong files_total_size;
+        public string nounce;
+        public string channel;
     }
 }

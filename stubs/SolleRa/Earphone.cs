@@ -1,14 +1,98 @@
-// STAND-IN for SolleRa.EarphoneBusinessWrapper of the SolleRa C++/CLI bridge: the native side
-// talks to the paired earphones; here a setting the code writes is kept and read back, and no
-// earphone supports auto flow.
+// STAND-IN for SolleRa.EarphoneBusinessWrapper of the SolleRa C++/CLI bridge, its three UI
+// callback interfaces and data: the native side talks to the paired earphones; here no earphone
+// is ever found, a setting or mode the code writes is kept and read back, and no earphone
+// supports auto flow or a noise mode.
 using System.Collections.Generic;
 
 namespace SolleRa
 {
+    public enum FlowStatusWrapper
+    {
+        kConnecting,
+        kSuccess,
+        kFailure,
+        kSwitchSuccess
+    }
+
+    public enum EarphoneMmaStateWrapper
+    {
+        kMmaDisconnected,
+        kMmaConnected
+    }
+
+    /// <summary>An earphone as the native side reports it; handed to the UI by pointer.</summary>
+    public struct EarphoneDeviceInfoWrapper
+    {
+        public int device_id;
+        public int device_type;
+        public string pod_name;
+        public string discovery_anim;
+        public ulong remote_address;
+        public uint left_battery;
+        public uint right_battery;
+        public uint box_battery;
+        public bool same_account_device;
+    }
+
+    /// <summary>The noise modes an earphone model offers.</summary>
+    public struct EarphoneSupportWrapper
+    {
+        public bool enable_anti;
+        public bool enable_transparent;
+    }
+
+    public interface IEarphoneDevicesWrapperUI
+    {
+        void OnConnectState(int local_id, ConnectStateWrapper connect_state);
+        unsafe void OnDeviceAdded(EarphoneDeviceInfoWrapper* device_info);
+        void OnDeviceRemove(int local_id);
+        void OnEarphoneName(int local_id, string name);
+        void OnMmaStatusChanged(int local_id, EarphoneMmaStateWrapper state);
+        void OnAutoFlowAskWhetherConnect(int local_id, string pod_name, FlowReusltDetailsInfoWrapper info);
+        void OnFlowStatusChanged(int local_id, string pod_name, FlowStatusWrapper flow_status, FlowReusltDetailsInfoWrapper info);
+        void OnFlowPodDoubleConnectSwitchOff();
+        void OnEarphoneControlChanged();
+        void OnSameAccountDevice(int local_id, bool same_account_device);
+    }
+
+    public interface IEarphoneInfoWrapperUI
+    {
+        void OnEarphoneName(int local_id, string name);
+        void OnDevicePageClose(int local_id);
+        void OnEarphoneBoxBattery(int local_id, uint battery_level);
+        void OnEarphoneBoxCharging(int local_id, bool charging);
+        void OnEarphoneLeftBattery(int local_id, uint battery_level);
+        void OnEarphoneLeftCharging(int local_id, bool charging);
+        void OnEarphoneMode(int local_id, EarphoneModeWrapper mod);
+        void OnEarphoneRightBattery(int local_id, uint battery_level);
+        void OnEarphoneRightCharging(int local_id, bool charging);
+        void OnEarphoneWearError(int local_id, EarphoneError error_code);
+    }
+
+    public interface IEarphonePopupWrapperUI
+    {
+        void OnConnectState(int local_id, ConnectStateWrapper connect_state);
+        void OnEarphoneName(int local_id, string name);
+        void OnPopupClose(int local_id);
+        void OnPopupReceived(int local_id, string name, bool same_account_device, string pic_path);
+    }
+
+    /// <summary>The noise mode last asked for an earphone.</summary>
+    public enum EarphoneRequestedMode
+    {
+        Transparent,
+        ReduceNoise,
+        Close
+    }
+
     public class EarphoneBusinessWrapper
     {
         private static readonly EarphoneBusinessWrapper _instance = new();
         private readonly Dictionary<int, bool> _autoFlowEnabled = new();
+        private readonly Dictionary<int, EarphoneRequestedMode> _modes = new();
+        private readonly UIRegistry<IEarphoneDevicesWrapperUI> _devicesUIs = new();
+        private readonly UIRegistry<IEarphoneInfoWrapperUI> _infoUIs = new();
+        private readonly UIRegistry<IEarphonePopupWrapperUI> _popupUIs = new();
 
         public static EarphoneBusinessWrapper GetInstance() => _instance;
 
@@ -17,5 +101,37 @@ namespace SolleRa
         public bool IsEnableAutoFlow(int local_id) => _autoFlowEnabled.TryGetValue(local_id, out bool enabled) && enabled;
 
         public void EnableAutoFlow(int local_id, bool enable) => _autoFlowEnabled[local_id] = enable;
+
+        public void AddDevicesUI(IEarphoneDevicesWrapperUI ui) => _devicesUIs.Add(ui);
+
+        public void AddInfoUI(IEarphoneInfoWrapperUI ui) => _infoUIs.Add(ui);
+
+        public void AddPopupUI(IEarphonePopupWrapperUI ui) => _popupUIs.Add(ui);
+
+        public void Connect(int local_id)
+        {
+        }
+
+        public void ReConnect(int local_id)
+        {
+        }
+
+        public void ConnectAutoFlow(int local_id)
+        {
+        }
+
+        public void SetTransMode(int local_id) => _modes[local_id] = EarphoneRequestedMode.Transparent;
+
+        public void SetReduceNoiseMod(int local_id) => _modes[local_id] = EarphoneRequestedMode.ReduceNoise;
+
+        public void SetCloseMod(int local_id) => _modes[local_id] = EarphoneRequestedMode.Close;
+
+        public bool TryGetRequestedMode(int local_id, out EarphoneRequestedMode mode) => _modes.TryGetValue(local_id, out mode);
+
+        /// <summary>No earphone model is known here, so none offers a noise mode.</summary>
+        public EarphoneSupportWrapper GetPodSupport(int device_type) => new EarphoneSupportWrapper();
+
+        /// <summary>The animation of an earphone in a connect state; none is known here.</summary>
+        public string GetCurAnim(int local_id, ConnectStateWrapper state) => string.Empty;
     }
 }

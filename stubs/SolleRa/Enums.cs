@@ -19,7 +19,9 @@ namespace SolleRa
         conn_local_success,
         conn_no_scene,
         conn_no_inter,
-        unknow
+        unknow,
+        眼镜连接成功,
+        音频设备连接成功
     }
 
     public enum EarphoneModeWrapper
@@ -30,6 +32,8 @@ namespace SolleRa
 
     public enum EarphoneError
     {
+        NotWearing,
+        NotSingleWearing
     }
 
     public enum FlowCaseTypeWrapper

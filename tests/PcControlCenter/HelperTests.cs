@@ -10,7 +10,7 @@ namespace Tests.PcControlCenter
     {
         private static TaskInfoWrapper Task(params string[] names)
         {
-            var info = new TaskInfoWrapper { file_count = names.Length };
+            var info = new TaskInfoWrapper { file_count = (uint)names.Length };
             foreach (var name in names)
             {
                 info.files_list.Add(new TaskFileInfoWrapper { file_name = name });

@@ -1,0 +1,176 @@
+// STAND-IN for the pad parts of the SolleRa C++/CLI bridge (PadCoopWrapper, PadShareWrapper,
+// MouseTriggerPadShareWrapper, DragDropWrapper, DeviceRingWrapper and their UI callback
+// interfaces): the native side casts to, shares keyboard and mouse with, drops files on and rings
+// the user's pads and phones. Here no device is ever found: requests are taken, the state the
+// code reads back is kept, and a ring request is answered with "device not online".
+using System.Collections.Generic;
+
+namespace SolleRa
+{
+    public enum PadDockerStatusWrapper
+    {
+        kPadDockerHide,
+        kPadDockerLeft,
+        kPadDockerRight
+    }
+
+    public enum DeviceRingStatusWrapper
+    {
+        NoRinging,
+        Ringing,
+        DeviceRingStatus_kRinging = Ringing,
+        DeviceRingStatus_kStopByUser
+    }
+
+    public enum DeviceRingMethodWrapper
+    {
+        kStartRinging,
+        kStopRinging
+    }
+
+    public interface PadCoopWrapperUI
+    {
+        void OnAudioSourceChanged(string device_id, bool use_pc_audio, PadCoopStatusWrapper status);
+        void OnCastExit(string device_id);
+        void OnCloneModeOn(string device_id);
+        void OnDropFuncStatus(string device_id, bool is_enable);
+        void OnDropModeChanged(string device_id, PadCoopStatusWrapper status);
+        void OnExceptionToast(string device_id, PadCoopStatusWrapper status, PadCoopExceptionWrapper exception);
+        void OnExtendModeOn(string device_id);
+        void OnPadRatioChanged(string device_id, bool follow_pc);
+        void OnStartDrop(string device_id, PadCoopStatusWrapper status);
+        void OnMonitorPositionChanage(string device_id, ExtendPositionWrapper pos);
+    }
+
+    public interface PadShareWrapperUI
+    {
+        void OnExceptionToast(string device_id, PadCoopExceptionWrapper exception, int error_code);
+        void OnShareModeExit(string device_id);
+        void OnShareModeOn(string device_id);
+        void OnShareModeStatus(string device_id, bool is_enable);
+        void OnStartShareMode(string device_id);
+        void OnSharePositionChanage(PadPositionWrapper pos);
+    }
+
+    public interface MouseTriggerPadShareWrapperUI
+    {
+        void OnConfirmResult(string device_id, bool can_start);
+        void OnConnectResult(bool success);
+        void OnDeviceAdd(DeviceInfoWrapper device);
+        void OnDeviceLost(DeviceInfoWrapper device);
+        void OnTriggerWindowClose();
+        void OnTriggerWindowShow(PadPositionWrapper direction, long pos_x, IEnumerable<DeviceInfoWrapper> devices);
+        void OnPromptWindowShow(PadPositionWrapper direction, long pos_x);
+    }
+
+    public interface DragDropWrapperUI
+    {
+        void OnShowDragDropProgressPage();
+        void OnCloseDragDropProgressPage();
+        void OnUpdateDragDropProgress(ulong total_len, ulong transferred_len);
+        void OnDragDropResult(DragDropErrorWrapper result);
+    }
+
+    public interface DeviceRingWrapperUI
+    {
+        void OnDeviceSupportRing(string device_id, bool device_support_ring, bool package_support, DeviceRingOperatorStatusWrapper ststus);
+        void OnUpdateDeviceRingStatus(string device_id, DeviceRingStatusWrapper status);
+        void OnDeviceRingError(string device_id, DeviceRingMethodWrapper method, DeviceRingOperatorStatusWrapper status);
+    }
+
+    public class PadCoopWrapper
+    {
+        private static readonly PadCoopWrapper _instance = new();
+        private readonly UIRegistry<PadCoopWrapperUI> _uis = new();
+        private readonly Dictionary<string, PadCoopStatusWrapper> _requested = new();
+
+        public static PadCoopWrapper GetInstance() => _instance;
+
+        public void AddUI(PadCoopWrapperUI ui) => _uis.Add(ui);
+
+        /// <summary>Keeps the cast mode asked for each pad until it is exited.</summary>
+        public void HandleDropToPadRequest(string device_id, PadCoopStatusWrapper status) => _requested[device_id] = status;
+
+        public void HandleCastExit(string device_id) => _requested.Remove(device_id);
+
+        /// <summary>No pad is docked here.</summary>
+        public PadDockerStatusWrapper HandleGetPadDockerStatus(PadCoopStatusWrapper status) => PadDockerStatusWrapper.kPadDockerHide;
+
+        /// <summary>Whether the pad follows the PC's resolution; no pad is cast here.</summary>
+        public bool HandleGetPadResolution() => false;
+
+        /// <summary>Whether the pad plays the PC's audio; no pad is cast here.</summary>
+        public bool HandleGetAudioSource(PadCoopStatusWrapper status) => false;
+    }
+
+    public class PadShareWrapper
+    {
+        private static readonly PadShareWrapper _instance = new();
+        private readonly UIRegistry<PadShareWrapperUI> _uis = new();
+        private readonly HashSet<string> _sharing = new();
+
+        public static PadShareWrapper GetInstance() => _instance;
+
+        public void AddUI(PadShareWrapperUI ui) => _uis.Add(ui);
+
+        public void HandleStartShare(string device_id, bool from_user = true) => _sharing.Add(device_id);
+
+        public void HandleShareExit(string device_id) => _sharing.Remove(device_id);
+
+        /// <summary>The side of the PC screen the shared pad sits on.</summary>
+        public PadPositionWrapper HandleGetPadShareMonitorPosition() => PadPositionWrapper.kRight;
+    }
+
+    public class MouseTriggerPadShareWrapper
+    {
+        private static readonly MouseTriggerPadShareWrapper _instance = new();
+        private MouseTriggerPadShareWrapperUI _ui;
+
+        public static MouseTriggerPadShareWrapper GetInstance() => _instance;
+
+        public bool TriggerWindowShown { get; private set; }
+
+        public void SetUI(MouseTriggerPadShareWrapperUI ui) => _ui = ui;
+
+        public void HandleConfirmShare(string device_id)
+        {
+        }
+
+        public void HandlePadShareState(bool success)
+        {
+        }
+
+        public void HandleTriggerWindowStatus(bool show) => TriggerWindowShown = show;
+    }
+
+    public class DragDropWrapper
+    {
+        private static readonly DragDropWrapper _instance = new();
+        private DragDropWrapperUI _ui;
+
+        public static DragDropWrapper GetInstance() => _instance;
+
+        public void SetUI(DragDropWrapperUI ui) => _ui = ui;
+
+        public void HandleCancelDragDropFileTransfer()
+        {
+        }
+    }
+
+    public class DeviceRingWrapper
+    {
+        private static readonly DeviceRingWrapper _instance = new();
+        private readonly UIRegistry<DeviceRingWrapperUI> _uis = new();
+
+        public static DeviceRingWrapper GetInstance() => _instance;
+
+        public void AddUI(DeviceRingWrapperUI ui) => _uis.Add(ui);
+
+        /// <summary>No device is online here, so the request is answered with that error.</summary>
+        public void HandleStartRingingDevice(string device_id) =>
+            _uis.Raise(ui => ui.OnDeviceRingError(device_id, DeviceRingMethodWrapper.kStartRinging, DeviceRingOperatorStatusWrapper.ERROR_DEVICE_NOT_ONLINE));
+
+        public void HandleStopRingingDevice(string device_id) =>
+            _uis.Raise(ui => ui.OnDeviceRingError(device_id, DeviceRingMethodWrapper.kStopRinging, DeviceRingOperatorStatusWrapper.ERROR_DEVICE_NOT_ONLINE));
+    }
+}
