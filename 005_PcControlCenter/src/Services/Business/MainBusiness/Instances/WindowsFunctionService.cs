@@ -47,6 +47,11 @@ namespace PcControlCenter.Services.Business.MainBusiness.Instances
             Process.Start(psi);
         }
 
+        void IWindowsFunctionService.OpenBratelixAISearchBar(string path)
+        {
+            OpenProcess(path);
+        }
+
         private void OpenProcess(string processName)
         {
             try
