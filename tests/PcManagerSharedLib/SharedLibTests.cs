@@ -28,8 +28,9 @@ namespace Tests.PcManagerSharedLib
             LogHelper.Debug(LogConsts.ControlCenter, "opened", "OnNavigatedTo", 76);
             LogHelper.Error("tag", "failed");
 
-            Assert.Equal("Debug [PcControlCenter] OnNavigatedTo:76 opened", target.Logs[0]);
-            Assert.Matches(@"^Error \[tag\] LogLinesCarryTagMethodAndLine:\d+ failed$", target.Logs[1]);
+            // other tests log through the same static helper at the same time
+            Assert.Contains("Debug [PcControlCenter] OnNavigatedTo:76 opened", target.Logs);
+            Assert.Contains(target.Logs, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"^Error \[tag\] LogLinesCarryTagMethodAndLine:\d+ failed$"));
         }
     }
 }
