@@ -88,6 +88,14 @@ namespace PcControlCenter.Helper
             DropFromMenu,
         };
 
+        /// <summary>
+        /// Messages of a device page to its send task; cancelling names no single task (0), as with "all".
+        /// </summary>
+        public enum MiDevicePageMessageType
+        {
+            Message_Cancel,
+        };
+
         public enum CurPageType
         {
             MainPage,

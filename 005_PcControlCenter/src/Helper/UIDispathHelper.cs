@@ -1,4 +1,6 @@
+using System;
 using Microsoft.UI.Dispatching;
+using Microsoft.UI.Xaml;
 
 namespace PcControlCenter.Helper
 {
@@ -13,6 +15,8 @@ namespace PcControlCenter.Helper
         {
             _dispatcherQueue = DispatcherQueue.GetForCurrentThread();
             SubtitleTranscription.UIManager.UIManager.GetInstance().UIDispatcherQueue = DispatcherQueue.GetForCurrentThread();
+            // the converters the control center's pages look up at application level
+            Application.Current?.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("ms-appx:///PcControlCenter/Themes/AppResources.xaml") });
         }
 
         public static bool TryEnqueue(DispatcherQueueHandler callback)

@@ -73,7 +73,7 @@ namespace PcControlCenter.ViewModels
                     _miracastWindowService.ExcludeWindowPositionSet.Add(excludePositionIndex++);//加入黑名单
                     return;
                 }
-                var icon = await IconHelper.GetIconFromExeAsync(windowIcon, 64);
+                var icon = await IconHelper.GetAppIconAsync(windowIcon, 64);
                 var miracastWindowCommand = new RelayCommand(async () =>
                 {
                     if (CloseWindowCommand != null && CloseWindowCommand.CanExecute(null))

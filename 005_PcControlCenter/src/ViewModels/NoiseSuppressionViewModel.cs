@@ -2,7 +2,6 @@ using Microsoft.Extensions.DependencyInjection;
 using PcControlCenter.Helper;
 using PcControlCenter.Models.ToastModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
-using PcControlCenter.Xaml.Controls;
 using PcManagerSharedLib;
 using System;
 using System.Collections.Generic;
@@ -14,21 +13,13 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Text.Json.Nodes;
-using PcControlCenter.PCManager2.Shared;
 using PcControlCenter.EventMessage;
 using CommunityToolkit.Mvvm.Messaging;
 using Windows.UI.Notifications;
-using PcControlCenter.Utils;
 using System.Text.Json.Serialization;
-using PcControlCenter.Dto;
-using PcControlCenter.ViewModels.Base;
-using PcControlCenter.Entity;
-using PcControlCenter.Services.BusinessServices.Data.Cal.Interfaces;
-using PcControlCenter.Services.UI.Common.Interfaces;
 using Microsoft.UI.Dispatching;
 using System.Runtime.Serialization.Json;
 
-using PcControlCenter.Services.BusinessServices.Control;
 
 namespace PcControlCenter.ViewModels
 {

@@ -7,9 +7,7 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Extensions.DependencyInjection;
 using SolleRa;
-using PcControlCenter.Einstein_Toolkit;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.nethelper;
 using PcControlCenter.Helper.ontrack;
 using PcControlCenter.Helper.onetrack;
 using PcControlCenter.Model.DeviceModels;
@@ -17,7 +15,6 @@ using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcManagerSharedLib;
 using Windows.Devices.Haptics;
 using WinRT;
-using PcControlCenter.Helper.apihelper;
 using Microsoft.UI.Dispatching;
 
 

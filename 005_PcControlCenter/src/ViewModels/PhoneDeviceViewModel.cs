@@ -6,16 +6,13 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Extensions.DependencyInjection;
 using SolleRa;
-using PcControlCenter.Einstein_Toolkit;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.nethelper;
 using PcControlCenter.Helper.ontrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcManagerSharedLib;
 
 using WinRT;
-using PcControlCenter.Helper.apihelper;
 using Microsoft.UI.Dispatching;
 
 

@@ -4,7 +4,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.nethelper;
 using PcControlCenter.Helper.onetrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Services.UI.MainView;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Window = Microsoft.UI.Xaml.Window;
 using System.Windows.Input;
-using PcControlCenter.ViewModels.Commands;
 using Microsoft.UI.Xaml;
 using Windows.System;
 using Windows.Foundation.Metadata;

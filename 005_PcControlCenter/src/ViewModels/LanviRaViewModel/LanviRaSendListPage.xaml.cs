@@ -5,7 +5,6 @@ using Microsoft.UI.Xaml.Media;
 using PcControlCenter.Helper;
 using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.DeviceModels;
-using PcControlCenter.Views.LanviRaView;
 using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;

@@ -5,7 +5,7 @@ namespace PcControlCenter.Views.Dialogs;
 /// <summary>
 /// 跨端共享安装引导页
 /// </summary>
-public sealed partial class HandoffInstallPage
+public sealed partial class HandoffInstallPage : Microsoft.UI.Xaml.Controls.Page
 {
     /// <summary>
     /// The view model is supplied by the caller and set as the data context.

@@ -9,7 +9,6 @@ using Microsoft.UI.Xaml.Input;
 
 using PcControlCenter.Model;
 using PcControlCenter.ViewModels;
-using CommunityToolkit.WinUI.Helpers;
 using PcControlCenter.Helper;
 using Windows.Foundation;
 using SolleRa;

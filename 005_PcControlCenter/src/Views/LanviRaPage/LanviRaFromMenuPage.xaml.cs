@@ -115,7 +115,7 @@ namespace PcControlCenter.Views.LanviRaPage
                 item.ProcessValue = 0;
                 // The task is removed from both UI task records kept for the DropFromMenu tab.
                 _lanviRaUIService.RemoveUITask((uint)item.ID, (uint)TabName.DropFromMenu, true);
-                _lanviRaUIService.RemoveLsitUITask((uint)item.ID, TabName.DropFromMenu, true);
+                _lanviRaUIService.RemoveLsitUITask((uint)item.ID, (int)TabName.DropFromMenu, true);
             }
         }
     }

@@ -9,7 +9,7 @@ using PcControlCenter.ViewModels.LanviRaViewModel;
 
 namespace PcControlCenter.Views.LanviRaPage;
 
-public sealed partial class LanviRaTaskPopPage
+public sealed partial class LanviRaTaskPopPage : Page
 {
     /// <summary>
     /// Created lazily so x:Bind never sees a null view model before navigation supplies one.

@@ -7,9 +7,6 @@ using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Models.ToastModels;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.ViewModels.NotifyToasts;
-using PcControlCenter.Views.Base;
-using PcControlCenter.Views.Media;
-using PcControlCenter.Views.Tools;
 using PcManagerSharedLib;
 using System;
 using System.Diagnostics;
@@ -42,14 +39,14 @@ namespace PcControlCenter.Views.NotifyToasts
             // Height is the page's rendered height, so the window is sized to the whole stack of
             // toasts.
             var height =(int) RenderSize.Height;
-            LogHelper.Debug($"ItemsControl_SizeChanged,width:{width},height:{height}",targetName:nameof(NotifyToastPage));
+            LogHelper.Debug(nameof(NotifyToastPage), $"ItemsControl_SizeChanged,width:{width},height:{height}");
 
             IocHelper.Services.GetService<INotifyToastUIService>().RecalcToastPosition(width, height);
         }
 
         private void StackPanel_PointerEntered(object sender, PointerRoutedEventArgs e)
         {
-            LogHelper.Debug($"StackPanel_PointerEntered");
+            LogHelper.Debug(nameof(NotifyToastPage), $"StackPanel_PointerEntered");
             // Only earphone prompts track the pointer; other templates ignore these events.
             if (((StackPanel)sender).DataContext is EarphonePopModel model)
             {
@@ -59,7 +56,7 @@ namespace PcControlCenter.Views.NotifyToasts
 
         private void StackPanel_PointerExited(object sender, PointerRoutedEventArgs e)
         {
-            LogHelper.Debug($"StackPanel_PointerExited");
+            LogHelper.Debug(nameof(NotifyToastPage), $"StackPanel_PointerExited");
 
             if (((StackPanel)sender).DataContext is EarphonePopModel model)
             {

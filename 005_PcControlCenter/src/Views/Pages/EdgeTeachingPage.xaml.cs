@@ -1,6 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.WinUI.UI;
-using CommunityToolkit.WinUI.UI.Controls;
 
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -9,7 +7,6 @@ using Microsoft.UI.Xaml.Navigation;
 using SolleRa.event_track_wrapper;
 
 using PcControlCenter.Helper;
-using PcControlCenter.Logger;
 using PcControlCenter.Models.MiracastModels;
 using PcControlCenter.ViewModels;
 

@@ -14,7 +14,6 @@ using PcControlCenter.ViewModels;
 using System;
 using System.Collections.Specialized;
 using System.Linq;
-using PcControlCenter.Model.DeviceCenter;
 using CommunityToolkit.Mvvm.Input;
 using SolleRa.CommonSpace;
 

@@ -7,12 +7,11 @@ using Microsoft.UI.Xaml.Media.Animation;
 using Microsoft.UI.Xaml.Navigation;
 using SolleRa;
 using PcControlCenter.Helper;
-using PcControlCenter.IPC;
-using PcControlCenter.Model.Entity;
 using PcControlCenter.Services.Business.MainBusiness.Interfaces;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.ViewModels;
 using PcManagerSharedLib;
+using System;
 using System.Collections.Specialized;
 using static PcControlCenter.Helper.EnumDefinition;
 
@@ -125,14 +124,14 @@ namespace PcControlCenter.Views.SubViews
             {
                 // Only the two wearing errors show the tip; other error codes neither change the
                 // text nor restart the storyboard.
-                if (_device.ErrorCode == ErrorCode.NotWearing)
+                if (_device.ErrorCode == EarphoneError.NotWearing)
                 {
                     ErrorText.Text = ResourcesHelper.Resources("PodsNotWearingErrorTxt");
                     // The storyboard fades the tip in over 0.2 s, holds it to 2.8 s and fades out
                     // by 3 s; restarting it replays from zero opacity.
                     ErrorTipStoryboard.Begin();
                 }
-                else if (_device.ErrorCode == ErrorCode.NotSingleWearing)
+                else if (_device.ErrorCode == EarphoneError.NotSingleWearing)
                 {
                     ErrorText.Text = ResourcesHelper.Resources("PodsNotSingleWearingErrorTxt");
                     ErrorTipStoryboard.Begin();

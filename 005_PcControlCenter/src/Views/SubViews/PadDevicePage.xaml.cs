@@ -18,28 +18,20 @@ using PcControlCenter.Helper;
 using PcControlCenter.Helper.ontrack;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.Models;
-using PcControlCenter.Services.Business.BusinessNotifyMsgAction;
 using PcControlCenter.Services.Business.MainBusiness.Interfaces;
-using PcControlCenter.Services.Ipc.ClientsWrapper;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcControlCenter.ViewModels;
-using PcControlCenter.Views.MainPages;
-using PcManagerPcController;
 using PcManagerSharedLib;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Foundation;
 using SolleRa;
 using PInvoke;
-using PcControlCenter.Services.Business.WholeMachine.Interfaces;
 using PcCSharpIPC;
 using PcCSharpIPC.Instances;
 using PcCSharpIPC.Messages;
 using Windows.ApplicationModel.Core;
 using Windows.Graphics;
-using PcControlCenter.Helper.Resource;
 using CommunityToolkit.Mvvm.Messaging;
-using PcControlCenter.Models.UI.MainView.Messages;
-using static PcControlCenter.Helper.WndHelper;
 
 namespace PcControlCenter.Views.SubViews;
 

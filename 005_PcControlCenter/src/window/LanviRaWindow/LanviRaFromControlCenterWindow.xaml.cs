@@ -15,7 +15,6 @@ using System.Timers;
 using Microsoft.Extensions.DependencyInjection;
 using PcControlCenter.ViewModels.LanviRaViewModel;
 using PcManagerSharedLib;
-using PcManagerSharedLib.win32;
 using Microsoft.UI;
 using WinRT.Interop;
 using NativeApiWrapper;

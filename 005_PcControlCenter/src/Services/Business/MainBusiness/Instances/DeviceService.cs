@@ -76,8 +76,7 @@ namespace PcControlCenter.Services.Business.MainBusiness.Instances
 
                     model.CurDeviceConnectState = connectState;
 
-                    // If None is the zero flag value it adds nothing to the mask; the synergy
-                    // stage resets only on Disconnected or Error bits.
+                    // None, Disconnected and Error each reset the synergy stage (None is a flag bit, not 0).
                     if (((model.CurDeviceConnectState &
                         (DeviceConnectState.None | DeviceConnectState.Disconnected | DeviceConnectState.Error)) != 0))
                     {

@@ -5,7 +5,6 @@ using SolleRa;
 
 using PcControlCenter.Helper;
 using PcControlCenter.Model.DeviceModels;
-using PcControlCenter.Models.StaticResources;
 using PcControlCenter.Services.Business.MainBusiness.Interfaces;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 using PcManagerSharedLib;

@@ -451,7 +451,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                 // The await returns on the caller's context. The button setters below each queue
                 // their own work to the UI dispatcher, so they do not depend on where this method
                 // resumes.
-                Business result = await WeakReferenceMessenger.Default.Send<CommonBusinessMessage, string>(messageToPcService, CommonBusinessMessage.MessageToke);
+                EventMessage.Business result = await WeakReferenceMessenger.Default.Send<CommonBusinessMessage, string>(messageToPcService, CommonBusinessMessage.MessageToke);
 
                 LogHelper.Debug("PcControlCenter", $"UpdateMeetingSettingAsync, model: {result.ProductModel}, " +
                                 $"IsPortraitCenter: {GlobalHelper.IsPortraitCenter}, IsNoiseReduction: {GlobalHelper.IsNoiseReduction}",
@@ -673,10 +673,8 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
             var appWindow = DisplayArea.Primary;
 
-            // SWP_NOMOVE makes SetWindowPos ignore the 0,0 position. The size is still applied, so
-            // the window is stretched to the primary work area, for example 1920x1040 when the
-            // taskbar takes 40 pixels.
-            PInvoke.User32.SetWindowPosFlags setWindowPosFlags = PInvoke.User32.SetWindowPosFlags.SWP_NOMOVE;
+            // Only the z-order changes: SWP_NOMOVE and SWP_NOSIZE keep the panel where and as large as it is.
+            PInvoke.User32.SetWindowPosFlags setWindowPosFlags = PInvoke.User32.SetWindowPosFlags.SWP_NOMOVE | PInvoke.User32.SetWindowPosFlags.SWP_NOSIZE;
             PInvoke.User32.SetWindowPos(WinRT.Interop.WindowNative.GetWindowHandle(_subWindow),
                 PInvoke.User32.SpecialWindowHandles.HWND_TOPMOST,
                 0,

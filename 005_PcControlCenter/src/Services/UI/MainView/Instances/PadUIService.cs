@@ -18,9 +18,7 @@ using Microsoft.Extensions.DependencyInjection;
 using PcControlCenter.Model.DeviceModels;
 using PcControlCenter.EventMessage;
 using System.Numerics;
-using PcControlCenter.Services.Data.Common.Interfaces;
 using System.Net.Mail;
-using PcControlCenter.Services.UI.WindowControl.Interfaces;
 using PcControlCenter.Views;
 
 namespace PcControlCenter.Services.UI.MainView.Instances;

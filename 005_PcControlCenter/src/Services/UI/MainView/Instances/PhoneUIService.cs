@@ -926,7 +926,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                         SolleRa.event_track_wrapper.OneTrackWrapper.GetInstance().TrackEvent("click", track_event_confirm);
 
                         IDeviceService deviceService = IocHelper.Services.GetService<IDeviceService>();
-                        IList<DeviceModel> devices = deviceService.GetAllDevices();
+                        IEnumerable<DeviceModel> devices = deviceService.GetAllDevices();
                         foreach (var device in devices)
                         {
                             if ((device.CurDeviceFeature & DeviceFeatureType.Hotspot) == DeviceFeatureType.Hotspot)

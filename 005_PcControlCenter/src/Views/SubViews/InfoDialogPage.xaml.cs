@@ -1,6 +1,5 @@
 namespace PcControlCenter.Views.SubViews
 {
-    using Microsoft.Graphics.Canvas;
     using Microsoft.UI.Windowing;
     using Microsoft.UI.Xaml;
     using Microsoft.UI.Xaml.Controls;

@@ -35,6 +35,7 @@ namespace PcControlCenter.Views
             this.DataContext = ViewModel;
 
             Loaded += MainViewPage_Loaded;
+            Unloaded += MainViewPage_Unloaded;
         }
 
         private void MainViewPage_Loaded(object sender, RoutedEventArgs e)
