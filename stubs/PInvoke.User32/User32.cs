@@ -6,13 +6,14 @@ using System.Runtime.InteropServices;
 
 namespace PInvoke
 {
-    public static class User32
+    public static partial class User32
     {
         public static class SpecialWindowHandles
         {
             public static readonly IntPtr HWND_TOP = IntPtr.Zero;
             public static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
             public static readonly IntPtr HWND_NOTOPMOST = new IntPtr(-2);
+            public static readonly IntPtr HWND_BOTTOM = new IntPtr(1);
         }
 
         [Flags]
@@ -20,6 +21,7 @@ namespace PInvoke
         {
             SWP_NOSIZE = 0x0001,
             SWP_NOMOVE = 0x0002,
+            SWP_NOZORDER = 0x0004,
             SWP_NOACTIVATE = 0x0010,
             SWP_FRAMECHANGED = 0x0020,
             SWP_SHOWWINDOW = 0x0040,
@@ -33,6 +35,8 @@ namespace PInvoke
         public enum WindowMessage : uint
         {
             WM_SETICON = 0x0080,
+            WM_NCMOUSEMOVE = 0x00A0,
+            WM_SYSCOMMAND = 0x0112,
         }
 
         public enum ImageType : uint

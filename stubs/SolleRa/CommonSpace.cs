@@ -60,7 +60,7 @@ namespace SolleRa.CommonSpace
         }
     }
 
-    public class CommonWrapper
+    public partial class CommonWrapper
     {
         private static readonly CommonWrapper _instance = new();
         private readonly List<ICommonWrapperUI> _uis = new();
@@ -70,14 +70,12 @@ namespace SolleRa.CommonSpace
         public void AddUI(ICommonWrapperUI ui) => _uis.Add(ui);
     }
 
-    public class ServiceCheckerCLrWrapper
+    public partial class ServiceCheckerCLrWrapper
     {
         private static readonly ServiceCheckerCLrWrapper _instance = new();
 
         public static ServiceCheckerCLrWrapper GetInstance() => _instance;
 
-        public void HandleRepairService()
-        {
-        }
+        public void HandleRepairService() => RaiseRepaired();
     }
 }

@@ -85,7 +85,7 @@ namespace SolleRa
         Close
     }
 
-    public class EarphoneBusinessWrapper
+    public partial class EarphoneBusinessWrapper
     {
         private static readonly EarphoneBusinessWrapper _instance = new();
         private readonly Dictionary<int, bool> _autoFlowEnabled = new();

@@ -17,7 +17,7 @@ namespace SolleRa.event_track_wrapper
         public void AddProperty(string key, bool value) => _properties[key] = value;
     }
 
-    public class OneTrackWrapper
+    public partial class OneTrackWrapper
     {
         private static readonly OneTrackWrapper _instance = new();
 

@@ -43,8 +43,8 @@ namespace MivoLia.Pages
         private SvrCModuleClrWrapper.ModuleController _module;
 
         /// <summary>
-        /// Guards against registering the modifier-click script twice when InitWebViewAsync runs
-        /// again after a browser crash.
+        /// Guards against registering the modifier-click script twice; cleared when the browser
+        /// process, and the script with it, is lost.
         /// </summary>
         private bool _scriptAdded = false;
 
@@ -112,8 +112,9 @@ namespace MivoLia.Pages
                 _scriptAdded = true;
             }
 
-            // This is added on every call, including re-init after a crash; the handler is never
-            // removed in the code shown.
+            // Re-init after a crash runs this again: the handler is taken off first so that it
+            // is subscribed once.
+            WebView2Container.CoreWebView2.ProcessFailed -= CoreWebView2_ProcessFailed;
             WebView2Container.CoreWebView2.ProcessFailed += CoreWebView2_ProcessFailed;
 
             Services.Interfaces.IWebViewService webViewService = App.Current.Services.GetService<Services.Interfaces.IWebViewService>();
@@ -151,6 +152,9 @@ namespace MivoLia.Pages
                         
                         // init接口内部实现决定了调用init时 webview2实例比为空，需要将WebView2Container.Source设置为null
                         WebView2Container.Source = null;
+                        // The script went with the browser process: it is added again on re-init.
+                        _scriptAdded = false;
+                        _scriptId = null;
                         await InitWebViewAsync();
                         break;
                     // The browser process survives a render failure, so reloading the page is
@@ -258,7 +262,7 @@ namespace MivoLia.Pages
                 {
                     Services.Interfaces.IWebViewService webViewService = App.Current.Services.GetService<Services.Interfaces.IWebViewService>();
                     // query_id matches this response to the front-end request that started it.
-                    webViewService?.HandleJsResponse(method, response, (long)query_id);
+                    webViewService?.HandleJsResponse(method, response, (long)query_id, 0);
                 }
                 catch (Exception e)
                 {

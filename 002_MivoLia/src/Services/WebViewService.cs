@@ -522,14 +522,15 @@ namespace MivoLia.Services
         }
 
         /// <summary>
-        /// Extracts the icon associated with the executable path and serves it as PNG bytes. The
-        /// stream is still positioned at its end after Save.
+        /// Extracts the icon associated with the executable path and serves it as PNG bytes, the
+        /// stream rewound after Save so that the response carries them.
         /// </summary>
         private void GetExeIconAndSendResourceResponse(CoreWebView2WebResourceRequestedEventArgs args, string png)
         {
             System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(png);
             var stream = new MemoryStream();
             icon.ToBitmap().Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
             var contentType = "Content-Type: image/jpeg";
 
             args.Response = _coreWebView2.Environment.CreateWebResourceResponse(stream.AsRandomAccessStream(), 200, "OK", contentType);

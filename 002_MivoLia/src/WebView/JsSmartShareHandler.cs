@@ -130,27 +130,27 @@ namespace MivoLia.WebView
                 if (method_name == "open_device_center")
                 {
                     IMainControlService mainControlService = IocHelper.Services.GetService<IMainControlService>();
-                    mainControlService.ShowSubPanel(PcControlCenter.Helper.EnumDefinition.SubViewType.DeviceDetailsView, new PcControlCenter.Models.DeviceModels.MoreDeviceModel() { IconPath = null });
+                    mainControlService.ShowSubPanel(PcControlCenter.Helper.EnumDefinition.SubViewType.DeviceOperationView, new PcControlCenter.Models.DeviceModels.MoreDeviceModel() { IconPath = null });
                 }
                 else if (method_name == "open_file_transfer")
                 {
-                    _lanviRaService.OpenLanviRaWindowCommand.Execute(PcControlCenter.Helper.EnumDefinition.Source.Msdk_InterConnective);
+                    _lanviRaService.OpenLanviRaWindowCommand.Execute(PcControlCenter.Helper.EnumDefinition.Source.Client);
                 }
                 else if (method_name == "open_shared_desktop")
                 {
-                    _aiotService.OpenSmartshareDesktop(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Msdk_InterConnective);
+                    _aiotService.OpenSmartshareDesktop(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Trigger);
                 }
                 else if (method_name == "open_screen_mirroring")
                 {
-                    _miracastService.OpenCastScreen(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Msdk_InterConnective);
+                    _miracastService.OpenCastScreen(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Trigger);
                 }
                 else if (method_name == "open_network_collaboration")
                 {
-                    _aiotService.OpenHotSpot(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Msdk_InterConnective);
+                    _aiotService.OpenHotSpot(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Trigger);
                 }
                 else if (method_name == "open_keyboard_and_mouse_share")
                 {
-                    _aiotService.OpenKeyboardMouseShare(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Msdk_InterConnective);
+                    _aiotService.OpenKeyboardMouseShare(PcControlCenter.Helper.EnumDefinition.SynergeyActionMode.Trigger);
                 }
                 else if (method_name == "get_smart_share_notice_error")
                 {

@@ -63,7 +63,7 @@ namespace SolleRa
         void OnShowClipboardWindow();
     }
 
-    public class ClrClipboardSyncWrapper
+    public partial class ClrClipboardSyncWrapper
     {
         private static readonly ClrClipboardSyncWrapper _instance = new();
         private readonly UIRegistry<ClrClipboardSyncWrapperUI> _uis = new();
@@ -76,7 +76,7 @@ namespace SolleRa
         public void AddUI(ClrClipboardSyncWrapperUI ui) => _uis.Add(ui);
 
         /// <summary>The clipboard-sync setting; it is on unless the settings turn it off.</summary>
-        public bool HandleGetClipBoardSyncSwitch() => true;
+        public bool HandleGetClipBoardSyncSwitch() => _clipBoardSyncSwitch;
 
         /// <summary>Opening the list answers with the (empty) history.</summary>
         public void HandleShowClipboardList(bool open)

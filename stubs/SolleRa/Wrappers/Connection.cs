@@ -75,7 +75,7 @@ namespace SolleRa
     /// <summary>
     /// The bridge's start and stop, and the control-center visibility it is told about.
     /// </summary>
-    public class MiSmartShareWrapper
+    public partial class MiSmartShareWrapper
     {
         private static readonly MiSmartShareWrapper _instance = new();
 

@@ -106,7 +106,7 @@ namespace SolleRa
         void OnTaskStateChanged(TaskStateWrapper state, TaskTypeWrapper type, ushort task_id, uint device_id);
     }
 
-    public class LanviRaBusinessCLRWrapper
+    public partial class LanviRaBusinessCLRWrapper
     {
         /// <summary>The discovery status that means "open to nearby devices".</summary>
         public const int DiscoveryOpen = 2;
@@ -119,7 +119,7 @@ namespace SolleRa
         public void SetLanviRaUICLRWrapperPtr(LanviRaUICLRWrapper ui) => _ui = ui;
 
         /// <summary>Discovery is off until the host switches it on; nothing here does.</summary>
-        public int GetDeviceDiscoveryStatus() => 0;
+        public int GetDeviceDiscoveryStatus() => _settingPageDiscovery ? (_controlCenterDiscovery ? DiscoveryOpen : 1) : 0;
 
         public void HandleCreateSendTask(uint device_id, List<string> file_paths, string folder, TaskFromTypeWrapper from)
         {

@@ -162,7 +162,7 @@ namespace SolleRa
         public void HandleRepair() => _ui?.OnPromptRepair(false);
     }
 
-    public class CLRHandoffWrapper
+    public partial class CLRHandoffWrapper
     {
         private static readonly CLRHandoffWrapper _instance = new();
         private CLRHandoffUIInterfaceUI _ui;

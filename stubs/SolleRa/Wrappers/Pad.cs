@@ -78,7 +78,7 @@ namespace SolleRa
         void OnDeviceRingError(string device_id, DeviceRingMethodWrapper method, DeviceRingOperatorStatusWrapper status);
     }
 
-    public class PadCoopWrapper
+    public partial class PadCoopWrapper
     {
         private static readonly PadCoopWrapper _instance = new();
         private readonly UIRegistry<PadCoopWrapperUI> _uis = new();
@@ -93,17 +93,17 @@ namespace SolleRa
 
         public void HandleCastExit(string device_id) => _requested.Remove(device_id);
 
-        /// <summary>No pad is docked here.</summary>
-        public PadDockerStatusWrapper HandleGetPadDockerStatus(PadCoopStatusWrapper status) => PadDockerStatusWrapper.kPadDockerHide;
+        /// <summary>The side bar position set for the cast mode, hidden until one is set.</summary>
+        public PadDockerStatusWrapper HandleGetPadDockerStatus(PadCoopStatusWrapper status) => _dockerStatus.TryGetValue(status, out PadDockerStatusWrapper docker) ? docker : PadDockerStatusWrapper.kPadDockerHide;
 
-        /// <summary>Whether the pad follows the PC's resolution; no pad is cast here.</summary>
-        public bool HandleGetPadResolution() => false;
+        /// <summary>Whether the pad follows the PC's resolution, as last set.</summary>
+        public bool HandleGetPadResolution() => _followPcResolution;
 
-        /// <summary>Whether the pad plays the PC's audio; no pad is cast here.</summary>
-        public bool HandleGetAudioSource(PadCoopStatusWrapper status) => false;
+        /// <summary>Whether the pad plays the PC's audio in the cast mode, as last set.</summary>
+        public bool HandleGetAudioSource(PadCoopStatusWrapper status) => _usePcAudio.TryGetValue(status, out bool pc_audio) && pc_audio;
     }
 
-    public class PadShareWrapper
+    public partial class PadShareWrapper
     {
         private static readonly PadShareWrapper _instance = new();
         private readonly UIRegistry<PadShareWrapperUI> _uis = new();
@@ -118,10 +118,10 @@ namespace SolleRa
         public void HandleShareExit(string device_id) => _sharing.Remove(device_id);
 
         /// <summary>The side of the PC screen the shared pad sits on.</summary>
-        public PadPositionWrapper HandleGetPadShareMonitorPosition() => PadPositionWrapper.kRight;
+        public PadPositionWrapper HandleGetPadShareMonitorPosition() => _monitorPosition;
     }
 
-    public class MouseTriggerPadShareWrapper
+    public partial class MouseTriggerPadShareWrapper
     {
         private static readonly MouseTriggerPadShareWrapper _instance = new();
         private MouseTriggerPadShareWrapperUI _ui;

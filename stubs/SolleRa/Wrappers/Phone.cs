@@ -141,7 +141,7 @@ namespace SolleRa
         void OnCloseAudioMsg();
     }
 
-    public class CLRDesktopManagerWrapper
+    public partial class CLRDesktopManagerWrapper
     {
         private static readonly CLRDesktopManagerWrapper _instance = new();
         private readonly UIRegistry<CLRDesktopManagerUIInterfaceUI> _uis = new();
@@ -172,7 +172,7 @@ namespace SolleRa
         public string GetPeerDeviceModel() => string.Empty;
     }
 
-    public class NetCollabBusinessCLRWrapper
+    public partial class NetCollabBusinessCLRWrapper
     {
         private static readonly NetCollabBusinessCLRWrapper _instance = new();
         private readonly UIRegistry<NetCollabUICLRWrapper> _uis = new();

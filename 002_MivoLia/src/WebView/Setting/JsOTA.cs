@@ -1,7 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using PcControlCenter.Helper;
 using PcControlCenter.Models;
-using PcControlCenter.Models.PopupModels;
 using System;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -9,7 +8,6 @@ using MivoLia.Services;
 using MivoLia.Services.Interfaces;
 using MivoLia.ViewModels;
 using PcManagerSharedLib;
-using MivoLia.Services.Setting;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 
 namespace MivoLia.WebView.Setting

@@ -5,7 +5,6 @@ using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Controls;
 using PcControlCenter.Helper;
 using PcManagerSharedLib;
-using SharpIPC.NET;
 using System;
 using System.Collections.Generic;
 using System.Text.Json;

@@ -581,6 +581,20 @@ namespace MivoLia.WebView.Setting
             LogHelper.Debug(LogConsts.AppTag, "ResetSearchFilePathBtn() end");
         }
 
+        /// <summary>
+        /// Tells the running search window of a changed setting: WM_COPYDATA with the message id in
+        /// WPARAM and the value as its decimal text. Nothing is sent when the window is not open.
+        /// </summary>
+        private void SendNotifyToWindow(string window_name, int msg_id, int value)
+        {
+            nint hWnd = PInvoke.User32.FindWindow(null, window_name);
+            LogHelper.Debug(LogConsts.AppTag, $"SendNotifyToWindow, window: {window_name}, msg_id: {msg_id}, value: {value}, found: {hWnd != 0}");
+            if (hWnd != 0)
+            {
+                MainHelper.SendCopyDataToWindow(hWnd, value.ToString(), msg_id);
+            }
+        }
+
         public void IsSuperXiaoai(string method, JsonElement json_element, long query_id)
         {
             // The result is 1 only when all three checks pass, and they are evaluated left to

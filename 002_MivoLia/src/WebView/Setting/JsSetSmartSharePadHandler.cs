@@ -26,9 +26,9 @@ namespace MivoLia.WebView.Setting
         /// </summary>
         public static readonly Dictionary<string, PadDockerStatusWrapper> _dockerStatusMap = new()
         {
-            {PadDockerStatus.Conceal, PadDockerStatusWrapper.DOCK_STATUS_NONE },
-            {PadDockerStatus.Left, PadDockerStatusWrapper.DOCK_STATUS_LEFT },
-            {PadDockerStatus.Right, PadDockerStatusWrapper.DOCK_STATUS_RIGHT },
+            {PadDockerStatus.Conceal, PadDockerStatusWrapper.kPadDockerHide },
+            {PadDockerStatus.Left, PadDockerStatusWrapper.kPadDockerLeft },
+            {PadDockerStatus.Right, PadDockerStatusWrapper.kPadDockerRight },
         };
 
         /// <summary>
@@ -57,10 +57,10 @@ namespace MivoLia.WebView.Setting
         /// </summary>
         public static readonly Dictionary<string, PadPositionWrapper> _MonitorPositionMap = new()
         {
-            {PadPosition.Left, PadPositionWrapper.POP_DIRECTION_LEFT },
-            {PadPosition.Above, PadPositionWrapper.POP_DIRECTION_TOP },
-            {PadPosition.Right, PadPositionWrapper.POP_DIRECTION_RIGHT },
-            {PadPosition.Below, PadPositionWrapper.POP_DIRECTION_BOTTOM }
+            {PadPosition.Left, PadPositionWrapper.kLeft },
+            {PadPosition.Above, PadPositionWrapper.kUp },
+            {PadPosition.Right, PadPositionWrapper.kRight },
+            {PadPosition.Below, PadPositionWrapper.kDown }
         };
 
         private static readonly Lazy<JsSetSmartSharePadHandler> _instance =
@@ -131,12 +131,12 @@ namespace MivoLia.WebView.Setting
 
             string method = "";
             long query_id = -1;
-            if (status == PadCoopStatusWrapper.CASTING_STATUS_EXTEND)
+            if (status == PadCoopStatusWrapper.kExtend)
             {
                 method = "screen_extension_register_screen_audio";
                 query_id = _screenExtensionRegisterAudioQueryId;
             }
-            else if (status == PadCoopStatusWrapper.CASTING_STATUS_CLONE)
+            else if (status == PadCoopStatusWrapper.kClone)
             {
                 method = "screen_mirroring_register_screen_audio";
                 query_id = _screenMirroringRegisterAudioQueryId;
@@ -315,12 +315,12 @@ namespace MivoLia.WebView.Setting
             // GetString returns null for a JSON null, and the dictionary indexer throws on a null
             // or unknown key. HandleSmartSharePadBussiness catches either and returns false.
             var position = json_element.GetProperty("position").GetString();
-            PadCoopWrapper.GetInstance().HandleSetPadDockerStatus(PadCoopStatusWrapper.CASTING_STATUS_CLONE, _dockerStatusMap[position]);
+            PadCoopWrapper.GetInstance().HandleSetPadDockerStatus(PadCoopStatusWrapper.kClone, _dockerStatusMap[position]);
         }
 
         private void ScreenMirroringGetPadSidebarPosition(string method, long query_id)
         {
-            PadDockerStatusWrapper position = PadCoopWrapper.GetInstance().HandleGetPadDockerStatus(PadCoopStatusWrapper.CASTING_STATUS_CLONE);
+            PadDockerStatusWrapper position = PadCoopWrapper.GetInstance().HandleGetPadDockerStatus(PadCoopStatusWrapper.kClone);
 
             var data = new JsonObject();
 
@@ -376,12 +376,12 @@ namespace MivoLia.WebView.Setting
             // audio must be "pc_audio" or "pad_audio"; any other string throws and the request
             // returns false.
             var audio = json_element.GetProperty("audio").GetString();
-            PadCoopWrapper.GetInstance().HandleSetAudioSource(PadCoopStatusWrapper.CASTING_STATUS_CLONE, _AudioSourceMap[audio]);
+            PadCoopWrapper.GetInstance().HandleSetAudioSource(PadCoopStatusWrapper.kClone, _AudioSourceMap[audio]);
         }
 
         private void ScreenMirroringGetAudio(string method, long query_id)
         {
-            bool audio = PadCoopWrapper.GetInstance().HandleGetAudioSource(PadCoopStatusWrapper.CASTING_STATUS_CLONE);
+            bool audio = PadCoopWrapper.GetInstance().HandleGetAudioSource(PadCoopStatusWrapper.kClone);
             var data = new JsonObject();
             data["audio"] = _AudioSourceMap.FirstOrDefault(keyValuePair => keyValuePair.Value == audio).Key;
             LogHelper.Debug(LogConsts.AppTag, $"SetPageManage, method:{method}, position: {_AudioSourceMap.FirstOrDefault(keyValuePair => keyValuePair.Value == audio).Key}");
@@ -402,12 +402,12 @@ namespace MivoLia.WebView.Setting
         private void ScreenExtensionSetPadSidebarPosition(string method, JsonElement json_element, long query_id)
         {
             var position = json_element.GetProperty("position").GetString();
-            PadCoopWrapper.GetInstance().HandleSetPadDockerStatus(PadCoopStatusWrapper.CASTING_STATUS_EXTEND, _dockerStatusMap[position]);
+            PadCoopWrapper.GetInstance().HandleSetPadDockerStatus(PadCoopStatusWrapper.kExtend, _dockerStatusMap[position]);
         }
 
         private void ScreenExtensionGetPadSidebarPosition(string method, long query_id)
         {
-            PadDockerStatusWrapper position = PadCoopWrapper.GetInstance().HandleGetPadDockerStatus(PadCoopStatusWrapper.CASTING_STATUS_EXTEND);
+            PadDockerStatusWrapper position = PadCoopWrapper.GetInstance().HandleGetPadDockerStatus(PadCoopStatusWrapper.kExtend);
 
             var data = new JsonObject();
             data["position"] = _dockerStatusMap.FirstOrDefault(keyValuePair => keyValuePair.Value == position).Key;
@@ -436,12 +436,12 @@ namespace MivoLia.WebView.Setting
         private void ScreenExtensionSetAudio(string method, JsonElement json_element, long query_id)
         {
             var audio = json_element.GetProperty("audio").GetString();
-            PadCoopWrapper.GetInstance().HandleSetAudioSource(PadCoopStatusWrapper.CASTING_STATUS_EXTEND, _AudioSourceMap[audio]);
+            PadCoopWrapper.GetInstance().HandleSetAudioSource(PadCoopStatusWrapper.kExtend, _AudioSourceMap[audio]);
         }
 
         private void ScreenExtensionGetAudio(string method, long query_id)
         {
-            bool audio = PadCoopWrapper.GetInstance().HandleGetAudioSource(PadCoopStatusWrapper.CASTING_STATUS_EXTEND);
+            bool audio = PadCoopWrapper.GetInstance().HandleGetAudioSource(PadCoopStatusWrapper.kExtend);
             var data = new JsonObject();
             data["audio"] = _AudioSourceMap.FirstOrDefault(keyValuePair => keyValuePair.Value == audio).Key;
             LogHelper.Debug(LogConsts.AppTag, $"SetPageManage, method:{method}, position: {_AudioSourceMap.FirstOrDefault(keyValuePair => keyValuePair.Value == audio).Key}");

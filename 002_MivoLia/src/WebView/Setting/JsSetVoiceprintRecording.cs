@@ -8,8 +8,6 @@ using System.Text.Json.Nodes;
 using MivoLia.PopWindows;
 using MivoLia.Services;
 using MivoLia.ViewModels;
-using MivoLia.Views.Windows;
-using MivoLia.WebView.Setting.SettingJsHandlers;
 
 
 namespace MivoLia.WebView.Setting

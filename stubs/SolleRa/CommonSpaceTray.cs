@@ -1,0 +1,66 @@
+// STAND-IN (continued) for SolleRa.CommonSpace: the tray icon the native side draws and whose
+// clicks it reports (TrayControlWrapper), and the background service checker's UI callbacks. Here
+// no tray icon is drawn, so no click arrives; a service repair reports every service repaired,
+// none being known to be down.
+using System.Collections.Generic;
+
+namespace SolleRa.CommonSpace
+{
+    public enum ServiceTypeWrapper
+    {
+        kMAFSvr = 0,
+        kMiService = 1
+    }
+
+    public interface IServiceCheckerWrapperUI
+    {
+        void OnMiServiceStateChange(bool service_status);
+        void OnShowMiServiceError();
+        void OnShowSvrError(ServiceTypeWrapper service_name);
+        void OnRepairServiceSuccess(ServiceTypeWrapper service_name);
+    }
+
+    public interface ITrayControlWrapperUI
+    {
+        void OnOpenControlCenter();
+        void OnTrayDoubleClick();
+        void OnOpenTrayBox(int x, int y);
+    }
+
+    public partial class ServiceCheckerCLrWrapper
+    {
+        private readonly List<IServiceCheckerWrapperUI> _uis = new();
+
+        public void AddUI(IServiceCheckerWrapperUI ui) => _uis.Add(ui);
+
+        private void RaiseRepaired()
+        {
+            foreach (IServiceCheckerWrapperUI ui in _uis.ToArray())
+            {
+                ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMAFSvr);
+                ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMiService);
+            }
+        }
+    }
+
+    public class TrayControlWrapper
+    {
+        private static readonly TrayControlWrapper _instance = new();
+        private readonly List<ITrayControlWrapperUI> _uis = new();
+
+        public static TrayControlWrapper GetInstance() => _instance;
+
+        public bool TrayWindowCreated { get; private set; }
+
+        public void AddUI(ITrayControlWrapperUI ui) => _uis.Add(ui);
+
+        public void InitTrayWindow() => TrayWindowCreated = true;
+
+        public void UninitTrayWindow() => TrayWindowCreated = false;
+
+        /// <summary>The icon follows the system theme; nothing is drawn here.</summary>
+        public void HandleUpdateThemeTray()
+        {
+        }
+    }
+}
