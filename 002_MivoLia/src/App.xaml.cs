@@ -13,7 +13,6 @@ using PcControlCenter.Helper;
 using PcControlCenter.Services.UI;
 using PcControlCenter.Services.UI.IxveLin;
 using PcControlCenter.Services.UI.MainView.Interfaces;
-using PcControlCenter.Services.UI.IxveLin.Interfaces;
 using PcControlCenter.Services.UI.Settings.Interfaces;
 using PcControlCenter.UI.PluginUI.ViewModel;
 using PcControlCenter.UI.Views.Common;
@@ -67,7 +66,6 @@ using PcControlCenter.Services.Business.MainBusiness.Interfaces;
 using MCCH = PcControlCenter.Helper;
 using PcControlCenter.Services.UI.Interfaces;
 using PcControlCenter.Services.UI.IxveLin;
-using PcControlCenter.Services.UI.IxveLin.Interfaces;
 
 namespace MivoLia;
 

@@ -2,6 +2,7 @@ using System;
 using System.Text.Json;
 using System.Threading.Tasks;
 using MivoLia.Helper;
+using MivoLia.Invokers;
 using MivoLia.WebView;
 using Xunit;
 
@@ -52,6 +53,30 @@ namespace Tests.MivoLia
             Assert.Equal(new long[] { 1, 2 }, first);
             Assert.Equal(new long[] { 1 }, second);
             Assert.Null(none);
+        }
+        /// <summary>
+        /// A page request in the shape dist/index.html posts, handed to the native module through
+        /// SvrCModuleInvoker, is answered through the module's callback with its method and id.
+        /// </summary>
+        [Fact]
+        public void ModuleRequestIsAnsweredWithItsId()
+        {
+            const string posted = "{\"mode\":0,\"data\":{\"id\":7,\"persistent\":false,\"request\":{\"method\":\"get_workLoad_mode\",\"params\":{}}}}";
+            var query = JsonSerializer.Deserialize<JsQuery>(posted, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+            (string method, ulong id) answer = default;
+            OnFailureCallback onFailure = (method, code, message, id) => answer = (method, id);
+            SvrCModuleInvoker.OnFailureEvent += onFailure;
+            try
+            {
+                Assert.True(SvrCModuleInvoker.CreateSvrCModule());
+                Assert.True(SvrCModuleInvoker.Execute(JsonSerializer.Serialize(query.Data.Request), query.Data.Id));
+                Assert.Equal(("get_workLoad_mode", 7UL), answer);
+            }
+            finally
+            {
+                SvrCModuleInvoker.OnFailureEvent -= onFailure;
+                SvrCModuleInvoker.DestroySvrCModule();
+            }
         }
     }
 }

@@ -240,13 +240,13 @@ namespace MivoLia.ViewModels
                 PostRegisterEnrollTrainDataToWeb(false);
                 var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                 var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_MIO);
+                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Multi);
             });
         }
 
         /// <summary>
-        /// The only close path that reports true and switches noise canceling to SIO; the other
-        /// close paths restore MIO.
+        /// The only close path that reports true and switches noise canceling to single-voice; the other
+        /// close paths restore multi-person.
         /// </summary>
         [RelayCommand]
         public void RecordFinish()
@@ -258,7 +258,7 @@ namespace MivoLia.ViewModels
                 PostRegisterEnrollTrainDataToWeb(true);
                 var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                 var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_SIO);
+                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Single);
             });
         }
         [RelayCommand]
@@ -280,7 +280,7 @@ namespace MivoLia.ViewModels
                     PostRegisterEnrollTrainDataToWeb(false);
                     var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                     var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                    noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_MIO);
+                    noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Multi);
                 });
             });
         }
@@ -301,7 +301,7 @@ namespace MivoLia.ViewModels
                     ShowType = RecordDialogType.Record;
                     var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                     var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                    noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_MIO);
+                    noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Multi);
                 });
             });
         }
@@ -337,7 +337,7 @@ namespace MivoLia.ViewModels
                 ShowType = RecordDialogType.Record;
                 var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                 var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_MIO);
+                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Multi);
             });
         }
 
@@ -352,7 +352,7 @@ namespace MivoLia.ViewModels
                 PostRegisterEnrollTrainDataToWeb(false);
                 var meetingAssistantService = IocHelper.Services.GetService<IMeetingAssistantService>();
                 var noiseSuppressionViewModel = meetingAssistantService.GetNoiseSuppressionViewModel();
-                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.NS_MIC_TYPE_MIO);
+                noiseSuppressionViewModel.SendSetAINoiseCancelingRequest(NsMicType.Multi);
             });
         }
 

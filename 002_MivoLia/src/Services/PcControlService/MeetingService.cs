@@ -302,7 +302,7 @@ namespace MivoLia.Services.PcControlService
 
             // Noise reduction counts as on when either side is on. For example, microphone Off
             // with speaker false gives false.
-            if (GlobalHelper.IsSpeakerNoiseReduction || GlobalHelper.MicrophoneNoiseReductionType != MicrophoneNoiseReductionType.Off)
+            if (GlobalHelper.IsSpeakerNoiseReduction || GlobalHelper.MicrophoneNoiseReductionType != MicrophoneNoiseReductionType.Disable)
             {
                 GlobalHelper.IsNoiseReduction = true;
             }
