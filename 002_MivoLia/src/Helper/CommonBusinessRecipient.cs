@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using PcControlCenter;
 using PcControlCenter.EventMessage;
 using PcControlCenter.Helper;
-using PcControlCenter.Services.Note.Interfaces;
 using MivoLia.Pages;
 using MivoLia.Services;
 using MivoLia.Services.Interfaces;

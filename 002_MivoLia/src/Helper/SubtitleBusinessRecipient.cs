@@ -3,7 +3,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
 
 using PcControlCenter.Helper;
-using PcControlCenter.Helper.EnumDefinition;
+using static PcControlCenter.Helper.EnumDefinition;
 using PcControlCenter.Services.UI.MainView.Interfaces;
 
 using SubtitleTranscriptor.Utils;

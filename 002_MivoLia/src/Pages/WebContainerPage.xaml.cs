@@ -8,7 +8,6 @@ using PcManagerSharedLib;
 using System;
 using System.Reflection;
 using System.Threading.Tasks;
-using static SolleRa.event_track_wrapper.MiBaseWrapper;
 using PcControlCenter;
 using MivoLia.Services;
 using MivoLia.PopWindows;
@@ -23,13 +22,11 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.Extensions.DependencyInjection;
 using PcControlCenter.Services.UI.MainView.Interfaces;
-using MivoLia.Services.TuringService;
 using SolleRa.event_track_wrapper;
 using System.Text.Encodings.Web;
 using Microsoft.UI;
 using Microsoft.UI.Windowing;
 using PcControlCenter.Helper;
-using PcControlCenter.Services.Device.Interfaces;
 using Windows.Graphics;
 
 namespace MivoLia.Pages

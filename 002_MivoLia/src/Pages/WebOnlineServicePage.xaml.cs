@@ -8,7 +8,6 @@ using Windows.Foundation;
 using Windows.Foundation.Collections;
 using MivoLia.Services.Interfaces;
 using MivoLia.Services;
-using static SolleRa.event_track_wrapper.MiBaseWrapper;
 using PcControlCenter.Services.UI;
 using MivoLia.PopWindows;
 

@@ -11,7 +11,6 @@ using Windows.System.Threading;
 using Windows.UI.ViewManagement;
 using MivoLia.PopWindows;
 using MivoLia.Services.Interfaces;
-using MivoLia.Services.Interfaces.Web;
 
 namespace MivoLia.Services
 {

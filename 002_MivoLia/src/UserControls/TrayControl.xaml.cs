@@ -10,7 +10,6 @@ using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Navigation;
 using SolleRa.event_track_wrapper;
 using PcControlCenter;
-using PcControlCenter.Common.Global;
 using PcControlCenter.Helper;
 using PcManagerSharedLib;
 using PipeClrWrapper;
