@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using SolleRa;
 using SolleRa.event_track_wrapper;
 using WinRT.Interop;
 using Windows.Storage;
