@@ -8,8 +8,11 @@ namespace PcCSharpIPC
     /// <summary>
     /// One client at a time; when it goes away the server waits for the next one (a restarted clipboard process).
     /// </summary>
-    public class IPCServer : IPCConnection
+    public class IPCServer : IPCConnection, IAsyncDisposable
     {
+        private NamedPipeServerStream _pipe;
+        private bool _disposed;
+
         /// <summary>
         /// Returns once the pipe exists, so a client started afterwards finds it; clients are served in the background.
         /// </summary>
@@ -23,8 +26,9 @@ namespace PcCSharpIPC
         {
             try
             {
-                while (true)
+                while (!_disposed)
                 {
+                    _pipe = pipe;
                     using (pipe)
                     {
                         await pipe.WaitForConnectionAsync();
@@ -33,10 +37,20 @@ namespace PcCSharpIPC
                     pipe = Create(pipeName);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!_disposed)
             {
                 PipeException?.Invoke(ex);
             }
+        }
+
+        /// <summary>
+        /// Stops serving: closes the pipe (and with it the client's connection).
+        /// </summary>
+        public ValueTask DisposeAsync()
+        {
+            _disposed = true;
+            _pipe?.Dispose();
+            return ValueTask.CompletedTask;
         }
 
         private static NamedPipeServerStream Create(string pipeName) =>

@@ -76,6 +76,7 @@ namespace XamlStubTypeInfoNamespace
 
         public Func<object> Activator { get; set; }
         public Action<object, object> CollectionAdd { get; set; }
+        public Action<object, object, object> DictionaryAdd { get; set; }
         public bool IsReturnTypeStub { get; private set; }
         public bool IsLocalType { get; private set; }
 
@@ -83,7 +84,7 @@ namespace XamlStubTypeInfoNamespace
         public override bool IsArray => false;
         public override bool IsCollection => CollectionAdd != null;
         public override bool IsConstructible => Activator != null;
-        public override bool IsDictionary => false;
+        public override bool IsDictionary => DictionaryAdd != null;
         public override bool IsMarkupExtension => false;
         public override bool IsBindable => _isBindable;
         public override IXamlType ItemType => null;
@@ -97,7 +98,7 @@ namespace XamlStubTypeInfoNamespace
 
         public override object ActivateInstance() => Activator();
         public override void AddToVector(object instance, object item) => CollectionAdd(instance, item);
-        public override void AddToMap(object instance, object key, object item) => throw new NotSupportedException(FullName);
+        public override void AddToMap(object instance, object key, object item) => DictionaryAdd(instance, key, item);
         public override void RunInitializer() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(UnderlyingType.TypeHandle);
 
         /// <summary>Enum values by name; "A, B" combines flags.</summary>

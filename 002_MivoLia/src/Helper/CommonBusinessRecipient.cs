@@ -30,48 +30,48 @@ namespace MivoLia.Helper
         {
             switch (message.CurBusinessType)
             {
-                case CommonBusinessMessage.BusinessType.MainWindow:
+                case CommonBusinessMessage.BusinessType.OpenClientWindow:
                     App.Current.StartupWindow.Activate();
                     break;
-                case CommonBusinessMessage.BusinessType.SetSetting:
+                case CommonBusinessMessage.BusinessType.OpenClientSettingPage:
                     PcControlCenterService.GetInstance().OpenClientSetPage();
                     break;
-                case CommonBusinessMessage.BusinessType.ActiveLanviRaWindow:
+                case CommonBusinessMessage.BusinessType.HandleMeetingAssistantService:
                     PcControlCenterService.GetInstance().HandleMeetingAssistantMessageFromPcControlCenter(message);
                     break;
-                case CommonBusinessMessage.BusinessType.OpenSystemOptimation:
+                case CommonBusinessMessage.BusinessType.OpenClientSystemOptimization:
                     PcControlCenterService.GetInstance().OpenClientSystemOptimization();
                     break;
-                case CommonBusinessMessage.BusinessType.NotifyScreenIndexMessage:
+                case CommonBusinessMessage.BusinessType.NotifyScreenArrangementOption:
                     PcControlCenterService.GetInstance().NotifyScreenArrangementOption(message);
                     break;
-                case CommonBusinessMessage.BusinessType.CloseLanviRaWindow:
+                case CommonBusinessMessage.BusinessType.LanviRaWindowBusiness:
                     PcControlCenterService.GetInstance().CloseLanviRaWindow();
                     break;
-                case CommonBusinessMessage.BusinessType.HandleDriveDetectionService:
+                case CommonBusinessMessage.BusinessType.DriveDetectionService:
                     PcControlCenterService.GetInstance().HandleDriveDetectionService(message);
                     break;
-                case CommonBusinessMessage.BusinessType.WebScanDriverState:
+                case CommonBusinessMessage.BusinessType.PostToWebScanDriverStateService:
                     PcControlCenterService.GetInstance().HandlePostToWebScanDriverStateService(message);
                     break;
-                case CommonBusinessMessage.BusinessType.PostToWeb:
+                case CommonBusinessMessage.BusinessType.NotifyWebBusiness:
                     PcControlCenterService.GetInstance().NotifyWebBusiness(message);
                     break;
-                case CommonBusinessMessage.BusinessType.QuitApp:
+                case CommonBusinessMessage.BusinessType.ExitPcManager:
                     App.Current.ExitApp();
                     break;
                 // Covers the case where the main process is launched from outside with autostart
                 // arguments.
-                case CommonBusinessMessage.BusinessType.LaunchedPcManager:
+                case CommonBusinessMessage.BusinessType.ContinueRunPcManager:
                     // 处理UP拉起主进程并附带开机自大参数的场景。
                     App.Current.HandleLaunchedBusiness();
                     break;
-                case CommonBusinessMessage.BusinessType.PcControlLanviraStatus:
+                case CommonBusinessMessage.BusinessType.LanviRaStatusBussiness:
                 {
                     PcControlCenterService.GetInstance().SyncLanviRaStatus(message);
                     break;
                 }
-                case CommonBusinessMessage.BusinessType.ShowPcClipboardGuidPage:
+                case CommonBusinessMessage.BusinessType.OpenClipboardSettingPage:
                     PcControlCenterService.GetInstance().OpenClipboardSetPage();
                     break;
                 case CommonBusinessMessage.BusinessType.PostToWebIntent:

@@ -181,11 +181,17 @@ namespace MivoLia.Helper
             LogHelper.Info(LogConsts.AppTag, $"HandleCopyData, id: {msgId}, content: {content}");
             if ((int)msgId == kCopyDataLanviRaFilesMsgID)
             {
-                MiSmartShareWrapper.GetInstance().HandleLanviRaFiles(content);
+                // the files of the mapping, one path a line: shown in 005's send-from-menu window
+                string[] files = content.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                if (files.Length > 0 && IocHelper.Services.GetService<ILanviRaUIService>() is LanviRaUICLRWrapper lanviRaUI)
+                {
+                    lanviRaUI.OnShowFromMenuWindow(Path.GetFileName(files[0].TrimEnd('\\')), (uint)files.Length, Directory.Exists(files[0]));
+                }
             }
             else
             {
-                MiSmartShareWrapper.GetInstance().HandleRunPinApp(content);
+                // as a pin launch does: ask whether to run the program
+                IocHelper.Services.GetService<IMirrorServices>()?.ShowRunPcManagerToast();
             }
             return true;
         }

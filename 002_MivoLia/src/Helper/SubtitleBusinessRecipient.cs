@@ -30,10 +30,10 @@ public class SubtitleBusinessRecipient : IRecipient<SubtitleBusinessMessage>
         switch (message.CurBusinessType)
         {
             case BusinessType.StartSubtitle:
-                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonOpened(PcControlCenter.Helper.EnumDefinition.FunctionType.SUBTITLE);
+                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonOpened(PcControlCenter.Helper.EnumDefinition.FunctionType.SubtitleTranscription);
                 break;
             case BusinessType.CloseSubtitle:
-                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonClosed(PcControlCenter.Helper.EnumDefinition.FunctionType.SUBTITLE);
+                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonClosed(PcControlCenter.Helper.EnumDefinition.FunctionType.SubtitleTranscription);
                 break;
         }
     }

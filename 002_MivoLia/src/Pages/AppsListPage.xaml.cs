@@ -16,7 +16,7 @@ using Thickness = Microsoft.UI.Xaml.Thickness;
 
 namespace MivoLia.Pages;
 
-public sealed partial class AppsListPage
+public sealed partial class AppsListPage : Page
 {
     private readonly int _navigationRecHeight = 248;
     private List<AppNavigationModel> _hyperlinkButtons = new();

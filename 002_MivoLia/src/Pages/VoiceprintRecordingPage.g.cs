@@ -29,7 +29,7 @@ namespace MivoLia.Pages
         private void VoiceprintRecordingPage_Loaded(object sender, Microsoft.UI.Xaml.RoutedEventArgs e)
         {
             OnShowTypeChanged();
-            PcControlCenter.Helper.IocHelper.Services.GetService<PcControlCenter.Services.UI.MainView.Interfaces.IMainControlService>().SetFunctionButtonEnable(PcControlCenter.Helper.EnumDefinition.FunctionType.VoiceprintRecognition, false);
+            PcControlCenter.Helper.IocHelper.Services.GetService<PcControlCenter.Services.UI.MainView.Interfaces.IMainControlService>().SetFunctionButtonEnable(PcControlCenter.Helper.EnumDefinition.FunctionType.NoiseReduction, false);
         }
 
         private void CountdownTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)

@@ -51,11 +51,11 @@ public class PopWindow
     /// first closes the previous one and then overwrites its text, so at most one of each kind is
     /// on screen.
     /// </summary>
-    IToastModel _driverNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+    IToastModel _driverNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
     
-    IToastModel _feedbackSuccessNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+    IToastModel _feedbackSuccessNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
 
-    IToastModel _feedbackFailNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+    IToastModel _feedbackFailNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
 
     IToastModel? _resetComputerToastModel = null;
 
@@ -69,7 +69,7 @@ public class PopWindow
     /// This starts as a pre-built model, but Battery2070PopUp closes it and replaces it with a
     /// fresh one every time.
     /// </summary>
-    IToastModel? _batteryNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+    IToastModel? _batteryNotifyToastModel = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
 
     IToastModel? _openInterconnectPowerSaveModePopUp = null;
 
@@ -273,7 +273,7 @@ public class PopWindow
         {
             return;
         }
-        _batteryNoOriginalPopup = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+        _batteryNoOriginalPopup = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
         _batteryNoOriginalPopup.SetToastMain(ResourcesHelper.MainResources("batteryNoOriginalTitle"), ResourcesHelper.MainResources("batteryNoOriginalContent"), null);
         // The callback reads the field when clicked, so it closes whichever model is stored at
         // that moment.
@@ -282,7 +282,7 @@ public class PopWindow
             uiService.CloseToast(_batteryNoOriginalPopup);
             _batteryNoOriginalPopup = null;
         });
-        _batteryNoOriginalPopup.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
+        _batteryNoOriginalPopup.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
         uiService.ShowCommonToast(_batteryNoOriginalPopup);
         LocalSettingsHelper.BatteryOriginal = 1;
     }
@@ -459,7 +459,7 @@ public class PopWindow
                 _powerRemoveToastModel = null;
             }
 
-            _powerRemoveToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _powerRemoveToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _powerRemoveToastModel.SetToastMain(title, content, appIcon);
             // Any earlier power-remove toast is replaced, never stacked.
             _powerRemoveToastModel.SetToastTimeout(3);
@@ -540,18 +540,18 @@ public class PopWindow
                 }
             };
 
-            _batteryNotifyToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _batteryNotifyToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _batteryNotifyToastModel.SetToastMain(title, content, null);
             _batteryNotifyToastModel.SetToastButton(keepUsingText, openOtherMode, leftCallback, rightCallback, null);
-            _batteryNotifyToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
+            _batteryNotifyToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
             // At 30 and 70 the "keep using" button is grey; at 20 it is coloured.
             if (battery == 70 || battery == 30)
             {
-                _batteryNotifyToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.GREY);
+                _batteryNotifyToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kGrayBlackButton);
             }
             else 
             {
-                _batteryNotifyToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.COLOR);
+                _batteryNotifyToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
             }
             uiService.ShowCommonToast(_batteryNotifyToastModel);
             // Expose and click events are tracked only for models in _battery30PopUp.
@@ -772,8 +772,8 @@ public class PopWindow
             });
             _firstSetPowerSaveToastModel.SetToastMain(title, mainTextRight, null);
             _firstSetPowerSaveToastModel.SetToastButton(cancelText, mainTextLeft, leftCallback, rightCallback, null);
-            _firstSetPowerSaveToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
-            _firstSetPowerSaveToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.GREY);
+            _firstSetPowerSaveToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
+            _firstSetPowerSaveToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kGrayBlackButton);
             _firstSetPowerSaveToastModel.SetToastTimeout(11);
             _firstSetPowerSaveToastModel.InitSetLeftButtonContentTimer();
             uiService.ShowCommonToast(_firstSetPowerSaveToastModel);
@@ -833,13 +833,13 @@ public class PopWindow
                 DriverPopUpWindowButtonCallback(18, query_id);
             };
 
-            _openedPowerSaveToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _openedPowerSaveToastModel = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _openedPowerSaveToastModel.SetToastMain(title, context, null);
             // Only the left "detail" button has a callback, which posts intent 18. The right
             // button just dismisses.
             _openedPowerSaveToastModel.SetToastButton(detail, know, leftCallback, null, null);
-            _openedPowerSaveToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
-            _openedPowerSaveToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
+            _openedPowerSaveToastModel.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
+            _openedPowerSaveToastModel.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
             _openedPowerSaveToastModel.SetToastTimeout(3);
             uiService.ShowCommonToast(_openedPowerSaveToastModel);
         }));
@@ -864,7 +864,7 @@ public class PopWindow
             return;
         }
 
-        _openInterconnectPowerSaveModePopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+        _openInterconnectPowerSaveModePopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
         _openInterconnectPowerSaveModePopUp.SetToastMain(ResourcesHelper.MainResources("InterconnectPowerSavingTitle"),
             ResourcesHelper.MainResources("InterconnectPowerSavingContent"), null);
         _openInterconnectPowerSaveModePopUp.SetToastButton(null, ResourcesHelper.MainResources("OpenedPowerSavePopUp/know"),
@@ -882,7 +882,7 @@ public class PopWindow
             });
         _openInterconnectPowerSaveModePopUp.SetToastCheckBox(ResourcesHelper.
             MainResources("InterconnectPowerSavingCheckbox"));
-        _openInterconnectPowerSaveModePopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
+        _openInterconnectPowerSaveModePopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
         uiService.ShowCommonToast(_openInterconnectPowerSaveModePopUp);
     }
 
@@ -897,7 +897,7 @@ public class PopWindow
                 return;
             }
             var uiService = IocHelper.Services.GetService<INotifyToastUIService>();
-            _openStartupOptionPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _openStartupOptionPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
 
             Action? ignoreCallback = () =>
             {
@@ -916,14 +916,14 @@ public class PopWindow
                 uiService.CloseToast(_openStartupOptionPopUp);
                 _openStartupOptionPopUp = null;
             };
-            _openStartupOptionPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _openStartupOptionPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _openStartupOptionPopUp.SetToastMain(ResourcesHelper.MainResources("StartOptionTitle"),
             ResourcesHelper.MainResources("StartOption/Text"), null);
             _openStartupOptionPopUp.SetToastButton(ResourcesHelper.MainResources("IgnoreButton/Text"),
             ResourcesHelper.MainResources("ToManageButton/Text"),
             ignoreCallback, toManageCallback);
-            _openStartupOptionPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
-            _openStartupOptionPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.GREY);
+            _openStartupOptionPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
+            _openStartupOptionPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kGrayBlackButton);
             uiService.ShowCommonToast(_openStartupOptionPopUp);
         }));
     }
@@ -967,7 +967,7 @@ public class PopWindow
                 VoiceprintRecordingViewModel.GetInstance().ShowType = RecordDialogType.None;
                 GlobalHelper.IsVoiceprintRecordingPageShow = false;
                 // 启用声纹识别按钮
-                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonEnable(PcControlCenter.Helper.EnumDefinition.FunctionType.VOICEPRINT, true);
+                IocHelper.Services.GetService<IMainControlService>().SetFunctionButtonEnable(PcControlCenter.Helper.EnumDefinition.FunctionType.NoiseReduction, true);
             }
         };
         UIDispathHelper.TryEnqueue(close);
@@ -1185,11 +1185,11 @@ public class PopWindow
                 DriverPopUpWindowButtonCallback(21, query_id);
             };
 
-            _openRubbishGradientNotifyPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _openRubbishGradientNotifyPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _openRubbishGradientNotifyPopUp.SetToastMain(title, context);
             _openRubbishGradientNotifyPopUp.SetToastButton(ignore, clean, ignoreCallback, cleanCallback, null, false, false);
-            _openRubbishGradientNotifyPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
-            _openRubbishGradientNotifyPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.GREY);
+            _openRubbishGradientNotifyPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
+            _openRubbishGradientNotifyPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kGrayBlackButton);
             // The X button shares the ignore callback, so both close the toast and stop the
             // reminder.
             _openRubbishGradientNotifyPopUp.SetToastCloseAction(ignoreCallback);
@@ -1244,11 +1244,11 @@ public class PopWindow
                 StopBackgroundScan("stop_insufficient_disk_space_reminder");
             };
 
-            _openDiskSpacePercentageNotifyPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.SYSTEM);
+            _openDiskSpacePercentageNotifyPopUp = uiService.GenerateToastModel(PcControlCenter.Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
             _openDiskSpacePercentageNotifyPopUp.SetToastMain(title, context);
             _openDiskSpacePercentageNotifyPopUp.SetToastButton(ignore, clean, ignoreCallback, cleanCallback, null, false, false);
-            _openDiskSpacePercentageNotifyPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.WHITE);
-            _openDiskSpacePercentageNotifyPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.GREY);
+            _openDiskSpacePercentageNotifyPopUp.SetRightToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kBlueWhiteButton);
+            _openDiskSpacePercentageNotifyPopUp.SetLeftToastButtonStyle(PcControlCenter.Helper.EnumDefinition.ToastButtonStyle.kGrayBlackButton);
             _openDiskSpacePercentageNotifyPopUp.SetToastCloseAction(ignoreCallback);
             uiService.ShowCommonToast(_openDiskSpacePercentageNotifyPopUp);
         }));

@@ -39,7 +39,7 @@ namespace MivoLia.Services
         /// registered in IocHelper.Services before the first GetInstance call.
         /// </summary>
         public IToastModel UpdateWindowOnLowerRightCornerModel =
-            IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(NotifyToastType.Common);
+            IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(NotifyToastType.CommonNotifyType);
         
         private OTAViewModel _otaViewModel = OTAViewModel.GetInstance();
         private string _updateVersion = "";

@@ -76,7 +76,7 @@ namespace MivoLia.Services
 
                                 // uiService is assigned in PipeClient_OnConnected and stays null
                                 // until the first connection.
-                                var toastModel = uiService.GenerateToastModel(EnumDefinition.NotifyToastType.kCommon);
+                                var toastModel = uiService.GenerateToastModel(EnumDefinition.NotifyToastType.CommonNotifyType);
                                 // The Id is reserved before anything is shown. A second request
                                 // with an Id that is still open is dropped without any reply.
                                 if (toastDict.TryAdd(popWindow.Id, toastModel))

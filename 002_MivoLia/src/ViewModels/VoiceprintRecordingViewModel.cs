@@ -322,7 +322,7 @@ namespace MivoLia.ViewModels
             };
             CommonBusinessMessage commonBusinessMessage = new CommonBusinessMessage()
             {
-                CurBusinessType = CommonBusinessMessage.BusinessType.SetSoftwarePowerPerformanceStatus,
+                CurBusinessType = CommonBusinessMessage.BusinessType.HandleMeetingAssistantService,
                 Param = System.Text.Json.JsonSerializer.Serialize(jsMsg)
             };
             CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default.Send(commonBusinessMessage, CommonBusinessMessage.MessageToke);

@@ -14,4 +14,9 @@ public interface ILanviRaService
     ICommand OpenLanviRaWindowCommand { get; }
 
     void OpenLanviRa(bool open, EnumDefinition.Source source, int lastmidropstatus);
+
+    /// <summary>
+    /// Shows the receive switch's state on the control center's LanviRa button (002's settings page sets it).
+    /// </summary>
+    void UpdateLanviRaStatus(bool open);
 }
