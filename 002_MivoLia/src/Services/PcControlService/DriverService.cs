@@ -64,6 +64,10 @@ public class DriverService
             }
             else if (method.Equals("get_drivers_detail"))
             {
+                // a new scan's detail: the queue and the results of the last one are done with
+                autoUpdateList.Clear();
+                repairedIdList.Clear();
+                repairedIdFailedList.Clear();
                 var jsonElem = WebViewService.GetDataFromResponse(response);
                 jsonElem = jsonElem.GetProperty("status");
                 if (jsonElem.ToString() == "abnormal")
@@ -112,10 +116,10 @@ public class DriverService
                                     jsonElem = subInfo.GetProperty("auto_update");
                                     bool subDriverUpdateStatus = jsonElem.GetBoolean();
 
-                                    jsonElem = driverInfo.GetProperty("auto_restart");
+                                    jsonElem = subInfo.GetProperty("auto_restart");
                                     bool subDriverRestartStatus = jsonElem.GetBoolean();
 
-                                    if (subDriverUpdateStatus && driverStatus == "out_of_date" && driverName != "BIOS")
+                                    if (subDriverUpdateStatus && subDriverStatus == "out_of_date" && subDriverName != "BIOS")
                                     {
                                         autoUpdateList.Add(subInfo.Clone());
                                         LogHelper.Debug(TAG, $"HandleDriverServiceResponse,sub_driver_name:{subDriverName},sub_auto_restart:{subDriverRestartStatus}");
