@@ -204,6 +204,19 @@ namespace Tests.MivoLia
         }
 
         /// <summary>
+        /// Rejecting the consent withdraws an agreement given before: the program then counts as not agreed (an
+        /// autorun start stops at the tray). Agreeing starts 005 and the web view at once, which Linux can't.
+        /// </summary>
+        [Fact]
+        public void RejectedConsentCountsAsNotAgreed()
+        {
+            PrivacyClrWrapper.PrivacyController.GetInstance().AcceptPrivacy(global::PcManagerSharedLib.GlobalHelper.MivoLiaAppId, global::PcManagerSharedLib.GlobalHelper.PrivacyVersion);
+            Assert.True(PrivacyService.GetInstance().IsAgreePrivacy());
+            Assert.True(PrivacyService.GetInstance().SetPrivacy(false));
+            Assert.False(PrivacyService.GetInstance().IsAgreePrivacy());
+        }
+
+        /// <summary>
         /// Apps are grouped under the first letter of their names, in letter order, for the page's navigation.
         /// </summary>
         [Fact]
