@@ -10,7 +10,9 @@ namespace XamlStubTypeInfoNamespace
     using System.Collections.Generic;
     using Microsoft.UI.Xaml.Markup;
 
-    /// <summary>The XAML metadata of this assembly, asked by the application's own provider.</summary>
+#if !XAMLSTUB_OWN_PROVIDER
+    /// <summary>The XAML metadata of this assembly, asked by the application's own provider
+    /// (left out where the project's XamlTypeInfo file holds its own: XAMLSTUB_OWN_PROVIDER).</summary>
     public sealed partial class XamlMetaDataProvider : IXamlMetadataProvider
     {
         private XamlTypeInfoProvider _provider;
@@ -23,6 +25,7 @@ namespace XamlStubTypeInfoNamespace
 
         public XmlnsDefinition[] GetXmlnsDefinitions() => new XmlnsDefinition[0];
     }
+#endif
 
     /// <summary>A platform type: only its name and runtime type are known here.</summary>
     internal class XamlSystemBaseType : IXamlType
