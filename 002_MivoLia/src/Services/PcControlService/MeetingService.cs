@@ -38,21 +38,21 @@ namespace MivoLia.Services.PcControlService
         }
 
         /// <summary>
-        /// Resets the shared result, then waits up to 2000 ms for the settings reply. If the wait
-        /// times out, Success stays false and ProductModel stays empty.
+        /// Resets the shared result and arms the wait at once (before the caller sends the request),
+        /// then waits up to 2000 ms for the settings reply. If the wait times out, Success stays
+        /// false and ProductModel stays empty.
         /// </summary>
         public async Task<Business> RequestMettingSettingAsync()
         {
             LogHelper.Debug(LogConsts.AppTag, $"RequestMettingSettingAsync");
 
+            _mettingSetting.Success = false;
+            _mettingSetting.ProductModel = string.Empty;
+            var sem = _getmettingSettingSem = new SemaphoreSlim(0, 1);
+
             return await Task<Business>.Run(async () =>
             {
-                _mettingSetting.Success = false;
-                _mettingSetting.ProductModel = string.Empty;
-
-                // Only a reply handled after this assignment can end this wait.
-                _getmettingSettingSem = new SemaphoreSlim(0, 1);
-                var res = await _getmettingSettingSem.WaitAsync(2000);
+                var res = await sem.WaitAsync(2000);
 
                 LogHelper.Debug(LogConsts.AppTag, $"RequestMettingSettingAsync, res: {res}");
                 return _mettingSetting;

@@ -63,15 +63,16 @@ namespace MivoLia.Services.PcControlService
                 Request = request,
                 Persistent = true
             };
-            _webService.SendRequest(meetingMessage);
-
-            // Only this method gets a reply on the incoming message. It is sent after the request
-            // has been forwarded to the web view.
+            // Only this method gets a reply on the incoming message. Its wait is armed before the
+            // request goes out, so that a quick answer is not lost.
             if (request.Method == "get_meeting_assistant_settings")
             {
                 var reply = MeetingService.GetInstance().RequestMettingSettingAsync();
+                _webService.SendRequest(meetingMessage);
                 message.Reply(reply);
+                return;
             }
+            _webService.SendRequest(meetingMessage);
         }
 
         /// <summary>
