@@ -67,7 +67,8 @@ public sealed partial class AppsListPage : Page
         while (l <= r)
         {
             var cur = _appGroupHeight[idx];
-            var pre = idx - 1 < 0 ? cur:_appGroupHeight[idx - 1];
+            // The first group starts at the top.
+            var pre = idx - 1 < 0 ? 0 : _appGroupHeight[idx - 1];
             if (cur >= targetHeight && pre <= targetHeight)
             {
                 _preNavigatedModel.Navigated = false;
@@ -88,9 +89,9 @@ public sealed partial class AppsListPage : Page
         ScrollViewer scrollViewer = (ScrollViewer)sender;
         var scrollPosition = scrollViewer.VerticalOffset;
         var sH = scrollViewer.ScrollableHeight;
-        // rate is 0..1 of the scrollable range. The marker moves within the 248px track. When
-        // ScrollableHeight is 0, this divides to NaN or infinity.
-        var rate = scrollPosition/ sH;
+        // rate is 0..1 of the scrollable range. The marker moves within the 248px track; with
+        // nothing to scroll it stays at the top.
+        var rate = sH > 0 ? scrollPosition / sH : 0;
         AppScrollRectangle.Margin = new Thickness(0, _navigationRecHeight * rate, 0, 0);
         
         RefreshNavigation(scrollPosition);
