@@ -156,15 +156,31 @@ namespace MivoLia.Helper
             SendCopyDataToMainWindow(pinAppInfo, kCopyDataRunPinAppMsgID);
         }
 
+        /// <summary>
+        /// Sent to the running instance's windows of the main window's title (its pop-ups share the
+        /// title and leave these ids alone); windows of other programs are not asked.
+        /// </summary>
         private static void SendCopyDataToMainWindow(string content, int msgId)
         {
-            nint hWnd = PInvoke.User32.FindWindow(null, ResourcesHelper.MainResources("AppProductName"));
-            if (hWnd == nint.Zero)
+            using Process current = Process.GetCurrentProcess();
+            var instances = Process.GetProcessesByName(current.ProcessName);
+            var runningIds = instances.Where(p => p.Id != current.Id && p.SessionId == current.SessionId).Select(p => p.Id).ToHashSet();
+            Array.ForEach(instances, p => p.Dispose());
+            string title = ResourcesHelper.MainResources("AppProductName");
+            bool sent = false;
+            for (nint hWnd = PInvoke.User32.FindWindowEx(0, 0, null, title); hWnd != 0; hWnd = PInvoke.User32.FindWindowEx(0, hWnd, null, title))
+            {
+                PInvoke.User32.GetWindowThreadProcessId(hWnd, out int pid);
+                if (runningIds.Contains(pid))
+                {
+                    SendCopyDataToWindow(hWnd, content, msgId);
+                    sent = true;
+                }
+            }
+            if (!sent)
             {
                 LogHelper.Error(LogConsts.AppTag, $"SendCopyDataToMainWindow, no main window, id: {msgId}");
-                return;
             }
-            SendCopyDataToWindow(hWnd, content, msgId);
         }
 
         /// <summary>
