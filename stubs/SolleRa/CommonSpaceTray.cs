@@ -50,13 +50,15 @@ namespace SolleRa.CommonSpace
 
         public static TrayControlWrapper GetInstance() => _instance;
 
-        public bool TrayWindowCreated { get; private set; }
-
         public void AddUI(ITrayControlWrapperUI ui) => _uis.Add(ui);
 
-        public void InitTrayWindow() => TrayWindowCreated = true;
+        public void InitTrayWindow()
+        {
+        }
 
-        public void UninitTrayWindow() => TrayWindowCreated = false;
+        public void UninitTrayWindow()
+        {
+        }
 
         /// <summary>The icon follows the system theme; nothing is drawn here.</summary>
         public void HandleUpdateThemeTray()

@@ -1,6 +1,6 @@
 // STAND-IN for SolleRa.EarphoneBusinessWrapper of the SolleRa C++/CLI bridge, its three UI
 // callback interfaces and data: the native side talks to the paired earphones; here no earphone
-// is ever found, a setting or mode the code writes is kept and read back, and no earphone
+// is ever found, a setting the code writes is kept and read back, and no earphone
 // supports auto flow or a noise mode.
 using System.Collections.Generic;
 
@@ -77,19 +77,10 @@ namespace SolleRa
         void OnPopupReceived(int local_id, string name, bool same_account_device, string pic_path);
     }
 
-    /// <summary>The noise mode last asked for an earphone.</summary>
-    public enum EarphoneRequestedMode
-    {
-        Transparent,
-        ReduceNoise,
-        Close
-    }
-
     public partial class EarphoneBusinessWrapper
     {
         private static readonly EarphoneBusinessWrapper _instance = new();
         private readonly Dictionary<int, bool> _autoFlowEnabled = new();
-        private readonly Dictionary<int, EarphoneRequestedMode> _modes = new();
         private readonly UIRegistry<IEarphoneDevicesWrapperUI> _devicesUIs = new();
         private readonly UIRegistry<IEarphoneInfoWrapperUI> _infoUIs = new();
         private readonly UIRegistry<IEarphonePopupWrapperUI> _popupUIs = new();
@@ -120,13 +111,17 @@ namespace SolleRa
         {
         }
 
-        public void SetTransMode(int local_id) => _modes[local_id] = EarphoneRequestedMode.Transparent;
+        public void SetTransMode(int local_id)
+        {
+        }
 
-        public void SetReduceNoiseMod(int local_id) => _modes[local_id] = EarphoneRequestedMode.ReduceNoise;
+        public void SetReduceNoiseMod(int local_id)
+        {
+        }
 
-        public void SetCloseMod(int local_id) => _modes[local_id] = EarphoneRequestedMode.Close;
-
-        public bool TryGetRequestedMode(int local_id, out EarphoneRequestedMode mode) => _modes.TryGetValue(local_id, out mode);
+        public void SetCloseMod(int local_id)
+        {
+        }
 
         /// <summary>No earphone model is known here, so none offers a noise mode.</summary>
         public EarphoneSupportWrapper GetPodSupport(int device_type) => new EarphoneSupportWrapper();

@@ -7,10 +7,10 @@ namespace SolleRa.event_track_wrapper
 {
     public partial class OneTrackWrapper
     {
-        public bool TrackEnabled { get; private set; }
-
         public IntPtr GetTrackManager() => IntPtr.Zero;
 
-        public void SetEnableTrack(bool enable) => TrackEnabled = enable;
+        public void SetEnableTrack(bool enable)
+        {
+        }
     }
 }

@@ -28,12 +28,9 @@ namespace SvrCModuleClrWrapper
 
         public event ModuleConfigChangeEventHandler OnConfigChangeEvent;
 
-        public bool IsCreated { get; private set; }
-
         /// <summary>Takes the module's creation; the event-tracking manager is the native tracker's pointer.</summary>
         public bool CreateSvrCModule(IntPtr track_manager)
         {
-            IsCreated = true;
             return true;
         }
     }

@@ -1,7 +1,7 @@
 // STAND-IN for the application-side-action part of the SolleRa C++/CLI bridge
 // (ApplicationSideActionBusinessCLRWrapper, IApplicationSideActionUIWrapper and their data): the
 // native side passes the voice assistant's actions to the PC manager and returns its results.
-// Here no assistant is connected: no action arrives, and the results sent back are kept.
+// Here no assistant is connected: no action arrives, and the results sent back are taken.
 using System.Collections.Generic;
 
 namespace SolleRa
@@ -37,21 +37,18 @@ namespace SolleRa
     public class ApplicationSideActionBusinessCLRWrapper
     {
         private static readonly ApplicationSideActionBusinessCLRWrapper _instance = new();
-        private readonly List<TargetOutputWrapper> _results = new();
         private IApplicationSideActionUIWrapper _ui;
 
         public static ApplicationSideActionBusinessCLRWrapper GetInstance() => _instance;
 
-        /// <summary>The results sent back so far.</summary>
-        public IReadOnlyList<TargetOutputWrapper> Results => _results;
-
-        /// <summary>How often the control center said its set of actions changed.</summary>
-        public int ActionChangedCount { get; private set; }
-
         public void SetApplicationSideActionUIWrapperPtr(IApplicationSideActionUIWrapper ui) => _ui = ui;
 
-        public void OnExecuteActionStatus(IEnumerable<TargetOutputWrapper> outputs) => _results.AddRange(outputs);
+        public void OnExecuteActionStatus(IEnumerable<TargetOutputWrapper> outputs)
+        {
+        }
 
-        public void NotifyActionChanged() => ActionChangedCount++;
+        public void NotifyActionChanged()
+        {
+        }
     }
 }

@@ -70,9 +70,6 @@ namespace SolleRa
 
         public static ClrClipboardSyncWrapper GetInstance() => _instance;
 
-        /// <summary>Whether the clipboard list is open, as last told.</summary>
-        public bool ClipboardListShown { get; private set; }
-
         public void AddUI(ClrClipboardSyncWrapperUI ui) => _uis.Add(ui);
 
         /// <summary>The clipboard-sync setting; it is on unless the settings turn it off.</summary>
@@ -81,7 +78,6 @@ namespace SolleRa
         /// <summary>Opening the list answers with the (empty) history.</summary>
         public void HandleShowClipboardList(bool open)
         {
-            ClipboardListShown = open;
             if (open)
             {
                 _uis.Raise(ui => ui.OnThumbnailDataList(new List<ThumbnailDataToUIWrapper>()));

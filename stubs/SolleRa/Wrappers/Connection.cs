@@ -81,20 +81,16 @@ namespace SolleRa
 
         public static MiSmartShareWrapper GetInstance() => _instance;
 
-        public string CommandLine { get; private set; }
-
-        public bool Initialized { get; private set; }
-
-        public bool WindowVisible { get; private set; }
-
         public void Init(string commline)
         {
-            CommandLine = commline;
-            Initialized = true;
         }
 
-        public void UnInit() => Initialized = false;
+        public void UnInit()
+        {
+        }
 
-        public void HandleWindowVisibilityChange(bool visible) => WindowVisible = visible;
+        public void HandleWindowVisibilityChange(bool visible)
+        {
+        }
     }
 }

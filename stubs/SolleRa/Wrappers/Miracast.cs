@@ -69,23 +69,23 @@ namespace SolleRa
 
         public static MiracastWrapper GetInstance() => _instance;
 
-        /// <summary>The mode last asked for by a start or a switch.</summary>
-        public MiracastModeWrapper RequestedMode { get; private set; } = MiracastModeWrapper.kNone;
-
         public void SetUI(IMiracastWrapperUI ui) => _ui = ui;
 
         /// <summary>No TV is known here, so the start is answered as failed for that id.</summary>
         public void HandleStartMiracast(string idhash, MiracastModeWrapper mode, IntPtr hwnd)
+            => _ui?.OnFailed(idhash, MiracastFailedReasonWrapper.kFail);
+
+        public void HandleSwitchMode(MiracastModeWrapper mode, IntPtr hwnd)
         {
-            RequestedMode = mode;
-            _ui?.OnFailed(idhash, MiracastFailedReasonWrapper.kFail);
         }
 
-        public void HandleSwitchMode(MiracastModeWrapper mode, IntPtr hwnd) => RequestedMode = mode;
+        public void HandleStopMiracast()
+        {
+        }
 
-        public void HandleStopMiracast() => RequestedMode = MiracastModeWrapper.kNone;
-
-        public void HandleCancelMiracast() => RequestedMode = MiracastModeWrapper.kNone;
+        public void HandleCancelMiracast()
+        {
+        }
 
         public void HandleWindowVisibilityChange(bool visible, string idhash)
         {

@@ -2,7 +2,7 @@
 // NFCShareBusinessCLRWrapper, LowPowerNotificationBusinessCLRWrapper, DistFileBusinessCLRWrapper,
 // FirewallWrapper, CLRHandoffWrapper and their UI callback interfaces): the native side raises
 // these toasts from events of the user's other devices and of the PC. Here no other device
-// exists, so none is raised; the answers the code sends are kept.
+// exists, so none is raised; the answers the code sends are taken.
 using System.Collections.Generic;
 
 namespace SolleRa
@@ -83,12 +83,11 @@ namespace SolleRa
 
         public static RelayMessageWrapper GetInstance() => _instance;
 
-        /// <summary>Set once the user asked not to be shown relayed clipboard messages again.</summary>
-        public bool ClipBoardMsgDisabled { get; private set; }
-
         public void SetRelayMessageUI(IRelayMessageWrapperUI ui) => _ui = ui;
 
-        public void HandleDisableClipBoardMsg() => ClipBoardMsgDisabled = true;
+        public void HandleDisableClipBoardMsg()
+        {
+        }
 
         public void HandleOpenSmartClipBoard(string content)
         {
@@ -124,11 +123,11 @@ namespace SolleRa
 
         public static LowPowerNotificationBusinessCLRWrapper GetInstance() => _instance;
 
-        public bool PowerSavingMode { get; private set; }
-
         public void SetLowPowerNotificationUICLRWrapperPtr(LowPowerNotificationUICLRWrapper ui) => _ui = ui;
 
-        public void HandlePowerSavingMode(bool enable) => PowerSavingMode = enable;
+        public void HandlePowerSavingMode(bool enable)
+        {
+        }
 
         public void HandleDisconnectChannel()
         {
@@ -138,15 +137,15 @@ namespace SolleRa
     public class DistFileBusinessCLRWrapper
     {
         private static readonly DistFileBusinessCLRWrapper _instance = new();
-        private readonly Dictionary<ushort, ushort> _responses = new();
         private DistFileUICLRWrapper _ui;
 
         public static DistFileBusinessCLRWrapper GetInstance() => _instance;
 
         public void SetDistFileUICLRWrapperPtr(DistFileUICLRWrapper ui) => _ui = ui;
 
-        /// <summary>Keeps the button the user chose on toast <paramref name="id"/>.</summary>
-        public void HandleToastResponse(ushort id, ushort response, string dev_id) => _responses[id] = response;
+        public void HandleToastResponse(ushort id, ushort response, string dev_id)
+        {
+        }
     }
 
     public class FirewallWrapper

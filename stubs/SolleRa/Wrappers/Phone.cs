@@ -148,11 +148,6 @@ namespace SolleRa
 
         public static CLRDesktopManagerWrapper GetInstance() => _instance;
 
-        /// <summary>Where the last mirror was started from and how many devices it offered.</summary>
-        public string ScreenShareSource { get; private set; }
-
-        public string ScreenShareDeviceCount { get; private set; }
-
         public void AddUI(CLRDesktopManagerUIInterfaceUI ui) => _uis.Add(ui);
 
         /// <summary>No phone is found here, so the mirror is reported closed for that id.</summary>
@@ -164,8 +159,6 @@ namespace SolleRa
 
         public void SetScreenShareParamter(string source, string device_count)
         {
-            ScreenShareSource = source;
-            ScreenShareDeviceCount = device_count;
         }
 
         /// <summary>The model of the mirrored phone; none is mirrored here.</summary>
@@ -179,7 +172,7 @@ namespace SolleRa
 
         public static NetCollabBusinessCLRWrapper GetInstance() => _instance;
 
-        public bool AutoConnectCar { get; private set; }
+        private bool _autoConnectCar;
 
         public void AddUI(NetCollabUICLRWrapper ui) => _uis.Add(ui);
 
@@ -192,7 +185,7 @@ namespace SolleRa
         {
         }
 
-        public void HandleSetAutoConnectCar(bool auto_connect) => AutoConnectCar = auto_connect;
+        public void HandleSetAutoConnectCar(bool auto_connect) => _autoConnectCar = auto_connect;
 
         public void HandleSetLastNetCollabTime()
         {

@@ -82,7 +82,7 @@ namespace SolleRa
 
     public partial class NetCollabBusinessCLRWrapper
     {
-        public bool HandleGetAutoConnectCar() => AutoConnectCar;
+        public bool HandleGetAutoConnectCar() => _autoConnectCar;
     }
 
     public class DistFileServerCLRWrapper
@@ -91,9 +91,9 @@ namespace SolleRa
 
         public static DistFileServerCLRWrapper GetInstance() => _instance;
 
-        public bool Enabled { get; private set; }
-
-        public void HandleEnable(bool enable) => Enabled = enable;
+        public void HandleEnable(bool enable)
+        {
+        }
     }
 
     /// <summary>The system's notifications for this app: taken to be on until a repair is asked, which leaves them on.</summary>
@@ -134,21 +134,17 @@ namespace SolleRa
 
     public partial class MiSmartShareWrapper
     {
-        public bool LogInitialized { get; private set; }
+        public void InitLog()
+        {
+        }
 
-        public bool PowerSaveMode { get; private set; }
-
-        public bool RuntimeDisabled { get; private set; }
-
-        public void InitLog() => LogInitialized = true;
-
-        public void HandleSetPowerSaveMode(bool enable) => PowerSaveMode = enable;
+        public void HandleSetPowerSaveMode(bool enable)
+        {
+        }
 
         /// <summary>Stops the bridge's runtime after the privacy consent is withdrawn.</summary>
         public bool HandleMiContDisableRuntime()
         {
-            RuntimeDisabled = true;
-            Initialized = false;
             return true;
         }
     }

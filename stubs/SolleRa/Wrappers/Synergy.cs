@@ -1,7 +1,7 @@
 // STAND-IN for the camera and phone-call cooperation parts of the SolleRa C++/CLI bridge
 // (CameraCooperationWrapper, TelephoneCooperationWrapper and their UI callback interfaces): the
 // native side uses a phone's camera as a PC camera and carries its calls. Here no phone camera
-// or call exists: the camera list is empty and the choices and answers the code sends are kept.
+// or call exists: the camera list is empty and the choices the code sends are taken.
 using System;
 using System.Collections.Generic;
 
@@ -82,11 +82,6 @@ namespace SolleRa
 
         public static CameraCooperationWrapper GetInstance() => _instance;
 
-        /// <summary>The camera last chosen for the combined camera, and whether it is in use.</summary>
-        public string SelectedCameraId { get; private set; }
-
-        public bool SelectedCameraOn { get; private set; }
-
         public void AddUI(ICameraCooperationWrapperUI ui) => _uis.Add(ui);
 
         /// <summary>The phone cameras offered; none here.</summary>
@@ -94,8 +89,6 @@ namespace SolleRa
 
         public void HandleSelectCombinedCamera(string camera_id, string facing, bool select, bool reset)
         {
-            SelectedCameraId = camera_id;
-            SelectedCameraOn = select;
         }
     }
 
@@ -103,7 +96,6 @@ namespace SolleRa
     {
         private static readonly TelephoneCooperationWrapper _instance = new();
         private readonly UIRegistry<ITelephoneCooperationWrapperUI> _uis = new();
-        private readonly Dictionary<string, bool> _silenced = new();
 
         public static TelephoneCooperationWrapper GetInstance() => _instance;
 
@@ -116,6 +108,8 @@ namespace SolleRa
 
         public void HandleHangup(string device_id) => _uis.Raise(ui => ui.OnPhoneToastClose(device_id));
 
-        public void HandleSilence(string device_id, bool silence) => _silenced[device_id] = silence;
+        public void HandleSilence(string device_id, bool silence)
+        {
+        }
     }
 }
