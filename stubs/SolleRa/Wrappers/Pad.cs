@@ -1,8 +1,9 @@
 // STAND-IN for the pad parts of the SolleRa C++/CLI bridge (PadCoopWrapper, PadShareWrapper,
 // MouseTriggerPadShareWrapper, DragDropWrapper, DeviceRingWrapper and their UI callback
 // interfaces): the native side casts to, shares keyboard and mouse with, drops files on and rings
-// the user's pads and phones. Here no device is ever found: requests are taken, the state the
-// code reads back is kept, and a ring request is answered with "device not online".
+// the user's pads and phones. Here no device is ever found: a cast or share request is answered
+// as exited for that id, a ring request with "device not online", and the settings the code
+// reads back are kept.
 using System.Collections.Generic;
 
 namespace SolleRa
@@ -82,16 +83,16 @@ namespace SolleRa
     {
         private static readonly PadCoopWrapper _instance = new();
         private readonly UIRegistry<PadCoopWrapperUI> _uis = new();
-        private readonly Dictionary<string, PadCoopStatusWrapper> _requested = new();
 
         public static PadCoopWrapper GetInstance() => _instance;
 
         public void AddUI(PadCoopWrapperUI ui) => _uis.Add(ui);
 
-        /// <summary>Keeps the cast mode asked for each pad until it is exited.</summary>
-        public void HandleDropToPadRequest(string device_id, PadCoopStatusWrapper status) => _requested[device_id] = status;
+        /// <summary>No pad is found here, so the cast is reported exited for that id.</summary>
+        public void HandleDropToPadRequest(string device_id, PadCoopStatusWrapper status) =>
+            _uis.Raise(ui => ui.OnCastExit(device_id));
 
-        public void HandleCastExit(string device_id) => _requested.Remove(device_id);
+        public void HandleCastExit(string device_id) => _uis.Raise(ui => ui.OnCastExit(device_id));
 
         /// <summary>The side bar position set for the cast mode, hidden until one is set.</summary>
         public PadDockerStatusWrapper HandleGetPadDockerStatus(PadCoopStatusWrapper status) => _dockerStatus.TryGetValue(status, out PadDockerStatusWrapper docker) ? docker : PadDockerStatusWrapper.kPadDockerHide;
@@ -107,15 +108,16 @@ namespace SolleRa
     {
         private static readonly PadShareWrapper _instance = new();
         private readonly UIRegistry<PadShareWrapperUI> _uis = new();
-        private readonly HashSet<string> _sharing = new();
 
         public static PadShareWrapper GetInstance() => _instance;
 
         public void AddUI(PadShareWrapperUI ui) => _uis.Add(ui);
 
-        public void HandleStartShare(string device_id, bool from_user = true) => _sharing.Add(device_id);
+        /// <summary>No pad is found here, so the share is reported exited for that id.</summary>
+        public void HandleStartShare(string device_id, bool from_user = true) =>
+            _uis.Raise(ui => ui.OnShareModeExit(device_id));
 
-        public void HandleShareExit(string device_id) => _sharing.Remove(device_id);
+        public void HandleShareExit(string device_id) => _uis.Raise(ui => ui.OnShareModeExit(device_id));
 
         /// <summary>The side of the PC screen the shared pad sits on.</summary>
         public PadPositionWrapper HandleGetPadShareMonitorPosition() => _monitorPosition;
@@ -128,8 +130,6 @@ namespace SolleRa
 
         public static MouseTriggerPadShareWrapper GetInstance() => _instance;
 
-        public bool TriggerWindowShown { get; private set; }
-
         public void SetUI(MouseTriggerPadShareWrapperUI ui) => _ui = ui;
 
         public void HandleConfirmShare(string device_id)
@@ -140,7 +140,9 @@ namespace SolleRa
         {
         }
 
-        public void HandleTriggerWindowStatus(bool show) => TriggerWindowShown = show;
+        public void HandleTriggerWindowStatus(bool show)
+        {
+        }
     }
 
     public class DragDropWrapper
