@@ -329,7 +329,7 @@ namespace PcControlCenter.Views.SubViews
             switch (_viewModel.DeviceListClusterType)
             {
                 case EnumDefinition.DeviceListClusterType.ForHotSpot:
-                    // A tap toggles the link. It starts only from None and stops only from
+                    // A tap toggles the link. It starts only from Normal and stops only from
                     // Openned, so taps while opening, or in any other state, do nothing here.
                     if (item.CurDeviceSynergyStage.GetSubWorkState(DeviceSynergyState.NetCollab) == DeviceSubWorkState.Normal)
                     {
