@@ -65,6 +65,10 @@ namespace SolleRa
 
     public enum ExtendPositionWrapper
     {
+        kLeft,
+        kUp,
+        kRight,
+        kDown
     }
 
     public enum PadCoopExceptionWrapper
