@@ -259,7 +259,7 @@ namespace MivoLia.Pages
                 {
                     Services.Interfaces.IWebViewService webViewService = App.Current.Services.GetService<Services.Interfaces.IWebViewService>();
                     // query_id matches this response to the front-end request that started it.
-                    webViewService?.HandleJsResponse(method, response, (long)query_id, 0);
+                    webViewService?.HandleJsResponse(method, response, (long)query_id);
                 }
                 catch (Exception e)
                 {
