@@ -1,7 +1,6 @@
 // STAND-IN for the SolleRa.CommonSpace wrappers of the SolleRa C++/CLI bridge: the native side
-// reports and switches the PC's Wi-Fi/Bluetooth radios, restarts the background service and
-// passes on power events; here the radios are taken to be on (a repair switches them on and
-// says so), a service repair is taken, and no power event arrives.
+// reports and switches the PC's Wi-Fi/Bluetooth radios and passes on power events; here the
+// radios are taken to be on (a repair switches them on and says so), and no power event arrives.
 using System.Collections.Generic;
 
 namespace SolleRa.CommonSpace
@@ -68,14 +67,5 @@ namespace SolleRa.CommonSpace
         public static CommonWrapper GetInstance() => _instance;
 
         public void AddUI(ICommonWrapperUI ui) => _uis.Add(ui);
-    }
-
-    public partial class ServiceCheckerCLrWrapper
-    {
-        private static readonly ServiceCheckerCLrWrapper _instance = new();
-
-        public static ServiceCheckerCLrWrapper GetInstance() => _instance;
-
-        public void HandleRepairService() => RaiseRepaired();
     }
 }

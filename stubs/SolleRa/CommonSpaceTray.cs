@@ -1,7 +1,7 @@
 // STAND-IN (continued) for SolleRa.CommonSpace: the tray icon the native side draws and whose
-// clicks it reports (TrayControlWrapper), and the background service checker's UI callbacks. Here
-// no tray icon is drawn, so no click arrives; a service repair reports every service repaired,
-// none being known to be down.
+// clicks it reports (TrayControlWrapper), and the background service checker that repairs the
+// service (ServiceCheckerCLrWrapper). Here no tray icon is drawn, so no click arrives; a service
+// repair reports every service repaired, none being known to be down.
 using System.Collections.Generic;
 
 namespace SolleRa.CommonSpace
@@ -27,20 +27,20 @@ namespace SolleRa.CommonSpace
         void OnOpenTrayBox(int x, int y);
     }
 
-    public partial class ServiceCheckerCLrWrapper
+    public class ServiceCheckerCLrWrapper
     {
-        private readonly List<IServiceCheckerWrapperUI> _uis = new();
+        private static readonly ServiceCheckerCLrWrapper _instance = new();
+        private readonly UIRegistry<IServiceCheckerWrapperUI> _uis = new();
+
+        public static ServiceCheckerCLrWrapper GetInstance() => _instance;
 
         public void AddUI(IServiceCheckerWrapperUI ui) => _uis.Add(ui);
 
-        private void RaiseRepaired()
+        public void HandleRepairService() => _uis.Raise(ui =>
         {
-            foreach (IServiceCheckerWrapperUI ui in _uis.ToArray())
-            {
-                ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMAFSvr);
-                ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMiService);
-            }
-        }
+            ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMAFSvr);
+            ui.OnRepairServiceSuccess(ServiceTypeWrapper.kMiService);
+        });
     }
 
     public class TrayControlWrapper
