@@ -1,6 +1,6 @@
 // STAND-IN for the SolleRa.CommonSpace wrappers of the SolleRa C++/CLI bridge: the native side
 // reports and switches the PC's Wi-Fi/Bluetooth radios and passes on power events; here the
-// radios are taken to be on (a repair switches them on and says so), and no power event arrives.
+// radios are taken to be on (a repair has nothing to switch on), and no power event arrives.
 using System.Collections.Generic;
 
 namespace SolleRa.CommonSpace
@@ -32,30 +32,19 @@ namespace SolleRa.CommonSpace
     public class HwRadioWrapper
     {
         private static readonly HwRadioWrapper _instance = new();
-        private readonly Dictionary<HWRadioTypeWrapper, bool> _states = new()
-        {
-            [HWRadioTypeWrapper.RADIO_WLAN] = true,
-            [HWRadioTypeWrapper.RADIO_BLUETOOTH] = true
-        };
-        private readonly List<IHwRadioWrapperUI> _uis = new();
 
         public static HwRadioWrapper GetInstance() => _instance;
 
-        public void AddUI(IHwRadioWrapperUI ui) => _uis.Add(ui);
+        /// <summary>No radio changes state here, so no change is reported.</summary>
+        public void AddUI(IHwRadioWrapperUI ui)
+        {
+        }
 
-        public bool GetRadioState(HWRadioTypeWrapper type) => _states.TryGetValue(type, out bool on) && on;
+        public bool GetRadioState(HWRadioTypeWrapper type) => true;
 
-        /// <summary>Switches every radio that is off on, and reports each change.</summary>
+        /// <summary>The radios are on, so there is nothing to switch on.</summary>
         public void HandleRepairHWRadio()
         {
-            foreach (HWRadioTypeWrapper type in new[] { HWRadioTypeWrapper.RADIO_WLAN, HWRadioTypeWrapper.RADIO_BLUETOOTH })
-            {
-                if (!_states[type])
-                {
-                    _states[type] = true;
-                    _uis.ForEach(ui => ui.OnHWRadioStateChange(type, true));
-                }
-            }
         }
     }
 
