@@ -1,8 +1,6 @@
 // STAND-IN for the SolleRa.CommonSpace wrappers of the SolleRa C++/CLI bridge: the native side
 // reports and switches the PC's Wi-Fi/Bluetooth radios and passes on power events; here the
 // radios are taken to be on (a repair has nothing to switch on), and no power event arrives.
-using System.Collections.Generic;
-
 namespace SolleRa.CommonSpace
 {
     /// <summary>The radio kinds; the code names them in several spellings.</summary>
@@ -48,13 +46,14 @@ namespace SolleRa.CommonSpace
         }
     }
 
-    public partial class CommonWrapper
+    public class CommonWrapper
     {
         private static readonly CommonWrapper _instance = new();
-        private readonly List<ICommonWrapperUI> _uis = new();
 
         public static CommonWrapper GetInstance() => _instance;
 
-        public void AddUI(ICommonWrapperUI ui) => _uis.Add(ui);
+        public void AddUI(ICommonWrapperUI ui)
+        {
+        }
     }
 }

@@ -2,8 +2,6 @@
 // clicks it reports (TrayControlWrapper), and the background service checker that repairs the
 // service (ServiceCheckerCLrWrapper). Here no tray icon is drawn, so no click arrives; a service
 // repair reports every service repaired, none being known to be down.
-using System.Collections.Generic;
-
 namespace SolleRa.CommonSpace
 {
     public enum ServiceTypeWrapper
@@ -46,11 +44,12 @@ namespace SolleRa.CommonSpace
     public class TrayControlWrapper
     {
         private static readonly TrayControlWrapper _instance = new();
-        private readonly List<ITrayControlWrapperUI> _uis = new();
 
         public static TrayControlWrapper GetInstance() => _instance;
 
-        public void AddUI(ITrayControlWrapperUI ui) => _uis.Add(ui);
+        public void AddUI(ITrayControlWrapperUI ui)
+        {
+        }
 
         public void InitTrayWindow()
         {

@@ -81,9 +81,6 @@ namespace SolleRa
     {
         private static readonly EarphoneBusinessWrapper _instance = new();
         private readonly Dictionary<int, bool> _autoFlowEnabled = new();
-        private readonly UIRegistry<IEarphoneDevicesWrapperUI> _devicesUIs = new();
-        private readonly UIRegistry<IEarphoneInfoWrapperUI> _infoUIs = new();
-        private readonly UIRegistry<IEarphonePopupWrapperUI> _popupUIs = new();
 
         public static EarphoneBusinessWrapper GetInstance() => _instance;
 
@@ -93,11 +90,17 @@ namespace SolleRa
 
         public void EnableAutoFlow(int local_id, bool enable) => _autoFlowEnabled[local_id] = enable;
 
-        public void AddDevicesUI(IEarphoneDevicesWrapperUI ui) => _devicesUIs.Add(ui);
+        public void AddDevicesUI(IEarphoneDevicesWrapperUI ui)
+        {
+        }
 
-        public void AddInfoUI(IEarphoneInfoWrapperUI ui) => _infoUIs.Add(ui);
+        public void AddInfoUI(IEarphoneInfoWrapperUI ui)
+        {
+        }
 
-        public void AddPopupUI(IEarphonePopupWrapperUI ui) => _popupUIs.Add(ui);
+        public void AddPopupUI(IEarphonePopupWrapperUI ui)
+        {
+        }
 
         public void Connect(int local_id)
         {

@@ -11,16 +11,18 @@ public delegate void OnCookiesCallback(string method, string response);
 
 public static class ApiWrapperInternal
 {
-    private static OnSuccessCallback _onSuccess;
     private static OnFailureCallback _onFailure;
-    private static OnCookiesCallback _onCookies;
     private static bool _created;
 
-    public static void SetOnSuccessCallbackInternal(OnSuccessCallback callback) => _onSuccess = callback;
+    public static void SetOnSuccessCallbackInternal(OnSuccessCallback callback)
+    {
+    }
 
     public static void SetOnFailureCallbackInternal(OnFailureCallback callback) => _onFailure = callback;
 
-    public static void SetOnCookiesCallbackInternal(OnCookiesCallback callback) => _onCookies = callback;
+    public static void SetOnCookiesCallbackInternal(OnCookiesCallback callback)
+    {
+    }
 
     public static bool CreateSvrCModuleInternal() => _created = true;
 

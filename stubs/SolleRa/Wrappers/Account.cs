@@ -63,11 +63,12 @@ namespace SolleRa
     public class MiTrustBusinessCLRWrapper
     {
         private static readonly MiTrustBusinessCLRWrapper _instance = new();
-        private MiTrustUICLRWrapper _ui;
 
         public static MiTrustBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetMiTrustUICLRWrapperPtr(MiTrustUICLRWrapper ui) => _ui = ui;
+        public void SetMiTrustUICLRWrapperPtr(MiTrustUICLRWrapper ui)
+        {
+        }
 
         public void HandleStartAccessAuthentication()
         {

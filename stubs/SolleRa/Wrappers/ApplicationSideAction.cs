@@ -37,11 +37,12 @@ namespace SolleRa
     public class ApplicationSideActionBusinessCLRWrapper
     {
         private static readonly ApplicationSideActionBusinessCLRWrapper _instance = new();
-        private IApplicationSideActionUIWrapper _ui;
 
         public static ApplicationSideActionBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetApplicationSideActionUIWrapperPtr(IApplicationSideActionUIWrapper ui) => _ui = ui;
+        public void SetApplicationSideActionUIWrapperPtr(IApplicationSideActionUIWrapper ui)
+        {
+        }
 
         public void OnExecuteActionStatus(IEnumerable<TargetOutputWrapper> outputs)
         {

@@ -112,11 +112,12 @@ namespace SolleRa
         public const int DiscoveryOpen = 2;
 
         private static readonly LanviRaBusinessCLRWrapper _instance = new();
-        private LanviRaUICLRWrapper _ui;
 
         public static LanviRaBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetLanviRaUICLRWrapperPtr(LanviRaUICLRWrapper ui) => _ui = ui;
+        public void SetLanviRaUICLRWrapperPtr(LanviRaUICLRWrapper ui)
+        {
+        }
 
         /// <summary>Discovery is off until the host switches it on; nothing here does.</summary>
         public int GetDeviceDiscoveryStatus() => _settingPageDiscovery ? (_controlCenterDiscovery ? DiscoveryOpen : 1) : 0;

@@ -79,11 +79,12 @@ namespace SolleRa
     public class RelayMessageWrapper
     {
         private static readonly RelayMessageWrapper _instance = new();
-        private IRelayMessageWrapperUI _ui;
 
         public static RelayMessageWrapper GetInstance() => _instance;
 
-        public void SetRelayMessageUI(IRelayMessageWrapperUI ui) => _ui = ui;
+        public void SetRelayMessageUI(IRelayMessageWrapperUI ui)
+        {
+        }
 
         public void HandleDisableClipBoardMsg()
         {
@@ -97,11 +98,12 @@ namespace SolleRa
     public class NFCShareBusinessCLRWrapper
     {
         private static readonly NFCShareBusinessCLRWrapper _instance = new();
-        private NFCShareUICLRWrapper _ui;
 
         public static NFCShareBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetNFCShareUICLRWrapperPtr(NFCShareUICLRWrapper ui) => _ui = ui;
+        public void SetNFCShareUICLRWrapperPtr(NFCShareUICLRWrapper ui)
+        {
+        }
 
         public void HandleReceiveTouchFiles()
         {
@@ -119,11 +121,12 @@ namespace SolleRa
     public class LowPowerNotificationBusinessCLRWrapper
     {
         private static readonly LowPowerNotificationBusinessCLRWrapper _instance = new();
-        private LowPowerNotificationUICLRWrapper _ui;
 
         public static LowPowerNotificationBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetLowPowerNotificationUICLRWrapperPtr(LowPowerNotificationUICLRWrapper ui) => _ui = ui;
+        public void SetLowPowerNotificationUICLRWrapperPtr(LowPowerNotificationUICLRWrapper ui)
+        {
+        }
 
         public void HandlePowerSavingMode(bool enable)
         {
@@ -137,11 +140,12 @@ namespace SolleRa
     public class DistFileBusinessCLRWrapper
     {
         private static readonly DistFileBusinessCLRWrapper _instance = new();
-        private DistFileUICLRWrapper _ui;
 
         public static DistFileBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetDistFileUICLRWrapperPtr(DistFileUICLRWrapper ui) => _ui = ui;
+        public void SetDistFileUICLRWrapperPtr(DistFileUICLRWrapper ui)
+        {
+        }
 
         public void HandleToastResponse(ushort id, ushort response, string dev_id)
         {

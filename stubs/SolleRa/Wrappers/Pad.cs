@@ -126,11 +126,12 @@ namespace SolleRa
     public partial class MouseTriggerPadShareWrapper
     {
         private static readonly MouseTriggerPadShareWrapper _instance = new();
-        private MouseTriggerPadShareWrapperUI _ui;
 
         public static MouseTriggerPadShareWrapper GetInstance() => _instance;
 
-        public void SetUI(MouseTriggerPadShareWrapperUI ui) => _ui = ui;
+        public void SetUI(MouseTriggerPadShareWrapperUI ui)
+        {
+        }
 
         public void HandleConfirmShare(string device_id)
         {
@@ -148,11 +149,12 @@ namespace SolleRa
     public class DragDropWrapper
     {
         private static readonly DragDropWrapper _instance = new();
-        private DragDropWrapperUI _ui;
 
         public static DragDropWrapper GetInstance() => _instance;
 
-        public void SetUI(DragDropWrapperUI ui) => _ui = ui;
+        public void SetUI(DragDropWrapperUI ui)
+        {
+        }
 
         public void HandleCancelDragDropFileTransfer()
         {

@@ -195,11 +195,12 @@ namespace SolleRa
     public class DeviceInfoBusinessCLRWrapper
     {
         private static readonly DeviceInfoBusinessCLRWrapper _instance = new();
-        private DeviceInfoUICLRWrapper _ui;
 
         public static DeviceInfoBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetDeviceInfoUICLRWrapperPtr(DeviceInfoUICLRWrapper ui) => _ui = ui;
+        public void SetDeviceInfoUICLRWrapperPtr(DeviceInfoUICLRWrapper ui)
+        {
+        }
 
         /// <summary>No phone is found here, so no battery level arrives.</summary>
         public void HandleGetDeviceBatteryLevel(string idhash)
@@ -210,10 +211,11 @@ namespace SolleRa
     public class AudioShareBusinessCLRWrapper
     {
         private static readonly AudioShareBusinessCLRWrapper _instance = new();
-        private AudioShareUICLRWrapper _ui;
 
         public static AudioShareBusinessCLRWrapper GetInstance() => _instance;
 
-        public void SetAudioShareUICLRWrapperPtr(AudioShareUICLRWrapper ui) => _ui = ui;
+        public void SetAudioShareUICLRWrapperPtr(AudioShareUICLRWrapper ui)
+        {
+        }
     }
 }

@@ -78,11 +78,12 @@ namespace SolleRa
     public class CameraCooperationWrapper
     {
         private static readonly CameraCooperationWrapper _instance = new();
-        private readonly UIRegistry<ICameraCooperationWrapperUI> _uis = new();
 
         public static CameraCooperationWrapper GetInstance() => _instance;
 
-        public void AddUI(ICameraCooperationWrapperUI ui) => _uis.Add(ui);
+        public void AddUI(ICameraCooperationWrapperUI ui)
+        {
+        }
 
         /// <summary>The phone cameras offered; none here.</summary>
         public IEnumerable<CamreaDeviceInfoWrapper> HandleGetCameraList() => Array.Empty<CamreaDeviceInfoWrapper>();
