@@ -3,7 +3,8 @@
 // folders under the search folders the settings name (the custom folder, or else every fixed drive),
 // walked on each search and answered through SearchUICLRWrapper.OnSearchResponse on a worker thread.
 // Match points are the keyword's places in a found file's text; the index count is the number of
-// entries walked. Video previews and media durations need a media decoder and are not given.
+// entries walked. Video previews and media durations need a media decoder and are not given; there
+// is no AI index, so its settings are taken and nothing is built.
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -45,11 +46,6 @@ namespace MidaNor
         private bool use_default_path_ = true;
         private string custom_path_ = "";
 
-        public int AiSearchSwitch { get; private set; }
-        public int AiIndexPathOption { get; private set; }
-        public string CustomAiIndexPath { get; private set; } = "";
-        public int TimeOfCreateIndexOption { get; private set; }
-
         public static SearchBusinessCLRWrapper GetInstance()
         {
             return instance_;
@@ -77,15 +73,17 @@ namespace MidaNor
             custom_path_ = custom_path ?? "";
         }
 
-        public void HandleAiSearchSwitchUpdate(int flag) => AiSearchSwitch = flag;
+        public void HandleAiSearchSwitchUpdate(int flag)
+        {
+        }
 
         public void HandleAiIndexPathUpdate(int option, string custom_path)
         {
-            AiIndexPathOption = option;
-            CustomAiIndexPath = custom_path;
         }
 
-        public void HandleTimeOfCreateIndexUpdate(int option) => TimeOfCreateIndexOption = option;
+        public void HandleTimeOfCreateIndexUpdate(int option)
+        {
+        }
 
         public void Search(SearchParam param)
         {
