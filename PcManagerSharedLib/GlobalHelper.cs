@@ -114,8 +114,7 @@ namespace PcManagerSharedLib
         /// </summary>
         public static BratelixSearchType GetCurBratelixSearchType()
         {
-            if (IsSuperXiaoaiInstalled() && IsSuperXiaoaiVersion3OrAbove()
-                && File.Exists(Path.Combine(GetSuperXiaoaiInstallPath(), "BratelixAISearchBar.exe")))
+            if (IsSuperXiaoaiVersion3OrAbove() && File.Exists(Path.Combine(GetSuperXiaoaiInstallPath(), "BratelixAISearchBar.exe")))
             {
                 return BratelixSearchType.BratelixSearchType_SuperXiaoai;
             }
