@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.IO;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.Web.WebView2.Core;
@@ -23,12 +22,10 @@ namespace Tests.ZalteVel
     internal static class ZalteVelHost
     {
         public static readonly WebPosts Posts = new WebPosts();
-        public static readonly string Temp = Directory.CreateTempSubdirectory("zaltevel").FullName;
+        public static readonly string Temp = TestFolder.Root;
 
         static ZalteVelHost()
         {
-            // The search history lives under LocalApplicationData.
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Temp);
             typeof(IocHelper).GetProperty(nameof(IocHelper.Services)).SetValue(null, new Provider(IocHelper.Services));
             IocHelper.Init();
         }
