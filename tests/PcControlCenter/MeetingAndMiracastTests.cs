@@ -20,7 +20,11 @@ namespace Tests.PcControlCenter
             var requests = new BlockingCollection<string>();
             WeakReferenceMessenger.Default.Register<CommonBusinessMessage, string>(host, CommonBusinessMessage.MessageToke, (_, message) =>
             {
-                Assert.Equal(CommonBusinessMessage.BusinessType.HandleMeetingAssistantService, message.CurBusinessType);
+                // other tests' jobs send their business messages on the same messenger at the same time
+                if (message.CurBusinessType != CommonBusinessMessage.BusinessType.HandleMeetingAssistantService)
+                {
+                    return;
+                }
                 var request = JsonSerializer.Deserialize<JsPcControlMessage>(message.Param);
                 requests.Add($"{request.Method} {request.Params}");
                 if (request.Method == "get_enroll_train_data")
