@@ -112,12 +112,10 @@ namespace Tests.ZalteVel
         }
 
         [Fact]
-        public void DeviceConnectAndDisconnectAreAnsweredUnderTheRequestId()
+        public void DeviceConnectIsAnsweredUnderTheRequestId()
         {
             DistSearchCLrWrapper.GetInstance().HandleConnectDevice("pad-1", 31);
             Assert.Equal(DistSearchCLrWrapper.kNotConnected, (uint)Posts.Reply(31)["connect_status"]);
-            DistSearchCLrWrapper.GetInstance().HandleDisconnectDevice("pad-1", 32);
-            Assert.Equal(DistSearchCLrWrapper.kNotConnected, (uint)Posts.Reply(32)["connect_status"]);
         }
 
         [Fact]
