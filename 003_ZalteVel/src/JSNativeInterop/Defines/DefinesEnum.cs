@@ -22,10 +22,7 @@ namespace ZalteVel.JSNativeInterop.Defines
         SearchError_NO,
         SearchError_Folder_NO_EXSIT
     }
-}
 
-namespace ZalteVel.JSNativeInterop.Defines
-{
     /// <summary>
     /// SearchParam/SearchRes.search_target: "search" asks for the first page (best match and files by
     /// type), "search_by_file_type" for a flat, paged list.
