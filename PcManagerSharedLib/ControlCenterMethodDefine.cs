@@ -9,8 +9,9 @@ namespace PcManagerSharedLib
         public const long PcControlQueryId = -2;
 
         /// <summary>
-        /// Error code of a failed meeting-assistant request.
+        /// Error code of a failed meeting-assistant request: the module bridge's code for a request
+        /// no module could run (the SvrCModuleClrWrapper stand-in's ErrorModuleUnavailable).
         /// </summary>
-        public const int MeetingAssistantErrorCode = 1;
+        public const int MeetingAssistantErrorCode = -1;
     }
 }

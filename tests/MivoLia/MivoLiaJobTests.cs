@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Bratelix.Pc.Host;
@@ -168,6 +169,33 @@ namespace Tests.MivoLia
             finally
             {
                 messages.Unregister();
+            }
+        }
+
+        /// <summary>
+        /// A meeting-assistant request the module could not run is answered through the module's failure event, which
+        /// the main page hands on to the meeting service: the control center's wait is released and the request reads
+        /// as failed. The service is made without its constructor, which resolves 005's meeting-assistant service (it
+        /// subscribes to SystemEvents, absent on Linux); the reply's branch doesn't use it.
+        /// </summary>
+        [Fact]
+        public void FailedModuleAnswerReadsAsFailedMeetingRequest()
+        {
+            var meeting = (MeetingService)RuntimeHelpers.GetUninitializedObject(typeof(MeetingService));
+            SvrCModuleClrWrapper.ModuleFailureEventHandler onFailure = (method, code, message, id) =>
+                meeting.HandleMeetingServiceResponse(method, message, id, code);
+            SvrCModuleClrWrapper.ModuleController.GetInstance().OnFailureEvent += onFailure;
+            try
+            {
+                global::PcManagerSharedLib.GlobalHelper.IsSetMicrophoneNoiseSuccess = true;
+                SvrCModuleClrWrapper.ModuleController.GetInstance().Execute("{\"method\":\"set_ai_noise_canceling_mode\",\"params\":{}}",
+                    global::PcManagerSharedLib.ControlCenterMethodDefine.PcControlQueryId);
+                Assert.True(global::PcManagerSharedLib.GlobalHelper.WaitMicrophoneNoiseReduction.WaitOne(0));
+                Assert.False(global::PcManagerSharedLib.GlobalHelper.IsSetMicrophoneNoiseSuccess);
+            }
+            finally
+            {
+                SvrCModuleClrWrapper.ModuleController.GetInstance().OnFailureEvent -= onFailure;
             }
         }
 

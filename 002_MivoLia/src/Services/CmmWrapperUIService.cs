@@ -105,7 +105,7 @@ internal class CmmWrapperUIService : ICmmWrapperUIService, ICommonWrapperUI
         // thread.
         UIDispathHelper.TryEnqueue(() =>
         {
-            WebViewService.PostResponse("register_intent", response);
+            WebViewService.PostResponse("register_intent", response, -1);
         });
 
         NeedRequestFeedbackPageAfterWebRegister = false;
