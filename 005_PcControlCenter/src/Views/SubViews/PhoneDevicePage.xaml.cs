@@ -56,6 +56,7 @@ public sealed partial class PhoneDevicePage : Page
 
         ConnectFailCtrl.Title = ResourcesHelper.Resources("DeviceConnectFailedTxt");
         ConnectFailCtrl.ButtonText = ResourcesHelper.Resources("RetryText");
+        ConnectFailCtrl.ButtonCommand = _vm.RetryConnectCommand;
         ConnectFailCtrl.Description = ResourcesHelper.Resources("ConnectErrorTip");
 
         Singleton<OneTrackDevicePage>.Instance.OnPageExpose(_vm.DeviceVm);
