@@ -410,7 +410,17 @@ public class WindowHelper
         // 窗口关闭时自动从列表中移除
         window.Closed += (sender, args) =>
         {
-            _activeWindows.Remove(window);
+            // Later Closed handlers may cancel the close, so the removal waits until they have run.
+            if (!window.DispatcherQueue.TryEnqueue(() =>
+                {
+                    if (!args.Handled)
+                    {
+                        _activeWindows.Remove(window);
+                    }
+                }))
+            {
+                _activeWindows.Remove(window);
+            }
         };
         _activeWindows.Add(window);
     }
