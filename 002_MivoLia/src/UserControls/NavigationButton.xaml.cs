@@ -25,8 +25,8 @@ public sealed partial class NavigationButton : UserControl
     public bool Navigated
     {
         get => (bool)GetValue(NavigatedProperty);
-        // The foreground is set only in this setter, so a value applied by binding or style
-        // through SetValue never recolors the button.
+        // The foreground is also set by the property-changed callback, so a value applied by
+        // binding or style through SetValue recolors the button too.
         set
         {
             SetValue(NavigatedProperty, value);
@@ -40,11 +40,21 @@ public sealed partial class NavigationButton : UserControl
     }
 
     /// <summary>
-    /// The default is null, not false, so reading the getter before any assignment would fail when
-    /// it unboxes to bool.
+    /// The default is false, so reading the getter before any assignment unboxes safely to bool.
     /// </summary>
     public static readonly DependencyProperty NavigatedProperty =
-            DependencyProperty.Register("Navigated", typeof(bool), typeof(NavigationButton), new PropertyMetadata(null));
+            DependencyProperty.Register("Navigated", typeof(bool), typeof(NavigationButton), new PropertyMetadata(false, OnNavigatedChanged));
+
+    private static void OnNavigatedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        var button = (NavigationButton)d;
+        if (button.CurBtn == null)
+            return;
+        if ((bool)e.NewValue)
+            ((Button)button.CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 52, 130, 255));
+        else
+            ((Button)button.CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 153, 153, 153));
+    }
 
     public string DisplayContent
     {
