@@ -31,7 +31,7 @@ public sealed class BatteryGridControl : Control
     /// charging change.
     /// </summary>
     public static readonly DependencyProperty BatteryIconProperty = DependencyProperty.Register(
-        nameof(BatteryIcon), typeof(string), typeof(BatteryGridControl), new PropertyMetadata(0));
+        nameof(BatteryIcon), typeof(string), typeof(BatteryGridControl), new PropertyMetadata(null));
 
     public string Text
     {
