@@ -98,4 +98,13 @@ public sealed class DeviceControl : Button
     {
         DefaultStyleKey = typeof(DeviceControl);
     }
+
+    protected override void OnApplyTemplate()
+    {
+        base.OnApplyTemplate();
+        if (Device is DeviceModel dm)
+        {
+            UpdateVisualState(dm.CurDeviceSynergyStage.State, this);
+        }
+    }
 }
