@@ -26,7 +26,7 @@ public sealed class DevicesCenterControl : ItemsControl
     private ItemsControl _itemsControl;
 
     public static readonly DependencyProperty DevicesProperty =
-        DependencyProperty.Register("DevicesProperty",
+        DependencyProperty.Register("Devices",
             typeof(ObservableCollection<DeviceModel>),
             typeof(DevicesCenterControl),
             new PropertyMetadata(null, OnDevicesPropertyChanged));
