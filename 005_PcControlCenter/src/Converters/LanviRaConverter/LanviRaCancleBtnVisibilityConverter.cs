@@ -6,10 +6,10 @@ using System;
 namespace PcControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
-    /// The class does not implement IValueConverter, so it cannot be used as a XAML binding
-    /// converter.
+    /// Converts a device status and a button colour parameter into the cancel button's
+    /// visibility for a XAML binding.
     /// </summary>
-    internal class LanviRaCancleBtnVisibilityConverter
+    internal class LanviRaCancleBtnVisibilityConverter : IValueConverter
     {
         /// <summary>
         /// Prepare and Connected draw the blue background.
