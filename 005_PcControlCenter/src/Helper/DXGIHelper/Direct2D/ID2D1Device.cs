@@ -30,6 +30,7 @@ public interface ID2D1Device : ID2D1Resource
     [PreserveSig]
     HRESULT CreatePrintControl([MarshalAs(UnmanagedType.Interface), In] IWICImagingFactory wicFactory, [In] nint documentTarget, [MarshalAs(UnmanagedType.Struct), In] D2D1_PRINT_CONTROL_PROPERTIES printControlProperties, [MarshalAs(UnmanagedType.Interface), Out] out ID2D1PrintControl printControl);
     void SetMaximumTextureMemory(ulong maximumInBytes);
+    [PreserveSig]
     ulong GetMaximumTextureMemory();
     /// <summary>
     /// The default of 0 applies only to managed callers. The native side always receives an

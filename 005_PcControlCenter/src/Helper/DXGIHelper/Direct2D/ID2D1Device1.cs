@@ -33,6 +33,7 @@ public interface ID2D1Device1 : ID2D1Device
 
     new void SetMaximumTextureMemory([In] ulong maximumInBytes);
 
+    [PreserveSig]
     new ulong GetMaximumTextureMemory();
 
     new void ClearResources([In] uint millisecondsSinceUse = 0);

@@ -36,6 +36,7 @@ public interface ID2D1Device2 : ID2D1Device1
 
     new void SetMaximumTextureMemory([In] ulong maximumInBytes);
 
+    [PreserveSig]
     new ulong GetMaximumTextureMemory();
 
     new void ClearResources([In] uint millisecondsSinceUse = 0);

@@ -32,6 +32,7 @@ public interface ID2D1Device3 : ID2D1Device2
 
     new void SetMaximumTextureMemory([In] ulong maximumInBytes);
 
+    [PreserveSig]
     new ulong GetMaximumTextureMemory();
 
     new void ClearResources([In] uint millisecondsSinceUse = 0);

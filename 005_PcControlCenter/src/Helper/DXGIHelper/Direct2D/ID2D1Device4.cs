@@ -32,6 +32,7 @@ public interface ID2D1Device4 : ID2D1Device3
 
     new void SetMaximumTextureMemory([In] ulong maximumInBytes);
 
+    [PreserveSig]
     new ulong GetMaximumTextureMemory();
 
     new void ClearResources([In] uint millisecondsSinceUse = 0);
