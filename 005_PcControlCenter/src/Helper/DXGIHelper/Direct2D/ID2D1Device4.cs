@@ -83,6 +83,7 @@ public interface ID2D1Device4 : ID2D1Device3
     /// <summary>
     /// Reads back the byte limit. It returns the value directly, with no HRESULT.
     /// </summary>
+    [PreserveSig]
     ulong GetMaximumColorGlyphCacheMemory();
 
     #endregion
