@@ -28,7 +28,7 @@ public interface ID2D1Factory7 : ID2D1Factory6
     [PreserveSig]
     HRESULT CreateEllipseGeometry(ref D2D1_ELLIPSE ellipse, out ID2D1EllipseGeometry ellipseGeometry);
     [PreserveSig]
-    HRESULT CreateGeometryGroup(D2D1_FILL_MODE fillMode, ID2D1Geometry geometries, uint geometriesCount, out ID2D1GeometryGroup geometryGroup);
+    HRESULT CreateGeometryGroup(D2D1_FILL_MODE fillMode, [MarshalAs(UnmanagedType.LPArray)] ID2D1Geometry[] geometries, uint geometriesCount, out ID2D1GeometryGroup geometryGroup);
     [PreserveSig]
     HRESULT CreateTransformedGeometry(ID2D1Geometry sourceGeometry, D2D1_MATRIX_3X2_F transform,out ID2D1TransformedGeometry transformedGeometry);
     [PreserveSig]
@@ -82,11 +82,10 @@ public interface ID2D1Factory7 : ID2D1Factory6
     #region
 
     /// <summary>
-    /// The dashes parameter is a single float here, unlike the array in the other
-    /// CreateStrokeStyle.
+    /// The dashes parameter is an array, as in the other CreateStrokeStyle.
     /// </summary>
     [PreserveSig]
-    HRESULT CreateStrokeStyle(D2D1_STROKE_STYLE_PROPERTIES1 strokeStyleProperties, float dashes, uint dashesCount,
+    HRESULT CreateStrokeStyle(D2D1_STROKE_STYLE_PROPERTIES1 strokeStyleProperties, [MarshalAs(UnmanagedType.LPArray)] float[]? dashes, uint dashesCount,
         out ID2D1StrokeStyle1 strokeStyle);
     #endregion
     #region
@@ -97,12 +96,25 @@ public interface ID2D1Factory7 : ID2D1Factory6
     #region
 
     [PreserveSig]
-    HRESULT CreateDrawingStateBlock(D2D1_DRAWING_STATE_DESCRIPTION1 drawingStateDescription, ref IDWriteRenderingParams textRenderingParams, out ID2D1DrawingStateBlock1 drawingStateBlock);
+    HRESULT CreateDrawingStateBlock(D2D1_DRAWING_STATE_DESCRIPTION1 drawingStateDescription, IDWriteRenderingParams textRenderingParams, out ID2D1DrawingStateBlock1 drawingStateBlock);
     #endregion
     #region
 
     [PreserveSig]
     HRESULT CreateGdiMetafile(System.Runtime.InteropServices.ComTypes.IStream metafileStream,out ID2D1GdiMetafile metafile);
+    #endregion
+    #region
+
+    [PreserveSig]
+    HRESULT RegisterEffectFromStream(ref Guid classId, System.Runtime.InteropServices.ComTypes.IStream propertyXml, IntPtr bindings, uint bindingsCount, IntPtr effectFactory);
+    [PreserveSig]
+    HRESULT RegisterEffectFromString(ref Guid classId, [MarshalAs(UnmanagedType.LPWStr)] string propertyXml, IntPtr bindings, uint bindingsCount, IntPtr effectFactory);
+    [PreserveSig]
+    HRESULT UnregisterEffect(ref Guid classId);
+    [PreserveSig]
+    HRESULT GetRegisteredEffects(IntPtr effects, uint effectsCount, out uint effectsReturned, out uint effectsRegistered);
+    [PreserveSig]
+    HRESULT GetEffectProperties(ref Guid effectId, out IntPtr properties);
     #endregion
     #region ID2D1Factory2 functions
     [PreserveSig]
