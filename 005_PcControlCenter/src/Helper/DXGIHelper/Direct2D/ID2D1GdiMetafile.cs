@@ -14,8 +14,9 @@ public interface ID2D1GdiMetafile : ID2D1Resource
 {
     #region ID2D1Resource
     /// <summary>
-    /// This call throws on failure instead of returning an HRESULT.
+    /// This call returns nothing; there is no HRESULT to check.
     /// </summary>
+    [PreserveSig]
     void GetFactory(out ID2D1Factory factory);
     #endregion ID2D1Resource
 
