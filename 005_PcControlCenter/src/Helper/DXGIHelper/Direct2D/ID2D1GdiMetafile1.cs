@@ -16,6 +16,7 @@ public interface ID2D1GdiMetafile1 :
 {
     #region ID2D1GdiMetafile
     #region ID2D1Resource
+    [PreserveSig]
     void GetFactory(out ID2D1Factory factory);
     #endregion ID2D1Resource
 
