@@ -29,5 +29,5 @@ public interface IWICFormatConverter : IWICBitmapSource
     HRESULT Initialize(IWICBitmapSource pISource, ref Guid dstFormat, WICBitmapDitherType dither, IWICPalette pIPalette,
         double alphaThresholdPercent, WICBitmapPaletteType paletteTranslate);
 
-    HRESULT CanConvert(ref Guid srcPixelFormat, ref Guid dstPixelFormat, out bool pfCanConvert);
+    HRESULT CanConvert(ref Guid srcPixelFormat, ref Guid dstPixelFormat, [MarshalAs(UnmanagedType.Bool)] out bool pfCanConvert);
 }
