@@ -32,12 +32,12 @@ public interface IWICPalette
     /// </summary>
     HRESULT GetColors(uint cCount, out uint pColors, out uint pcActualColors);
 
-    HRESULT IsBlackWhite(out bool pfIsBlackWhite);
+    HRESULT IsBlackWhite([MarshalAs(UnmanagedType.Bool)] out bool pfIsBlackWhite);
 
     /// <summary>
-    /// Only this query marshals its result as a 4-byte Bool.
+    /// This query marshals its result as a 4-byte Bool.
     /// </summary>
     HRESULT IsGrayscale([MarshalAs(UnmanagedType.Bool)] out bool pfIsGrayscale);
 
-    HRESULT HasAlpha(out bool pfHasAlpha);
+    HRESULT HasAlpha([MarshalAs(UnmanagedType.Bool)] out bool pfHasAlpha);
 }
