@@ -30,6 +30,7 @@ namespace Tests.PcControlCenter
             Assert.Equal("ms-appx:///PcControlCenter/Assets/lanvira/drop_folder.svg", helper.GetSendDropFileImageFromExtName(Task("a.doc", "b.doc")));
             Assert.Equal("1.5KB / 2KB", helper.BuildProgressSize(1536, 2048));
             Assert.Equal("C:\\a", helper.GetParentDirectory("C:\\a\\b.txt"));
+            Assert.Equal("", helper.GetParentDirectory("b.txt"));
         }
 
         [Fact]

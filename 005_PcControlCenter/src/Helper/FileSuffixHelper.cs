@@ -178,7 +178,13 @@ namespace PcControlCenter.Helper
                 return String.Empty;
             }
 
-            return fileName.Substring(0, fileName.LastIndexOf("\\"));
+            int last_index = fileName.LastIndexOf("\\");
+            if (last_index == -1)
+            {
+                return String.Empty;
+            }
+
+            return fileName.Substring(0, last_index);
             
         }
 
