@@ -31,7 +31,15 @@ namespace PcControlCenter.Helper
         /// </summary>
         public static string Resources(string str)
         {
-            var resourceCandidate = s_resourceMap.GetValue(str, s_resourceContext);
+            ResourceCandidate resourceCandidate = null;
+            try
+            {
+                resourceCandidate = s_resourceMap.GetValue(str, s_resourceContext);
+            }
+            catch (Exception)
+            {
+                resourceCandidate = null;
+            }
             if (resourceCandidate != null)
             {
                 return resourceCandidate.ValueAsString;
@@ -45,7 +53,15 @@ namespace PcControlCenter.Helper
         /// </summary>
         public static string MainResources(string str)
         {
-            var resourceCandidate = s_MainResourceMap.GetValue(str, s_resourceContext);
+            ResourceCandidate resourceCandidate = null;
+            try
+            {
+                resourceCandidate = s_MainResourceMap.GetValue(str, s_resourceContext);
+            }
+            catch (Exception)
+            {
+                resourceCandidate = null;
+            }
             if (resourceCandidate != null)
             {
                 return resourceCandidate.ValueAsString;
