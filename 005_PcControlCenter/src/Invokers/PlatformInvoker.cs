@@ -113,7 +113,7 @@ namespace PcControlCenter.Invokers
         {
             if (IntPtr.Size == 4)
             {
-                return GetWindowLong32(hWnd, nIndex);
+                return unchecked((int)GetWindowLong32(hWnd, nIndex));
             }
             else
             {
