@@ -142,7 +142,7 @@ namespace PcControlCenter.Model.DeviceModels
             {
                 // Stored relative and resolved against the app's base directory; if the picture is
                 // already a full path, Path.Combine returns it as it is.
-                return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _devicePicture);
+                return _devicePicture == null ? null : System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _devicePicture);
             }
             set
             {
