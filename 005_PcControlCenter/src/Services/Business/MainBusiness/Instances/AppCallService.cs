@@ -46,8 +46,8 @@ namespace PcControlCenter.Services.Business.MainBusiness.Instances
         }
 
         /// <summary>
-        /// async void with no await runs synchronously, and an exception from Process.Start escapes
-        /// to the caller's context.
+        /// async void with no await runs synchronously; an exception from Process.Start is logged
+        /// and the fallback launch still runs.
         /// </summary>
         async void IAppCallService.OpenXiaoaiApp(string args = null, bool only_super = false)
         {
@@ -74,9 +74,16 @@ namespace PcControlCenter.Services.Business.MainBusiness.Instances
 
 
                 // A non-null process only means it started, not that the agent stayed up.
-                if (Process.Start(info) != null)
+                try
                 {
-                    xaiaoai_supper = true;
+                    if (Process.Start(info) != null)
+                    {
+                        xaiaoai_supper = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Error(GetType().Name, MethodInfo.GetCurrentMethod().Name + ", failed to launch: " + ex.Message);
                 }
             }
             LogHelper.Debug(GetType().Name, $"{MethodInfo.GetCurrentMethod().Name}, copilot: {xaiaoai_supper}");
