@@ -59,23 +59,23 @@ class DistFileService : IDistFileService
             /* 关闭事件*/
             Action httpbtnClickOuttime = () =>
             {
-                distfileWindowShow = false;
+                if (curid == id) distfileWindowShow = false;
                 this._uiServce.CloseToast(newToastModel);
-                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)curid, (ushort)1, cur_dev_id);
+                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)id, (ushort)1, dev_id);
             };
 
             Action httpbtnClick = () =>
             {
-                distfileWindowShow = false;
+                if (curid == id) distfileWindowShow = false;
                 _uiServce.CloseToast(newToastModel);
-                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)curid, (ushort)2, cur_dev_id);
+                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)id, (ushort)2, dev_id);
             };
 
             Action closeToast = () =>
             {
-                distfileWindowShow = false;
+                if (curid == id) distfileWindowShow = false;
                 _uiServce.CloseToast(newToastModel);
-                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)curid, (ushort)3, cur_dev_id);
+                DistFileBusinessCLRWrapper.GetInstance().HandleToastResponse((ushort)id, (ushort)3, dev_id);
             };
 
             newToastModel.SetToastMain(title, content, iconUri, Microsoft.UI.Xaml.VerticalAlignment.Bottom);
@@ -83,8 +83,8 @@ class DistFileService : IDistFileService
             newToastModel.SetToastButton(null, buttonText, null, httpbtnClickOuttime, httpbtnClick, true, true);
 
              _uiServce.ShowCommonToast(newToastModel);
-            // curid and cur_dev_id are set after the toast is shown, and the handlers read these
-            // fields when they fire.
+            // curid and cur_dev_id are set after the toast is shown. The handlers answer with the
+            // id and device of their own toast.
             curid = id;
             cur_dev_id = dev_id;
             distfileWindowShow = true;
