@@ -972,7 +972,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                 int pValue = 0;
                 // The device list bar gets a truncated 0–100 value from the ratio. For example,
                 // 333/1000 gives 33.
-                double progressValue = (double)current_progress / (double)total_progress;
+                double progressValue = total_progress == 0 ? 0 : (double)current_progress / (double)total_progress;
                 pValue = (int)(100 * progressValue);
                 if (lanviRaFromControlCenterPageVm != null)
                 {
@@ -1036,7 +1036,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     // This is an integer percentage computed in ulong arithmetic. For example, 750
                     // of 1000 bytes gives 75. The multiplication is done before the division so
                     // small fractions are not truncated to 0.
-                    ulong percent = current_progress * 100 / total_progress;
+                    ulong percent = total_progress == 0 ? 0 : current_progress * 100 / total_progress;
                     this._uiService.UpdatePropertyValue(_toastModel, "ProgressBarValue", percent);
                 }
             });
@@ -1122,9 +1122,12 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
         void LanviRaUICLRWrapper.OnHideAllTips()
         {
-            // This runs on the calling thread, not through the dispatcher queue.
-            if (_curDropTopMPWindow != null)
-                _curDropTopMPWindow.Close();
+            // The window is closed on the UI thread through the dispatcher queue.
+            curUIDiapatcherQueue.TryEnqueue(() =>
+            {
+                if (_curDropTopMPWindow != null)
+                    _curDropTopMPWindow.Close();
+            });
         }
         #endregion
 
@@ -1152,9 +1155,10 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                         {
                             item = lanviRaFromControlCenterPageVm.GetDropDeviceItemByID(device_id);
                         }
-                        // item may be the undiscovered-sender model or a lookup result. Both paths
-                        // dereference it directly.
-                        item.CurDeviceStatus = DropDeviceStatus.Normal;
+                        // item may be the undiscovered-sender model or a lookup result, and is
+                        // null when neither holds the device.
+                        if (item != null)
+                            item.CurDeviceStatus = DropDeviceStatus.Normal;
                         TaskInfoWrapper info = new TaskInfoWrapper();
                         // Task ID 0 and a default type let these dialogs show as receive-side
                         // toasts instead of being skipped as sends.
@@ -1170,7 +1174,8 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                         {
                             item = lanviRaFromControlCenterPageVm.GetDropDeviceItemByID(device_id);
                         }
-                        item.CurDeviceStatus = DropDeviceStatus.Normal;
+                        if (item != null)
+                            item.CurDeviceStatus = DropDeviceStatus.Normal;
                         TaskInfoWrapper task = new TaskInfoWrapper();
                         task.task_id = 0;
                         ShowPopUpTaskTipWindow(item, task, LanviRaPopWndType.Short, NotifyContentType.OTHER_BUSINESS_BUSY);
@@ -1998,8 +2003,9 @@ namespace PcControlCenter.Services.UI.MainView.Instances
         {
             // The request toast is routed through the cancelled state, then rejected in the
             // business layer.
-            if (lanviraWindowShow = (this.curPopWndContent == NotifyContentType.SEND_REQUIRE_R))
+            if (lanviraWindowShow && this.curPopWndContent == NotifyContentType.SEND_REQUIRE_R)
             {
+                lanviraWindowShow = false;
                 OnTaskStateChanged(TaskStateWrapper.kCancelled, TaskTypeWrapper.kReceive, curPopWndTaskID, curPopWndDeviceID);
                 // 拒绝传输
                 LanviRaBusinessCLRWrapper.GetInstance().HandleRejectTask(curPopWndTaskID,
