@@ -175,6 +175,10 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                         StartDiscovery();
                     }
                 }
+                else if (e.WindowActivationState == WindowActivationState.PointerActivated && SubWindowVisible)
+                {
+                    StartDiscovery();
+                }
             });
         }
 
