@@ -163,23 +163,26 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
 
         /// <summary>
-        /// Runs on the caller's thread, not through the dispatcher. It leaves
+        /// Runs through the UI dispatcher, like the show path. It leaves
         /// permissionauthenticationwindowShow as it is, but resets curtype to Unknow, so the next
         /// request of the same type is not dropped.
         /// </summary>
         void MiTrustUICLRWrapper.OnClosePermissionAuthenticationToast(MiTrustDialogTypeWrapper type)
         {
-            // An empty queue means no trust toast is tracked, so there is nothing to close.
-            if (_models_queue.Count() == 0)
+            UIDispathHelper.TryEnqueue(new DispatcherQueueHandler(() =>
             {
-                LogDebug($"-->OnClosePermissionAuthenticationToast already show content type:{type},models_queue is num");
-                return;
-            }
+                // An empty queue means no trust toast is tracked, so there is nothing to close.
+                if (_models_queue.Count() == 0)
+                {
+                    LogDebug($"-->OnClosePermissionAuthenticationToast already show content type:{type},models_queue is num");
+                    return;
+                }
 
-            LogDebug($"-->OnClosePermissionAuthenticationToast close dialog type:{type}");
-            IToastModel toastModel = _models_queue.Dequeue();
-            _uiService.CloseToast(toastModel);
-            curtype = Wrapper_Type_Unknow;
+                LogDebug($"-->OnClosePermissionAuthenticationToast close dialog type:{type}");
+                IToastModel toastModel = _models_queue.Dequeue();
+                _uiService.CloseToast(toastModel);
+                curtype = Wrapper_Type_Unknow;
+            }));
         }
 
         /// <summary>
