@@ -400,20 +400,32 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                 var framebuffer = window_infos.ElementAt(i);
                 int width = framebuffer.width;
                 int height = framebuffer.height;
-                WriteableBitmap? writeableBitmap = null;
+                byte[]? pixels = null;
                 // Only sizes from 0 to 10000 on each side are turned into bitmaps. Anything
                 // outside that range leaves the slot's capture as null. The cap also keeps
                 // width*height*4 below int overflow: 10000*10000*4 = 400,000,000.
                 if (width >= 0 && width <= 10000 && height >= 0 && height <= 10000)
                 {
-                    writeableBitmap = new WriteableBitmap(width, height);
-                    GetCaputreBitmap(framebuffer, writeableBitmap);
+                    pixels = CopyThumbnailBytes(framebuffer);
                 }
                 // Extra thumbnails beyond the number of known windows are decoded and then
                 // discarded rather than indexed out of range.
                 if (i < originWindowes.Count())
                 {
-                    originWindowes.ElementAt(i).WindowCapture = writeableBitmap;
+                    var windowModel = originWindowes.ElementAt(i);
+                    UIDispathHelper.TryEnqueue(() =>
+                    {
+                        WriteableBitmap? writeableBitmap = null;
+                        if (pixels != null)
+                        {
+                            writeableBitmap = new WriteableBitmap(width, height);
+                            using (var stream = writeableBitmap.PixelBuffer.AsStream())
+                            {
+                                stream.Write(pixels, 0, pixels.Length);
+                            }
+                        }
+                        windowModel.WindowCapture = writeableBitmap;
+                    });
                 }
             }
         }
@@ -466,6 +478,14 @@ namespace PcControlCenter.Services.UI.MainView.Instances
         #endregion
 
         #region 投屏窗口处理快速投屏窗口截图优化用
+
+        private unsafe byte[] CopyThumbnailBytes(SolleRa.WindowCaptureInfoWrapper window)
+        {
+            int imageByteSize = window.width * window.height * 4;
+            byte[] array = new byte[imageByteSize];
+            Marshal.Copy((IntPtr)window.window_thumbnail, array, 0, imageByteSize);
+            return array;
+        }
 
         private unsafe void GetCaputreBitmap(SolleRa.WindowCaptureInfoWrapper window, WriteableBitmap writeableBitmap)
         {
@@ -553,15 +573,19 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                         // On close the countdown is stopped and the handler is removed, so a timer
                         // that is still running cannot fire OnVerifyCodeTimeout after the view
                         // model is gone.
+                        var verifyViewModel = _verifyViewModel;
                         window.Closed += (s, e) =>
                         {
-                            if (_verifyViewModel.CountdownSeconds > 0)
+                            if (verifyViewModel.CountdownSeconds > 0)
                             {
-                                _verifyViewModel.StopCountdown();
+                                verifyViewModel.StopCountdown();
                             }
-                            _verifyViewModel.CountdownFinished -= OnVerifyCodeTimeout;
-                            _verifyViewModel.CloseWindowCommand = null;
-                            _verifyViewModel = null;
+                            verifyViewModel.CountdownFinished -= OnVerifyCodeTimeout;
+                            verifyViewModel.CloseWindowCommand = null;
+                            if (_verifyViewModel == verifyViewModel)
+                            {
+                                _verifyViewModel = null;
+                            }
                         };
                         VerifyCodePage viewContent = new VerifyCodePage(_verifyViewModel);
                         window.Content = viewContent;
