@@ -103,6 +103,9 @@ namespace PcControlCenter.Services.UI.MainView.Instances
             {
                 current_window_ = NfcShareWindowType.OnNFCShareCanceledWindow;
 
+                // The progress toast is closed first so it does not stay behind the cancel toast.
+                notify_toast_ui_service.CloseToast(progress_toast_model);
+
                 LogHelper.Debug(GetType().Name, $"{System.Reflection.MethodBase.GetCurrentMethod()!.Name}, device_id: {device_id}, device_name: {device_name}");
 
                 var logo_uri = new Uri($"ms-appx:///PcControlCenter/Assets/deviceIcons/phone_gray.svg");
