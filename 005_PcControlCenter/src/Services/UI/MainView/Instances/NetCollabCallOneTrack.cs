@@ -225,12 +225,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
             TrackEventPropertiesWrapper page_leave_properties = new TrackEventPropertiesWrapper();
             page_leave_properties.AddProperty("tip", "1262.5.1.1.29721");
             page_leave_properties.AddProperty("total_device_number", (long)total_device_number);    // 设备总量
-            // This sends two separate "leave" events with the same tip. The first carries only the
-            // device count, and the second carries only the source.
-            OneTrackWrapper.GetInstance().TrackEvent("leave", page_leave_properties);
-
-            TrackEventPropertiesWrapper enter_properties = new TrackEventPropertiesWrapper();
-            enter_properties.AddProperty("tip", "1262.5.1.1.29721" );
+            // One "leave" event carries both the device count and the source.
             string source_info = "未知";
             switch (src)
             {
@@ -247,8 +242,8 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     source_info = "自动连接";
                     break;
             }
-            enter_properties.AddProperty("source", source_info);
-            OneTrackWrapper.GetInstance().TrackEvent("leave", enter_properties);
+            page_leave_properties.AddProperty("source", source_info);
+            OneTrackWrapper.GetInstance().TrackEvent("leave", page_leave_properties);
         }
 
         // 发送用户交互事件
