@@ -548,12 +548,15 @@ internal class PadUIService : IPadUIService, PadShareWrapperUI, MouseTriggerPadS
         void func() => DragDropWrapper.GetInstance().HandleCancelDragDropFileTransfer();
         // A fresh model replaces _model on every show. Later progress updates and the close call
         // only address the most recent toast.
-        _model = _uiService!.GenerateToastModel(Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
+        UIDispathHelper.TryEnqueue(new DispatcherQueueHandler(() =>
+        {
+            _model = _uiService!.GenerateToastModel(Helper.EnumDefinition.NotifyToastType.CommonNotifyType);
 
-        _model.SetToastMain(title, null, null, Microsoft.UI.Xaml.VerticalAlignment.Center);
-        _model.SetToastProgress(unit, content);
-        _model.SetToastButton(null, buttonTitle, null, func, func, false, true);
-        _uiService.ShowCommonToast(_model);
+            _model.SetToastMain(title, null, null, Microsoft.UI.Xaml.VerticalAlignment.Center);
+            _model.SetToastProgress(unit, content);
+            _model.SetToastButton(null, buttonTitle, null, func, func, false, true);
+            _uiService.ShowCommonToast(_model);
+        }));
     }
 
     void DragDropWrapperUI.OnCloseDragDropProgressPage()
@@ -562,7 +565,10 @@ internal class PadUIService : IPadUIService, PadShareWrapperUI, MouseTriggerPadS
 
         // Closes the toast created by OnShowDragDropProgressPage. This relies on the show callback
         // having run first, because _model is still null before it.
-        _uiService!.CloseToast(_model!);
+        UIDispathHelper.TryEnqueue(new DispatcherQueueHandler(() =>
+        {
+            _uiService!.CloseToast(_model!);
+        }));
     }
 
     void DragDropWrapperUI.OnUpdateDragDropProgress(ulong total_len, ulong transferred_len)
@@ -720,8 +726,8 @@ internal class PadUIService : IPadUIService, PadShareWrapperUI, MouseTriggerPadS
     }
 
     /// <summary>
-    /// The device lookup and the view refresh run on the calling thread. Only the state clearing is
-    /// queued to the dispatcher, so the refresh may run before the states are cleared.
+    /// The device lookup runs on the calling thread. The state clearing and the view refresh are
+    /// queued to the dispatcher, in that order.
     /// </summary>
     private void PostCastExit(string device_id)
     {
@@ -739,10 +745,13 @@ internal class PadUIService : IPadUIService, PadShareWrapperUI, MouseTriggerPadS
             }));
         }
 
-        if (_vm?.DeviceVm?.IdHash == device_id)
+        UIDispathHelper.TryEnqueue(new DispatcherQueueHandler(() =>
         {
-            _vm?.UpdateDeviceItemData();
-        }
+            if (_vm?.DeviceVm?.IdHash == device_id)
+            {
+                _vm?.UpdateDeviceItemData();
+            }
+        }));
     }
     #endregion
 }
