@@ -477,20 +477,22 @@ namespace PcControlCenter.Services.UI.MainView.Instances
         void DeviceRingWrapperUI.OnUpdateDeviceRingStatus(string device_id, DeviceRingStatusWrapper status)
         {
             LogHelper.Debug(this.GetType().Name, "-->OnUpdateDeviceRingStatus, id:" + device_id + ", status: " + status, "OnUpdateDeviceRingStatus");
-            // This callback is not dispatched. The view model is updated on whichever thread the
-            // wrapper calls from, unlike the other ring callbacks.
-            if (_vm is not null && _vm.DeviceVm.IdHash == device_id)
+            // Like the other ring callbacks, the view model is updated on the UI thread.
+            UIDispathHelper.TryEnqueue(new DispatcherQueueHandler(() =>
             {
-                switch (status)
+                if (_vm is not null && _vm.DeviceVm.IdHash == device_id)
                 {
-                    case DeviceRingStatusWrapper.NoRinging:
-                        _vm?.UpdateDeviceItemData(DeviceRingState.Normal, true);
-                        break;
-                    case DeviceRingStatusWrapper.Ringing:
-                        _vm?.UpdateDeviceItemData(DeviceRingState.Ringing);
-                        break;
+                    switch (status)
+                    {
+                        case DeviceRingStatusWrapper.NoRinging:
+                            _vm?.UpdateDeviceItemData(DeviceRingState.Normal, true);
+                            break;
+                        case DeviceRingStatusWrapper.Ringing:
+                            _vm?.UpdateDeviceItemData(DeviceRingState.Ringing);
+                            break;
+                    }
                 }
-            }
+            }));
         }
 
         void NetCollabUICLRWrapper.OnDeviceAdd(NetCollab_DeviceWrapper device)
@@ -734,8 +736,6 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     }
                     else
                         return;
-                    toastModel.SetToastMain(title, content);
-                    toastModel.SetToastButton(leftText, rightText, leftAction, rightAction, visibleAction);
 
                     // The phone popup blocks any new prompt while it is visible. The car popup
                     // blocks one only when its title matches, so a prompt for a different car name
@@ -744,6 +744,8 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                     if (!uiService.IsToastVisible(_netcollab_popup) && !uiService.IsToastVisible(_netcollab_car_popup, (m) => m.Title == title))
                     {
                         _netcollab_popup_device = dev_id;
+                        toastModel.SetToastMain(title, content);
+                        toastModel.SetToastButton(leftText, rightText, leftAction, rightAction, visibleAction);
                         SolleRa.event_track_wrapper.TrackEventPropertiesWrapper pop = new SolleRa.event_track_wrapper.TrackEventPropertiesWrapper();
                         pop.AddProperty("tip", "1262.1.0.1.31663");
                         pop.AddProperty("peer_device_type", type_string);
@@ -896,7 +898,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
         /// <summary>
         /// The message box uses one shared toast model for all network-sharing messages. A time_out
-        /// of 0 or less keeps whatever timeout the model already had.
+        /// of 0 or less closes the previous model and uses a new one with the default timeout.
         /// </summary>
         private void ShowMsgBox(string title1, string content1, NetCollab_ToastWrapper toast, int time_out = -1)
         {
@@ -947,8 +949,9 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                 }
 
                 var uiService = IocHelper.Services.GetService<INotifyToastUIService>();
-                if (_netcollab_toast == null)
+                if (_netcollab_toast == null || time_out <= 0)
                 {
+                    uiService.CloseToast(_netcollab_toast);
                     _netcollab_toast = uiService.GenerateToastModel(EnumDefinition.NotifyToastType.CommonNotifyType);
                 }
                 _netcollab_toast.SetToastMain(title, content);
