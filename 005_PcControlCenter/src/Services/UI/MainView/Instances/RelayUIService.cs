@@ -17,6 +17,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
     {
         IToastModel? _model;
         IToastModel? _SmartClipmodel;
+        string _smartClipContent;
         public RelayUIService()
         {
 
@@ -94,12 +95,13 @@ namespace PcControlCenter.Services.UI.MainView.Instances
             {
                 LogHelper.Debug(GetType().Name, $"{MethodBase.GetCurrentMethod().Name}, content: {msg_content}, is_pad:{is_pad}", nameof(OnShowSmartClipBoardMsg));
                 string content = msg_content;
+                _smartClipContent = content;
 
                 var action = () =>
                 {
-                    // This captures the content of the message that created the toast; later
-                    // in-place updates do not change what the button opens.
-                    RelayMessageWrapper.GetInstance().HandleOpenSmartClipBoard(content);
+                    // This reads the content of the latest message, so in-place updates also
+                    // change what the button opens.
+                    RelayMessageWrapper.GetInstance().HandleOpenSmartClipBoard(_smartClipContent);
                 };
                 if (!(_uiService.IsToastVisible(_SmartClipmodel)))
                 {
@@ -124,8 +126,8 @@ namespace PcControlCenter.Services.UI.MainView.Instances
                 }
                 else
                 {
-                    // The button action keeps its first captured content, so only the shown text
-                    // follows newer messages.
+                    // The button action reads the latest content, so only the shown text needs
+                    // updating here.
                     _uiService.UpdatePropertyValue(_SmartClipmodel, "Content", content);
                 }
             });
