@@ -166,7 +166,7 @@ namespace PcControlCenter.ViewModels
             }
             else if (action == DeviceUpdateAction.FeatureRemove)
             {
-                if (DeviceListClusterType == DeviceListClusterType.ForKeyboardMouseShare)
+                if (DeviceListClusterType == DeviceListClusterType.ForKeyboardMouseShare || DeviceListClusterType == DeviceListClusterType.ForPadShareEdgeTrigger)
                 {
                     if (feature != DeviceFeatureType.PadShare)
                     {
@@ -186,6 +186,10 @@ namespace PcControlCenter.ViewModels
                     {
                         return;
                     }
+                }
+                else if (DeviceListClusterType == DeviceListClusterType.ForMiracast || DeviceListClusterType == DeviceListClusterType.ForCameraSynthetic)
+                {
+                    return;
                 }
                 var existDevice = Devices.FirstOrDefault(d => d.IdHash == model.IdHash);
                 if (existDevice != null)
