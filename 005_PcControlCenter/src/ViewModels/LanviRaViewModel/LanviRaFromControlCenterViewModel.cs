@@ -51,9 +51,9 @@ public class LanviRaFromControlCenterViewModel : ObservableObject
     {
             get
         {
-            // Each count is worked out once and then cached; a count of zero is recomputed on
-            // every read. Adding or removing devices later does not update a nonzero count.
-            if (_transporttablePcQuantity == 0 && _dropDevices.Count > 0)
+            // Each count is recomputed from the current device list on every read.
+            _transporttablePcQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
             foreach (DropDeviceModels item in _dropDevices)
             {
@@ -73,7 +73,8 @@ public class LanviRaFromControlCenterViewModel : ObservableObject
     {
             get
             {
-            if (_transporttablePhoneQuantity == 0 && _dropDevices.Count>0)
+            _transporttablePhoneQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
             foreach (DropDeviceModels item in _dropDevices)
             {
@@ -93,7 +94,8 @@ public class LanviRaFromControlCenterViewModel : ObservableObject
     {
             get
         {
-            if (_transporttablePadQuantity == 0 && _dropDevices.Count > 0)
+            _transporttablePadQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
                 foreach (DropDeviceModels item in _dropDevices)
                 {
