@@ -70,11 +70,11 @@ public partial class LanviRaFromMenuPageViewModel : ObservableObject
     /// </summary>
     public int TransporttablePcQuantity
     {
-        // The PC count is worked out only while the cached value is 0. Once it is non-zero it is
-        // returned as is, so later adds, removes or Clear do not change it.
+        // Each count is worked out again on every read, so adds, removes and Clear are seen.
         get
         {
-            if (_transporttablePcQuantity == 0)
+            _transporttablePcQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
                 foreach (var d in _dropDevices)
                 {
@@ -95,9 +95,9 @@ public partial class LanviRaFromMenuPageViewModel : ObservableObject
     {
         get
         {
-            // Same caching rule as the PC count. An empty list also skips the scan, so the result
-            // stays 0.
-            if (_transporttablePhoneQuantity == 0 && _dropDevices.Count > 0)
+            // Same rule as the PC count.
+            _transporttablePhoneQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
                 foreach (var d in _dropDevices)
                 {
@@ -118,9 +118,9 @@ public partial class LanviRaFromMenuPageViewModel : ObservableObject
     {
         get
         {
-            // Same caching rule as the PC count. An empty list gives 0 and will be scanned again
-            // on the next read.
-            if (_transporttablePadQuantity == 0)
+            // Same rule as the PC count.
+            _transporttablePadQuantity = 0;
+            if (_dropDevices.Count > 0)
             {
                 foreach (var d in _dropDevices)
                 {
