@@ -293,9 +293,9 @@ public partial class LanviRaSendListPageViewModel : ObservableObject
     /// <param name="id"></param>
     public void RemovoCurDevice(uint id)
     {
-        // CurDevice must not be null here. It is cleared only if it is still valid. A device
+        // CurDevice may be null here. It is cleared only if it is still valid. A device
         // marked invalid while its picker is open is kept.
-        if (CurDevice.ID == id && CurDevice.IsValidDevice)
+        if (CurDevice != null && CurDevice.ID == id && CurDevice.IsValidDevice)
         {
             CurDevice = null;
         }
