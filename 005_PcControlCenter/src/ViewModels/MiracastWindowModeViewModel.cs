@@ -96,7 +96,7 @@ namespace PcControlCenter.ViewModels
                             LogHelper.Debug("MiracastWindowModeViewModel", $"-->Execute Miracast Window WindowIconPath:{windowIcon} IsControlCenter:{_isControlCenter}", ".ctor");
                         });
                     }
-                }, () => CloseWindowCommand.CanExecute(null) && _device.WindowCastCommand.CanExecute((hwndIntPtr, windowIcon, _isControlCenter)));
+                }, () => (CloseWindowCommand?.CanExecute(null) ?? true) && _device.WindowCastCommand.CanExecute((hwndIntPtr, windowIcon, _isControlCenter)));
 
                 var miracaseWindow = new MiracastWindowModel(hwndIntPtr, windowTitle, icon, null, miracastWindowCommand);
                 _miracastWindowService.AddWindow(miracaseWindow);
