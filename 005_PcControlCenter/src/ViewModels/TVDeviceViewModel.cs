@@ -134,8 +134,8 @@ public class TVDeviceViewModel : ObservableObject
     {
         LogHelper.Debug("TVDeviceViewModel", "OnPropertyChanged->PropertyName:" + e.PropertyName);
         // Only changes to connection, state or monitor position refresh the buttons; other
-        // property changes are just logged.
-        if (stateNames.Contains(e.PropertyName))
+        // property changes, and clearing the model, are just logged.
+        if (TVModel is not null && stateNames.Contains(e.PropertyName))
         {
             UpdateChecked();
             UpdateDescription();
