@@ -42,7 +42,8 @@ namespace PcControlCenter.Views.LanviRaPage
         {
             if (_lanviRaUIService.dropFromMenuPageVM == null)
             {
-                _lanviRaUIService.dropFromMenuPageVM = new LanviRaFromMenuPageViewModel();
+                if (_dropPageVm == null) _dropPageVm = new LanviRaFromMenuPageViewModel();
+                _lanviRaUIService.dropFromMenuPageVM = _dropPageVm;
             }
             else
             {
