@@ -513,6 +513,7 @@ namespace SubtitleTranscription.DialogManager
                     // Login dialogs are hidden, not closed. Window_Closed does not run, so the
                     // recorded types and this window remain for the manager to show again.
                     User32.ShowWindow(curHWnd, User32.WindowShowStyle.SW_HIDE);
+                    exitFromCustBtn = false;
                     break;
                 // No right button is visible while exporting, so there is nothing to do.
                 case ContentDialogManager.ContentDialogType.SubtitleExporting:
