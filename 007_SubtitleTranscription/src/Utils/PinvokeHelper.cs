@@ -116,10 +116,9 @@ namespace SubtitleTranscription.Utils
         internal static extern int GetDpiForMonitor(IntPtr hmonitor, Monitor_DPI_Type dpiType, out uint dpiX, out uint dpiY);
 
         /// <summary>
-        /// PreserveSig is false, so a failing HRESULT is thrown as an exception rather than
-        /// returned.
+        /// The HRESULT is returned as an int; zero means success.
         /// </summary>
-        [DllImport("dwmapi.dll", CharSet = CharSet.Unicode, SetLastError = true, PreserveSig = false)]
+        [DllImport("dwmapi.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern int DwmSetWindowAttribute(IntPtr hwnd, DWMWINDOWATTRIBUTE dwAttribute, ref DWM_WINDOW_CORNER_PREFERENCE pvAttribute, uint cbAttribute);
 
         [DllImport("dwmapi.dll", CharSet = CharSet.Unicode, SetLastError = true)]
@@ -163,7 +162,7 @@ namespace SubtitleTranscription.Utils
         {
             if (IntPtr.Size == 4)
             {
-                return GetWindowLong32(hWnd, nIndex);
+                return (int)GetWindowLong32(hWnd, nIndex);
             }
             else
             {
