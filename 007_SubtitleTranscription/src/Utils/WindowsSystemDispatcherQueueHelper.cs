@@ -443,11 +443,13 @@ public class WindowSizeControlHelper
                 PInvoke.RECT position = Marshal.PtrToStructure<PInvoke.RECT>(lParam);
                 // The left and top clamps run before the overshoot shifts, so when the window is
                 // wider than the min-to-max range, the right and bottom limits win.
+                position.right = position.left < minPositionX ? position.right + minPositionX - position.left : position.right;
                 position.left = position.left < minPositionX ? minPositionX : position.left;
                 // When the right edge passes maxPositionX, left is shifted back by the overshoot
                 // so the width is kept; e.g. left 900, right 1100, max 1000 gives left 800, then
                 // right becomes 1000.
                 position.left = maxPositionX < position.right ? position.left - position.right + maxPositionX : position.left;
+                position.bottom = position.top < minPositionY ? position.bottom + minPositionY - position.top : position.bottom;
                 position.top = position.top < minPositionY ? minPositionY : position.top;
                 // Same shift for the bottom edge: the height is kept and the rectangle is moved up
                 // by however far bottom exceeds maxPositionY.
