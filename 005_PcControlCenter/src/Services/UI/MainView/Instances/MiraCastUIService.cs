@@ -481,14 +481,6 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
         private unsafe byte[] CopyThumbnailBytes(SolleRa.WindowCaptureInfoWrapper window)
         {
-            int imageByteSize = window.width * window.height * 4;
-            byte[] array = new byte[imageByteSize];
-            Marshal.Copy((IntPtr)window.window_thumbnail, array, 0, imageByteSize);
-            return array;
-        }
-
-        private unsafe void GetCaputreBitmap(SolleRa.WindowCaptureInfoWrapper window, WriteableBitmap writeableBitmap)
-        {
             IntPtr ptr = (IntPtr)window.window_thumbnail;
             int width = window.width;
             int height = window.height;
@@ -502,10 +494,7 @@ namespace PcControlCenter.Services.UI.MainView.Instances
 
             // 将非托管内存中的图像数据复制到托管字节数组中
             Marshal.Copy(ptr, array, 0, imageByteSize);
-            using (var stream = writeableBitmap.PixelBuffer.AsStream())
-            {
-                stream.Write(array, 0, array.Length);
-            }
+            return array;
         }
         #endregion
 
