@@ -30,13 +30,18 @@ public sealed partial class NavigationButton : UserControl
         set
         {
             SetValue(NavigatedProperty, value);
-            // True gives the blue accent (52, 130, 255) and false gives the grey (153, 153, 153),
-            // both fully opaque.
-            if (value)
-                ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 52, 130, 255));
-            else
-                ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 153, 153, 153));
+            UpdateForeground(value);
         }
+    }
+
+    private void UpdateForeground(bool navigated)
+    {
+        // True gives the blue accent (52, 130, 255) and false gives the grey (153, 153, 153),
+        // both fully opaque.
+        if (navigated)
+            ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 52, 130, 255));
+        else
+            ((Button)CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 153, 153, 153));
     }
 
     /// <summary>
@@ -50,10 +55,7 @@ public sealed partial class NavigationButton : UserControl
         var button = (NavigationButton)d;
         if (button.CurBtn == null)
             return;
-        if ((bool)e.NewValue)
-            ((Button)button.CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 52, 130, 255));
-        else
-            ((Button)button.CurBtn).Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 153, 153, 153));
+        button.UpdateForeground((bool)e.NewValue);
     }
 
     public string DisplayContent
