@@ -31,21 +31,7 @@ namespace PcControlCenter.Helper
         /// </summary>
         public static string Resources(string str)
         {
-            ResourceCandidate resourceCandidate = null;
-            try
-            {
-                resourceCandidate = s_resourceMap.GetValue(str, s_resourceContext);
-            }
-            catch (Exception)
-            {
-                resourceCandidate = null;
-            }
-            if (resourceCandidate != null)
-            {
-                return resourceCandidate.ValueAsString;
-            }
-
-            return "";
+            return GetString(s_resourceMap, str);
         }
 
         /// <summary>
@@ -53,14 +39,19 @@ namespace PcControlCenter.Helper
         /// </summary>
         public static string MainResources(string str)
         {
+            return GetString(s_MainResourceMap, str);
+        }
+
+        private static string GetString(ResourceMap resourceMap, string str)
+        {
             ResourceCandidate resourceCandidate = null;
             try
             {
-                resourceCandidate = s_MainResourceMap.GetValue(str, s_resourceContext);
+                resourceCandidate = resourceMap.GetValue(str, s_resourceContext);
             }
             catch (Exception)
             {
-                resourceCandidate = null;
+                // A missing key throws here; it gives the empty string below.
             }
             if (resourceCandidate != null)
             {
