@@ -21,7 +21,6 @@ class DistFileService : IDistFileService
     static bool distfileWindowShow = false;
     static bool distP2PConflictwindowShow = false;
     static int curid = 0;
-    static string cur_dev_id;
 
     Uri iconUri;
    
@@ -83,10 +82,9 @@ class DistFileService : IDistFileService
             newToastModel.SetToastButton(null, buttonText, null, httpbtnClickOuttime, httpbtnClick, true, true);
 
              _uiServce.ShowCommonToast(newToastModel);
-            // curid and cur_dev_id are set after the toast is shown. The handlers answer with the
-            // id and device of their own toast.
+            // curid is set after the toast is shown. The handlers answer with the id and device of
+            // their own toast.
             curid = id;
-            cur_dev_id = dev_id;
             distfileWindowShow = true;
             this.LogInfo("[distfile] OnShowToast end;");
 
