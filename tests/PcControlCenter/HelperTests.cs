@@ -1,5 +1,6 @@
 using Microsoft.UI.Xaml;
 using PcControlCenter.Converters;
+using PcControlCenter.Converters.LanviRaConverter;
 using PcControlCenter.Helper;
 using SolleRa;
 using Xunit;
@@ -48,6 +49,15 @@ namespace Tests.PcControlCenter
             Assert.Equal(Visibility.Collapsed, converter.Convert("conn_cloud_signaling;true", null, "connectting_local_text", ""));
             Assert.Equal(Visibility.Visible, converter.Convert("connect_init;true", null, "unpair_button", ""));
             Assert.Equal(Visibility.Collapsed, converter.Convert("unknow;maybe", null, "connect_button", ""));
+        }
+
+        [Fact]
+        public void NfcFilePopupIsAsTallAsItsPlainCounterpart()
+        {
+            var height = new LanviRaPopWndPageHeightConverter();
+            Assert.Equal(161.0, height.Convert(EnumDefinition.NotifyContentType.NFC_RECEIVING_R, null, null, ""));
+            Assert.Equal(140.0, height.Convert(EnumDefinition.NotifyContentType.NFC_RECEIVE_FILE_R, null, null, ""));
+            Assert.Equal(80.0, height.Convert(EnumDefinition.NotifyContentType.NFC_TRANSFER_ERROR, null, null, ""));
         }
     }
 }

@@ -480,6 +480,8 @@ namespace MivoLia.Services
         /// </summary>
         async void OnWebResourceRequested(CoreWebView2 sender, CoreWebView2WebResourceRequestedEventArgs args)
         {
+            // Completed on every way out, a missing file included, so no request hangs.
+            Windows.Foundation.Deferral deferral = null;
             try
             {
                 string uri = args.Request.Uri;
@@ -498,13 +500,12 @@ namespace MivoLia.Services
                 {
                     // A deferral keeps the request open across the awaits, so the response can
                     // still be set after this handler has returned.
-                    var deferral = args.GetDeferral();
+                    deferral = args.GetDeferral();
                     string url = uri.Substring(uri.LastIndexOf("/") + 1);
                     var file = await StorageFile.GetFileFromPathAsync(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) +　"\\rubbish_cleanup\\"　+　url);
                     var stream = await file.OpenReadAsync();
                     var contentType = "Content-Type: image/jpeg";
                     args.Response = _coreWebView2.Environment.CreateWebResourceResponse(stream, 200, "OK", contentType);
-                    deferral.Complete();
                 }
                 else if (uri.Contains("/meeting/icons/"))
                 {
@@ -519,6 +520,10 @@ namespace MivoLia.Services
             {
                 LogHelper.Error(LogConsts.AppTag, MethodBase.GetCurrentMethod().Name + ", exeption: " + e.Message);
 
+            }
+            finally
+            {
+                deferral?.Complete();
             }
         }
 

@@ -65,12 +65,12 @@ namespace PcControlCenter.ViewModels
                 var hwndIntPtr = window.hwnd;
                 var windowIcon = window.window_path;
                 var windowTitle = window.window_title;
+                // the window's zero-based position in the whole list, which the thumbnail update drops by
+                var windowPosition = excludePositionIndex++;
 
                 if (BlackListWindowTitle.Contains(windowTitle))
                 {
-                    // The recorded value is the window's zero-based position counted only among
-                    // excluded windows, since the counter grows only on this branch.
-                    _miracastWindowService.ExcludeWindowPositionSet.Add(excludePositionIndex++);//加入黑名单
+                    _miracastWindowService.ExcludeWindowPositionSet.Add(windowPosition);//加入黑名单
                     return;
                 }
                 var icon = await IconHelper.GetAppIconAsync(windowIcon, 64);

@@ -411,10 +411,10 @@ namespace SubtitleTranscription.DialogManager
                         // queued on the UI dispatcher.
                         Thread exportThread = new Thread((ThreadStart)(() =>
                         {
-                            // 256 bytes of unmanaged memory are handed to the export call to
+                            // Unmanaged room for 256 UTF-16 characters is handed to the export call to
                             // receive the destination path. The buffer is freed at the end of the
                             // thread on every branch, after the path has been read.
-                            IntPtr destHandle = Marshal.AllocHGlobal(256);
+                            IntPtr destHandle = Marshal.AllocHGlobal(256 * sizeof(char));
 
                             // An empty or null export path goes straight to the fail step without
                             // calling the export.

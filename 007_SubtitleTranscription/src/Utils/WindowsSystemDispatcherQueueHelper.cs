@@ -74,8 +74,9 @@ public class WindowBackgroundHelper
     /// <summary>
     /// 设置Mica/Acrylic 背景
     /// </summary>
+    /// <param name="window">the window that takes the backdrop</param>
     /// <param name="type"></param>
-    public void SetBackdrop(BackdropType type,
+    public void SetBackdrop(Microsoft.UI.Xaml.Window window, BackdropType type,
         ref WindowsSystemDispatcherQueueHelper wsdqHelper,
         ref MicaController m_micaController,
         ref DesktopAcrylicController m_acrylicController,
@@ -102,13 +103,13 @@ public class WindowBackgroundHelper
         // DefaultColor matches no case, so it only clears the earlier backdrop.
         switch (type)
         {
-            case BackdropType.Mica: TrySetMicaBackdrop(false, ref wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
-            case BackdropType.MicaAlt: TrySetMicaBackdrop(true, ref wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
-            case BackdropType.DesktopAcrylic: TrySetAcrylicBackdrop(wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
+            case BackdropType.Mica: TrySetMicaBackdrop(window, false, ref wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
+            case BackdropType.MicaAlt: TrySetMicaBackdrop(window, true, ref wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
+            case BackdropType.DesktopAcrylic: TrySetAcrylicBackdrop(window, wsdqHelper, ref m_micaController, ref m_acrylicController, ref m_configurationSource); break;
         }
     }
     // 首选设置Mica背景
-    private bool TrySetMicaBackdrop(bool useMicaAlt, ref WindowsSystemDispatcherQueueHelper wsdqHelper,
+    private bool TrySetMicaBackdrop(Microsoft.UI.Xaml.Window window, bool useMicaAlt, ref WindowsSystemDispatcherQueueHelper wsdqHelper,
             ref MicaController m_micaController,
             ref DesktopAcrylicController m_acrylicController,
             ref SystemBackdropConfiguration m_configurationSource)
@@ -123,14 +124,14 @@ public class WindowBackgroundHelper
             {
                 Kind = useMicaAlt ? Microsoft.UI.Composition.SystemBackdrops.MicaKind.BaseAlt : Microsoft.UI.Composition.SystemBackdrops.MicaKind.Base
             };
-            m_micaController.AddSystemBackdropTarget(this.As<Microsoft.UI.Composition.ICompositionSupportsSystemBackdrop>());
+            m_micaController.AddSystemBackdropTarget(window.As<Microsoft.UI.Composition.ICompositionSupportsSystemBackdrop>());
             m_micaController.SetSystemBackdropConfiguration(m_configurationSource);
             return true;
         }
         return false; // 不受支持
     }
     // 如果Mica背景不受支持 则转为Acrylic背景模式
-    private bool TrySetAcrylicBackdrop(WindowsSystemDispatcherQueueHelper wsdqHelper,
+    private bool TrySetAcrylicBackdrop(Microsoft.UI.Xaml.Window window, WindowsSystemDispatcherQueueHelper wsdqHelper,
         ref MicaController m_micaController,
         ref DesktopAcrylicController m_acrylicController,
         ref SystemBackdropConfiguration m_configurationSource)
@@ -141,7 +142,7 @@ public class WindowBackgroundHelper
             m_configurationSource.IsInputActive = true;
 
             m_acrylicController = new Microsoft.UI.Composition.SystemBackdrops.DesktopAcrylicController();
-            m_acrylicController.AddSystemBackdropTarget(this.As<Microsoft.UI.Composition.ICompositionSupportsSystemBackdrop>());
+            m_acrylicController.AddSystemBackdropTarget(window.As<Microsoft.UI.Composition.ICompositionSupportsSystemBackdrop>());
             m_acrylicController.SetSystemBackdropConfiguration(m_configurationSource);
             return true;
         }

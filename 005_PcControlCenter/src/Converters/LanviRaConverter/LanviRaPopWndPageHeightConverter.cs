@@ -6,7 +6,7 @@ namespace PcControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
     /// Sets the popup height: 140 for a send request or a received file, 161 while receiving, and
-    /// 80 otherwise.
+    /// 80 otherwise. The NFC variants take the height of their plain counterparts.
     /// </summary>
     internal class LanviRaPopWndPageHeightConverter : IValueConverter
     {
@@ -15,12 +15,10 @@ namespace PcControlCenter.Converters.LanviRaConverter
             double svalue = 80;
             if(Enum.TryParse(value.ToString(), out NotifyContentType msgEnum))
             {
-                // The NFC variants are not listed here, so they fall back to 80 even though the
-                // other converters treat them like their plain counterparts.
-                if(msgEnum == NotifyContentType.SEND_REQUIRE_R || msgEnum == NotifyContentType.RECEIVE_FILE_R)
+                if(msgEnum == NotifyContentType.SEND_REQUIRE_R || msgEnum == NotifyContentType.RECEIVE_FILE_R || msgEnum == NotifyContentType.NFC_RECEIVE_FILE_R)
                 {
                     svalue = 140;
-                }else if(msgEnum == NotifyContentType.RECEIVING_R)
+                }else if(msgEnum == NotifyContentType.RECEIVING_R || msgEnum == NotifyContentType.NFC_RECEIVING_R)
                 {
                     svalue = 161;
                 }

@@ -250,7 +250,7 @@ namespace ZalteVel.Services.UI.Instance
                 }
                 else if (js_resource_url_.Contains(GetAudioDuration))
                 {
-                    var path = js_resource_url_.Substring(js_resource_url_.LastIndexOf("duration/") + 9);
+                    var path = System.Web.HttpUtility.UrlDecode(js_resource_url_.Substring(js_resource_url_.LastIndexOf("duration/") + 9));
                     GetAudioDurationAndSendResourceResponse(args, path);
                 }
                 else if (js_resource_url_.Contains(GetThumbnailProxy))
